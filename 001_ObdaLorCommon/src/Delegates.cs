@@ -1,0 +1,10 @@
+namespace ObdaLor.Common
+{
+    /// <summary>
+    /// Levels of importance for error notifications.
+    /// </summary>
+    public enum ErrorSeverity { Information, Warning, Error };
+
+    public delegate void ClearErrorEventHandler();
+    public delegate void ErrorOccurredEventHandler(object sender);
+}

@@ -1,0 +1,12 @@
+using System.Windows.Media;
+
+namespace ObdaLor.Common.Framework
+{
+    /// <summary>
+    /// Resolves image resources by key for WPF controls.
+    /// </summary>
+    public interface IControlResources
+    {
+        ImageSource GetImageSourceResource(string key);
+    }
+}

@@ -1,0 +1,11 @@
+namespace ObdaLor.SpectrumSpatialInterop.Spatial.Common
+{
+    /// <summary>
+    /// Sent by name; member names must match the server's spelling.
+    /// </summary>
+    public enum LabelRelativeOrientationType
+    {
+        PARALLEL,
+        FOLLOW_PATH
+    }
+}

@@ -1,0 +1,12 @@
+namespace ObdaLor.SpectrumSpatialInterop.Spatial.Common
+{
+    /// <summary>
+    /// Sent by name; member names must match the server's spelling.
+    /// </summary>
+    public enum RecalculationType
+    {
+        ALWAYS,
+        OUT_OF_VIEW,
+        NEVER
+    }
+}

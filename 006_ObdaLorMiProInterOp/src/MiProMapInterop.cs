@@ -1,0 +1,107 @@
+#region using
+
+using System;
+using System.Collections.Generic;
+using ObdaLor.Common.Utils;
+using MapInfo.Types;
+
+#endregion
+
+namespace ObdaLor.MiProInterOp
+{
+    /// <summary>
+    /// Class MiProMapInterop.
+    /// </summary>
+    public sealed class MiProMapInterop
+    {
+        /// <summary>
+        /// Initializes the specified map information application.
+        /// </summary>
+        /// <param name="mapInfoApplication">The map information application.</param>
+        /// <exception cref="System.ArgumentNullException">mapInfoApplication</exception>
+        public static void Initialize(IMapInfoPro mapInfoApplication)
+        {
+            if (mapInfoApplication == null)
+                throw new ArgumentNullException("mapInfoApplication");
+
+            MapBasicHelper.Initialize(mapInfoApplication);
+        }
+
+        /// <summary>
+        /// Returns the collection of maps opened in mapinfo environment with mapwindowid as key and title name as value
+        /// </summary>
+        /// <returns></returns>
+        public static Dictionary<int, string> GetMapCollection()
+        {
+            var numWindows = InteropHelper.GetNumWindows();
+            var maps = new Dictionary<int, string>();
+            // Window numbers here run from 1 to the count, and each one is converted into a window
+            // id before use.
+            for (var i = 1; i <= numWindows; i++)
+            {
+                var mapWindowId = InteropHelper.GetWindowId(i);
+                // Type 1 is taken to be a map window; other windows are skipped.
+                if (InteropHelper.GetWindowType(mapWindowId) == 1)
+                {
+                    // Add throws if the same window id comes up twice.
+                    maps.Add(mapWindowId, InteropHelper.GetWindowName(mapWindowId));
+                }
+            }
+            return maps;
+        }
+
+        /// <summary>
+        /// Returns the selected map windowid
+        /// </summary>
+        /// <returns></returns>
+        public static int GetSelectedMapWindowId()
+        {
+            var frontWindowId = TypesUtils.GetInt(MapBasicHelper.EvalMapBasicCommand("FrontWindow()"));
+            var frontwindowType = InteropHelper.GetWindowType(frontWindowId);
+            // When the front window is not a map, a single map entry selected in Layer Control
+            // still counts, and its id is taken from the front window. In every other case 0 means
+            // no map.
+            if (frontwindowType != 1)
+            {
+                // previously FrontWindow was MapLayerControl and one layer has been selected then that particular map id is returned!
+                var numSelectedItems = MiProLayerInterop.GetNumSelectedItemsOnLayerControl();
+
+                if (numSelectedItems == 1)
+                {
+                    var selectedInfoType = TypesUtils.GetInt(MiProLayerInterop.LayerControlSelectionInfo(1, (int)LayerAttributes.SelectionInfoAttributes.InfoType));
+                    if (selectedInfoType == 0) // map
+                    {
+                        return frontWindowId;
+                    }
+                }
+                return 0;
+            }
+            return frontWindowId;
+        }
+
+        /// <summary>
+        /// Gets the selected map window alias.
+        /// </summary>
+        /// <returns></returns>
+        public static string GetSelectedMapWindowAlias()
+        {
+            var windowId = GetSelectedMapWindowId();
+            // Returns an empty string when no map is selected, without calling the host.
+            return windowId != 0 ? MapBasicHelper.EvalMapBasicCommand(string.Format("WindowInfo({0}, {1})", windowId, 1)) : string.Empty;
+        }
+        /// <summary>
+        /// Evaluates the and returns the mapper info. Note that so far, only the Windows Transparency attribute is taken care of
+        /// </summary>
+        /// <param name="windowId"></param>
+        /// <param name="mapperInfoAttribute"></param>
+        /// <returns></returns>
+        public static string MapperInfo(int windowId, int mapperInfoAttribute)
+        {
+            // Attribute codes from 1 to 200 are forwarded; anything else, or a window id below 1,
+            // returns an empty string.
+            return windowId <= 0 || mapperInfoAttribute <= 0 || mapperInfoAttribute > 200 ? 
+                string.Empty : 
+                MapBasicHelper.EvalMapBasicCommand(string.Format("MapperInfo({0}, {1})", windowId, mapperInfoAttribute));
+        }
+    }
+}

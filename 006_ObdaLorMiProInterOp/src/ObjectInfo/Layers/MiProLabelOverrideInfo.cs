@@ -1,0 +1,341 @@
+using log4net;
+using ObdaLor.Common.Utils;
+using ObdaLor.MiProInterOp.ObjectInfo.Styles;
+
+namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
+{
+    /// <summary>
+    /// Snapshot of one label override on a map layer, read once at construction; later changes in
+    /// the application are not reflected until a new instance is built.
+    /// </summary>
+    public class MiProLabelOverrideInfo
+    {
+        private readonly int WindowId;
+        private readonly int LayerId;
+        private readonly int OverrideId;
+
+        /// <summary>
+        /// Leaves all ids at 0 and every setting at its default without querying the application;
+        /// the public setters are the only way to fill such an instance.
+        /// </summary>
+        public MiProLabelOverrideInfo()
+        {
+        }
+
+        public MiProLabelOverrideInfo(MiProLayerInfo layerInfo, int overrideId)
+        {
+            WindowId = layerInfo.WINDOW_ID;
+            LayerId = layerInfo.LAYER_ID;
+            OverrideId = overrideId;
+            // ID mirrors OverrideId so callers can read the override number through a public,
+            // settable property while the private field keeps the value used for the interop
+            // queries.
+            ID = OverrideId;
+
+            // Populate runs inside the constructor, so building an instance issues every interop
+            // query immediately; any failure there surfaces from the constructor.
+            Populate();
+        }
+
+        private void Populate()
+        {
+            NAME = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 1);
+            VISIBILITY = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 2));
+            ZOOM_MIN = TypesUtils.GetDouble(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 3));
+            ZOOM_MAX = TypesUtils.GetDouble(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 4));
+            // The unit comes from the session, not from the override, so ZOOM_MIN and ZOOM_MAX are
+            // reported in whatever distance unit the session uses when this runs.
+            ZOOM_UNIT = InteropHelper.GetSessionDistanceUnit();
+
+            // Each setting is read as a pair: a flag code (30 to 54) saying whether the user
+            // edited it, then its value code (5 to 29). The value code is always the flag code
+            // minus 25, e.g. flag 30 pairs with value 5 and flag 54 with value 29. Keep this
+            // offset when adding a setting.
+            HAS_EXPRESSION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 30));
+
+            // When a flag is false the value is never queried, so the matching property keeps its
+            // default (null for strings and styles, 0 for ints, false for bools). Consumers must
+            // check the HAS_..._EDITED flag before trusting the value, since a default cannot be
+            // told apart from an edited value equal to it.
+            if (HAS_EXPRESSION_BEEN_EDITED)
+            {
+                EXPRESSION = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 5);
+            }
+
+            HAS_LINE_TYPE_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 31));
+            if (HAS_LINE_TYPE_BEEN_EDITED)
+            {
+                LINE_TYPE = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 6));
+            }
+
+            HAS_FONT_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 32));
+            if (HAS_FONT_BEEN_EDITED)
+            {
+                // The font comes back as a string and is parsed into a style object; only edited
+                // fonts reach the parser.
+                var tmpInfo = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 7);
+                FONT = StylesHelper.GetFontFromString(tmpInfo);
+            }
+
+            HAS_PARALLEL_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 33));
+            if (HAS_PARALLEL_BEEN_EDITED)
+            {
+                PARALLEL = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 8));
+            }
+
+            HAS_POSITION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 34));
+            if (HAS_POSITION_BEEN_EDITED)
+            {
+                POSITION = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 9));
+            }
+
+            HAS_ALLOW_OVERLAP_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 35));
+            if (HAS_ALLOW_OVERLAP_BEEN_EDITED)
+            {
+                ALLOW_OVERLAP = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 10));
+            }
+
+            HAS_ALLOW_DUPLICATES_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 36));
+            if (HAS_ALLOW_DUPLICATES_BEEN_EDITED)
+            {
+                ALLOW_DUPLICATES = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 11));
+            }
+
+            HAS_OFFSET_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 37));
+            if (HAS_OFFSET_BEEN_EDITED)
+            {
+                OFFSET = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 12));
+            }
+
+            HAS_MAXIMUM_LABELS_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 38));
+            if (HAS_MAXIMUM_LABELS_BEEN_EDITED)
+            {
+                MAXIMUM_LABELS = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 13));
+            }
+
+            HAS_LABEL_PARTIAL_OBJECTS_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 39));
+            if (HAS_LABEL_PARTIAL_OBJECTS_BEEN_EDITED)
+            {
+                LABEL_PARTIAL_OBJECTS = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 14));
+            }
+
+            HAS_ORIENTATION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 40));
+            if (HAS_ORIENTATION_BEEN_EDITED)
+            {
+                ORIENTATION = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 15));
+            }
+
+            HAS_ALPHA_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 41));
+            if (HAS_ALPHA_BEEN_EDITED)
+            {
+                ALPHA = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 16));
+            }
+
+            HAS_AUTODISPLAY_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 42));
+            if (HAS_AUTODISPLAY_BEEN_EDITED)
+            {
+                AUTODISPLAY = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 17));
+            }
+
+            HAS_POSITION_RETRY_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 43));
+            if (HAS_POSITION_RETRY_BEEN_EDITED)
+            {
+                POSITION_RETRY = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 18));
+            }
+
+            HAS_LINE_PEN_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 44));
+            if (HAS_LINE_PEN_BEEN_EDITED)
+            {
+                // Same pattern as the font: the pen string is parsed only when the user edited it,
+                // otherwise LINE_PEN stays null.
+                var tmpInfo = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 19);
+                LINE_PEN = StylesHelper.GetPenFromString(tmpInfo);
+            }
+
+            HAS_PERCENT_OVER_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 45));
+            if (HAS_PERCENT_OVER_BEEN_EDITED)
+            {
+                PERCENT_OVER = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 20));
+            }
+
+            HAS_AUTO_POSITION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 46));
+            if (HAS_AUTO_POSITION_BEEN_EDITED)
+            {
+                AUTO_POSITION = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 21));
+            }
+
+            HAS_AUTO_SIZES_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 47));
+            if (HAS_AUTO_SIZES_BEEN_EDITED)
+            {
+                AUTO_SIZES = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 22));
+            }
+
+            // This flag has no BEEN in its name, unlike the others, but it follows the same
+            // pairing (48 with 23).
+            HAS_SUPPRESS_IF_NO_FIT_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 48));
+            if (HAS_SUPPRESS_IF_NO_FIT_EDITED)
+            {
+                SUPPRESS_IF_NO_FIT = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 23));
+            }
+
+            HAS_AUTO_SIZE_STEP_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 49));
+            if (HAS_AUTO_SIZE_STEP_BEEN_EDITED)
+            {
+                AUTO_SIZE_STEP = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 24));
+            }
+
+            HAS_BEST_POSITION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 50));
+            if (HAS_BEST_POSITION_BEEN_EDITED)
+            {
+                BEST_POSITION = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 25));
+            }
+
+            HAS_CURVED_FALLBACK_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 51));
+            if (HAS_CURVED_FALLBACK_BEEN_EDITED)
+            {
+                CURVED_FALLBACK = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 26));
+            }
+
+            HAS_USE_ABBREVIATION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 52));
+            if (HAS_USE_ABBREVIATION_BEEN_EDITED)
+            {
+                USE_ABBREVIATION = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 27));
+            }
+
+            HAS_ABBREVIATION_EXPRESSION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 53));
+            if (HAS_ABBREVIATION_EXPRESSION_BEEN_EDITED)
+            {
+                ABBREVIATION_EXPRESSION = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 28);
+            }
+
+            HAS_AUTO_CALLOUT_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 54));
+            if (HAS_AUTO_CALLOUT_BEEN_EDITED)
+            {
+                AUTO_CALLOUT = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 29));
+            }
+        }
+
+        public int ID { get; set; }
+
+        public virtual string NAME { get; set; }
+
+        public virtual int VISIBILITY { get; set; }
+
+        /// <summary>
+        /// Never set by Populate, so it keeps its default unless a caller assigns it.
+        /// </summary>
+        public virtual bool USE_SCALE { get; set; }
+
+        public virtual double ZOOM_MIN { get; set; }
+
+        public virtual double ZOOM_MAX { get; set; }
+
+        public virtual string ZOOM_UNIT { get; set; }
+
+        /// <summary>
+        /// Flag read from code 30; gates EXPRESSION.
+        /// </summary>
+        public virtual bool HAS_EXPRESSION_BEEN_EDITED { get; set; }
+
+        public virtual string EXPRESSION { get; set; }
+
+        public virtual bool HAS_LINE_TYPE_BEEN_EDITED { get; set; }
+
+        public virtual int LINE_TYPE { get; set; }
+
+        public virtual bool HAS_FONT_BEEN_EDITED { get; set; }
+
+        public virtual MapBasicFont FONT { get; set; }
+
+        public virtual bool HAS_PARALLEL_BEEN_EDITED { get; set; }
+
+        public virtual bool PARALLEL { get; set; }
+
+        public virtual bool HAS_POSITION_BEEN_EDITED { get; set; }
+
+        public virtual int POSITION { get; set; }
+
+        public virtual bool HAS_ALLOW_OVERLAP_BEEN_EDITED { get; set; }
+
+        public virtual bool ALLOW_OVERLAP { get; set; }
+
+        public virtual bool HAS_ALLOW_DUPLICATES_BEEN_EDITED { get; set; }
+
+        public virtual bool ALLOW_DUPLICATES { get; set; }
+
+        public virtual bool HAS_OFFSET_BEEN_EDITED { get; set; }
+
+        public virtual int OFFSET { get; set; }
+
+        public virtual bool HAS_MAXIMUM_LABELS_BEEN_EDITED { get; set; }
+
+        public virtual int MAXIMUM_LABELS { get; set; }
+
+        public virtual bool HAS_LABEL_PARTIAL_OBJECTS_BEEN_EDITED { get; set; }
+
+        public virtual bool LABEL_PARTIAL_OBJECTS { get; set; }
+
+        public virtual bool HAS_ORIENTATION_BEEN_EDITED { get; set; }
+
+        public virtual int ORIENTATION { get; set; }
+
+        public virtual bool HAS_ALPHA_BEEN_EDITED { get; set; }
+
+        public virtual int ALPHA { get; set; }
+
+        public virtual bool HAS_AUTODISPLAY_BEEN_EDITED { get; set; }
+
+        public virtual bool AUTODISPLAY { get; set; }
+
+        public virtual bool HAS_POSITION_RETRY_BEEN_EDITED { get; set; }
+
+        public virtual bool POSITION_RETRY { get; set; }
+
+        public virtual bool HAS_LINE_PEN_BEEN_EDITED { get; set; }
+
+        public virtual MapBasicPen LINE_PEN { get; set; }
+
+        public virtual bool HAS_PERCENT_OVER_BEEN_EDITED { get; set; }
+
+        public virtual int PERCENT_OVER { get; set; }
+
+        public virtual bool HAS_AUTO_POSITION_BEEN_EDITED { get; set; }
+
+        public virtual bool AUTO_POSITION { get; set; }
+
+        public virtual bool HAS_AUTO_SIZES_BEEN_EDITED { get; set; }
+
+        public virtual int AUTO_SIZES { get; set; }
+
+        /// <summary>
+        /// Flag read from code 48; gates SUPPRESS_IF_NO_FIT.
+        /// </summary>
+        public virtual bool HAS_SUPPRESS_IF_NO_FIT_EDITED { get; set; }
+
+        public virtual bool SUPPRESS_IF_NO_FIT { get; set; }
+
+        public virtual bool HAS_AUTO_SIZE_STEP_BEEN_EDITED { get; set; }
+
+        public virtual int AUTO_SIZE_STEP { get; set; }
+
+        public virtual bool HAS_BEST_POSITION_BEEN_EDITED { get; set; }
+
+        public virtual bool BEST_POSITION { get; set; }
+
+        public virtual bool HAS_CURVED_FALLBACK_BEEN_EDITED { get; set; }
+
+        public virtual bool CURVED_FALLBACK { get; set; }
+
+        public virtual bool HAS_USE_ABBREVIATION_BEEN_EDITED { get; set; }
+
+        public virtual bool USE_ABBREVIATION { get; set; }
+
+        public virtual bool HAS_ABBREVIATION_EXPRESSION_BEEN_EDITED { get; set; }
+
+        public virtual string ABBREVIATION_EXPRESSION { get; set; }
+
+        public virtual bool HAS_AUTO_CALLOUT_BEEN_EDITED { get; set; }
+
+        public virtual bool AUTO_CALLOUT { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ObdaLor.MiProInterOp.ObjectInfo.Styles
+{
+	/// <summary>
+	/// The three MapBasic symbol kinds a symbol style can be.
+	/// </summary>
+	public enum MapBasicSymbolType
+	{
+		MapBasic30Symbol, MapBasicBitmapSymbol, MapBasicFontSymbol
+	}
+}
