@@ -7,4 +7,5 @@ namespace ObdaLor.Common
 
     public delegate void ClearErrorEventHandler();
     public delegate void ErrorOccurredEventHandler(object sender);
+    public delegate void ConnectedEventHandler(object source, bool connected);
 }

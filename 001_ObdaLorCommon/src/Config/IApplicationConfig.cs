@@ -12,5 +12,6 @@ namespace ObdaLor.Common.Config
         void SaveConnectionConfig(ConnectionConfig connConfig, bool isConfigFromOldPlugin);
         int GetHttpClientTimeout();
         void SaveHttpClientTimeout(int timeout);
+        bool IsUsingZoomVisibilityConstraint();
     }
 }

@@ -140,5 +140,13 @@ namespace ObdaLor.Common.Config
         {
             throw new NotImplementedException("Don't need to save anything to old config");
         }
+
+        /// <summary>
+        /// The old config holds no visibility preference, so the default applies.
+        /// </summary>
+        public bool IsUsingZoomVisibilityConstraint()
+        {
+            return !Settings.Default.UseScale;
+        }
     }
 }

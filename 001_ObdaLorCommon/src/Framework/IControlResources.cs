@@ -1,6 +1,6 @@
 using System.Windows.Media;
 
-namespace ObdaLor.Common.Framework
+namespace ObdaLor.Common.Framework.Interfaces
 {
     /// <summary>
     /// Resolves image resources by key for WPF controls.

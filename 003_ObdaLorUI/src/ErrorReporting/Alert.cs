@@ -29,7 +29,7 @@ namespace ObdaLor.UI.ErrorReporting {
         /// than the CLR setter.
         /// </summary>
         public static readonly DependencyProperty SeverityProperty = DependencyProperty.Register("Severity", typeof(ErrorSeverity), typeof(Alert),
-            new PropertyMetadata(ErrorSeverity.Info, SeverityChangedCallback));
+            new PropertyMetadata(ErrorSeverity.Information, SeverityChangedCallback));
 
         public static readonly DependencyProperty IconColorProperty = DependencyProperty.Register("IconColor", typeof(SolidColorBrush), typeof(Alert),
             new PropertyMetadata(_pbBlue500));

@@ -148,7 +148,7 @@ namespace ObdaLor.UI.Utils
 
         public static AlertDetails CreateInfoDetails(TableConnectionDisplayModel tableInfo)
         {
-            return CreateAlertDetails( SampleNamedConnectionTitle, ErrorSeverity.Info, string.Format(SampleNamedConnectionInfo,
+            return CreateAlertDetails( SampleNamedConnectionTitle, ErrorSeverity.Information, string.Format(SampleNamedConnectionInfo,
                 tableInfo.LocalTableTabName, StringUtilities.GetLastPathItem(tableInfo.ServerConnection, UserSettings.SpatialServerPathSeparator)));
         }
 
