@@ -456,5 +456,48 @@ namespace ObdaLor.MiProInterOp
             LabelOverride,
             Unknown
         }
+
+        /// <summary>
+        /// LayerListInfo attribute codes and the item types it reports.
+        /// </summary>
+        public enum LayerListInfoCode
+        {
+            LAYERLIST_INFO_TYPE = MapBasicConstants.LAYERLIST_INFO_TYPE,
+            LAYERLIST_INFO_LAYERID = MapBasicConstants.LAYERLIST_INFO_LAYER_ID,
+            LAYERLIST_INFO_GROUPLAYERINDEX = MapBasicConstants.LAYERLIST_INFO_GROUPLAYER_ID,
+            LAYERLIST_INFO_TYPE_NORMAL = MapBasicConstants.LAYERLIST_INFO_TYPE_LAYER,
+            LAYERLIST_INFO_TYPE_GROUPLAYER = MapBasicConstants.LAYERLIST_INFO_TYPE_GROUP
+        }
+
+        /// <summary>
+        /// Theme types as ThemeInfo reports them.
+        /// </summary>
+        public enum ThemeLayerType
+        {
+            THEME_LAYER_TYPE_RANGED = MapBasicConstants.THEME_TYPE_RANGES,
+            THEME_LAYER_TYPE_GRADUATED = MapBasicConstants.THEME_TYPE_GRADUATED,
+            THEME_LAYER_TYPE_DOT_DENSITY = MapBasicConstants.THEME_TYPE_DOTDENSITY,
+            THEME_LAYER_TYPE_INDIVIDUAL = MapBasicConstants.THEME_TYPE_UNIQUE,
+            THEME_LAYER_TYPE_GRID = MapBasicConstants.THEME_TYPE_GRID
+        }
+
+        public enum MiproLayerInfoType
+        {
+            MIPRO_LAYER_INFO_TYPE_THEME = MapBasicConstants.LAYER_INFO_TYPE_THEMATIC,
+            MIPRO_LAYER_INFO_TYPE_GRIDLINE = MapBasicConstants.LAYER_INFO_TYPE_GRIDLINE
+        }
+
+        public enum ThemeInfoCode
+        {
+            THEME_INFO_LAYERTYPE = MapBasicConstants.THEME_INFO_TYPE
+        }
+
+        public enum LayerInfoCode
+        {
+            /// <summary>
+            /// The layer's name, which is the name of its table.
+            /// </summary>
+            LAYER_INFO_INDEX = MapBasicConstants.LAYER_INFO_NAME
+        }
     }
 }

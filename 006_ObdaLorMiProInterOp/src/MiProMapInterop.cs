@@ -103,5 +103,48 @@ namespace ObdaLor.MiProInterOp
                 string.Empty : 
                 MapBasicHelper.EvalMapBasicCommand(string.Format("MapperInfo({0}, {1})", windowId, mapperInfoAttribute));
         }
+
+        /// <summary>
+        /// MapperInfo attribute codes; each is the MapBasic MAPPER_INFO code it names.
+        /// </summary>
+        public enum MapperInfoCode
+        {
+            MAP_INFO_ZOOM = MapBasicConstants.MAPPER_INFO_ZOOM,
+            MAP_INFO_SCALE = MapBasicConstants.MAPPER_INFO_SCALE,
+            MAP_INFO_CENTERX = MapBasicConstants.MAPPER_INFO_CENTERX,
+            MAP_INFO_CENTERY = MapBasicConstants.MAPPER_INFO_CENTERY,
+            MAP_INFO_MINX = MapBasicConstants.MAPPER_INFO_MINX,
+            MAP_INFO_MINY = MapBasicConstants.MAPPER_INFO_MINY,
+            MAP_INFO_MAXX = MapBasicConstants.MAPPER_INFO_MAXX,
+            MAP_INFO_MAXY = MapBasicConstants.MAPPER_INFO_MAXY,
+            MAP_INFO_LAYERS = MapBasicConstants.MAPPER_INFO_LAYERS,
+            MAP_INFO_EDITLAYER = MapBasicConstants.MAPPER_INFO_EDIT_LAYER,
+            MAP_INFO_XYUNITS = MapBasicConstants.MAPPER_INFO_XYUNITS,
+            MAP_INFO_DISTANCE_UNITS = MapBasicConstants.MAPPER_INFO_DISTUNITS,
+            MAP_INFO_AREAUNITS = MapBasicConstants.MAPPER_INFO_AREAUNITS,
+            MAP_INFO_SCROLLBARS = MapBasicConstants.MAPPER_INFO_SCROLLBARS,
+            MAP_INFO_DISPLAY = MapBasicConstants.MAPPER_INFO_DISPLAY,
+            MAP_INFO_NTHEMATICS = MapBasicConstants.MAPPER_INFO_NUM_THEMATIC,
+            MAP_INFO_COORDSYS_CLAUSE = MapBasicConstants.MAPPER_INFO_COORDSYS_CLAUSE,
+            MAP_INFO_COORDSYS_NAME = MapBasicConstants.MAPPER_INFO_COORDSYS_NAME,
+            MAP_INFO_MOVEDUPLICATENODES = MapBasicConstants.MAPPER_INFO_MOVE_DUPLICATE_NODES,
+            MAP_INFO_CALCULATIONTYPE = MapBasicConstants.MAPPER_INFO_DIST_CALC_TYPE,
+            MAP_INFO_DISPLAYCOORDINATESUNIT = MapBasicConstants.MAPPER_INFO_DISPLAY_DMS,
+            MAP_INFO_COORDSYSCLAUSEWITHBOUNDS = MapBasicConstants.MAPPER_INFO_COORDSYS_CLAUSE_WITH_BOUNDS,
+            MAP_INFO_CLIPTYPE = MapBasicConstants.MAPPER_INFO_CLIP_TYPE,
+            MAP_INFO_CLIPREGION = MapBasicConstants.MAPPER_INFO_CLIP_REGION,
+            MAP_INFO_REPROJECTION = MapBasicConstants.MAPPER_INFO_REPROJECTION,
+            MAP_INFO_RESAMPLING = MapBasicConstants.MAPPER_INFO_RESAMPLING,
+            PINF_ALL_LAYERS_COUNT = MapBasicConstants.MAPPER_INFO_ALL_LAYERS,
+            PINF_ALL_GROUP_LAYERS_COUNT = MapBasicConstants.MAPPER_INFO_GROUPLAYERS,
+            MAP_INFO_LABELSSELECTABLE = MapBasicConstants.MAPPER_INFO_LABELS_SELECTABLE,
+            MAP_INFO_HAS_CUSTOM_LABELS = MapBasicConstants.MAPPER_INFO_HAS_CUSTOM_LABELS,
+            PINF_ADORNMENTS_COUNT = MapBasicConstants.MAPPER_INFO_NUM_ADORNMENTS,
+            /// <summary>
+            /// MapBasic has no such code; 0 is outside the accepted range, so MapperInfo returns an
+            /// empty string without asking the host.
+            /// </summary>
+            PINF_MAX_GROUP_TITLE_LENGTH = 0
+        }
     }
 }

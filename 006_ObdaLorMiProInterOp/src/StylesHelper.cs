@@ -108,7 +108,7 @@ namespace ObdaLor.MiProInterOp
                         Shape = TypesUtils.GetInt(arr[0]),
                         Color = MiProColorAsRgb(arr[1]),
                         Size = TypesUtils.GetInt(arr[2]),
-                        Type = MapBasicSymbolType.MapBasic30Symbol
+                        Type = MapBasicSymbolType.MapBasic
                     };
                     var mbSymb = (MapBasic30Symbol)mbSymbol;
                     // A 3.0 symbol with shape 31 or lower is replaced by the font symbol with
@@ -125,7 +125,7 @@ namespace ObdaLor.MiProInterOp
                             FontName = MapBasicFontFamily.MapInfoSymbols,
                             Border = "0",
                             Rotation = 0,
-                            Type = MapBasicSymbolType.MapBasicFontSymbol  
+                            Type = MapBasicSymbolType.FontSymbol  
                         };
                     }
               
@@ -138,7 +138,7 @@ namespace ObdaLor.MiProInterOp
                         Color = MiProColorAsRgb(arr[1]),
                         Size = TypesUtils.GetInt(arr[2]),
                         CustomStyle = TypesUtils.GetInt(arr[3]),
-                        Type = MapBasicSymbolType.MapBasicBitmapSymbol
+                        Type = MapBasicSymbolType.BitmapSymbol
                     };
                 }
                 if (arr.Length == FONTSYMBOL_CLAUSE_SIZE)
@@ -159,7 +159,7 @@ namespace ObdaLor.MiProInterOp
                         Border = borderType,
                         DropShadow = shadow,
                         Rotation = TypesUtils.GetDouble(arr[5]),
-                        Type = MapBasicSymbolType.MapBasicFontSymbol
+                        Type = MapBasicSymbolType.FontSymbol
                     };
                 }
 

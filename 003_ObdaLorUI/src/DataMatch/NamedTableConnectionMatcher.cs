@@ -212,7 +212,7 @@ namespace ObdaLor.UI.DataMatch
             switch (type)
             {
                 //shape file is shp on server
-                case TableType.ShapeFile:
+                case TableType.Shape:
                     extension = MiProFileUtilities.ShpFileExtension;
                     break;
                     //gpkg is tab on client so make it gkpg on the server
@@ -245,7 +245,7 @@ namespace ObdaLor.UI.DataMatch
                     tableName = MiProFileUtilities.ExtractGkpgNameFromTab(tableInfo.LocalTableName);
                     break;
                     //for shape file get the name of the actual shape file
-                case TableType.ShapeFile:
+                case TableType.Shape:
                     tableName = MiProFileUtilities.ExtractFileNameFromTab(tableInfo.LocalTableFullPath);
                     break;
             }
@@ -285,10 +285,10 @@ namespace ObdaLor.UI.DataMatch
                     rankedConnection.NamedConnection.Definition != null &&
                     !IsUnsupportedForDataMatch(rankedConnection.NamedConnection.Definition.ConnectionType))
                 {
-                    // Non-database tables only consider File connections, and Oracle and SQL
-                    // Server tables only consider JDBC connections. Other pairings fall through to
+                    // Non-database tables only consider File connections, and database (ODBC)
+                    // tables only consider JDBC connections. Other pairings fall through to
                     // the next connection.
-                    if (tableInfo.LocalTableType != TableType.Oracle && tableInfo.LocalTableType != TableType.MSSQLServer)
+                    if (tableInfo.LocalTableType != TableType.ODBC_Linked && tableInfo.LocalTableType != TableType.ODBC_Live)
                     {
                         //for the non-database case, we'll compare the stemmed out table name to the list of tables on the server
                         if (rankedConnection.NamedConnection.Definition.ConnectionType == BrowseConnectionType.File)

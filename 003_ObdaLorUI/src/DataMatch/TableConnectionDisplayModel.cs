@@ -172,10 +172,10 @@ namespace ObdaLor.UI.DataMatch
                         _isNotNativeTableType = false;
                         break;
                     case TableType.GeoPackage:
-                    case TableType.MSSQLServer:
-                    case TableType.Oracle:
+                    case TableType.ODBC_Linked:
+                    case TableType.ODBC_Live:
                         _isNotNativeTableType = true;
-                        // Reading this property for geopackage, SQL Server and Oracle tables sets
+                        // Reading this property for geopackage and database (ODBC) tables sets
                         // ReadOnly to false and raises its change event. Binding to this property
                         // therefore changes ReadOnly.
                         ReadOnly = false;

@@ -30,10 +30,10 @@ namespace ObdaLor.UI.Definitions
                 case SpatialTableType.Tab:
                         switch (tableType)
                         {
-                            case TableType.URBlob:
-                            // Blob tables keep the user's ReadOnly setting, while every other TAB
+                            case TableType.Native:
+                            // Native tables keep the user's ReadOnly setting, while every other TAB
                             // source below is always published read-only.
-                            case TableType.WorkspaceBlob:
+                            case TableType.NativeX:
                                 var blobTableDefinition = new TabFileTableDefinition
                                 {
                                     connectionReference = stringUtil.TrimTrailingSlash(tableDataInfo.ServerTableFolder),
@@ -43,10 +43,10 @@ namespace ObdaLor.UI.Definitions
                                     readOnly = tableDataInfo.ReadOnly
                                 };
                                 return blobTableDefinition;
-                            case TableType.User:
-                            case TableType.WorkspaceFolder:
-                            case TableType.WorkspaceSystem:
-                            case TableType.Workspace:
+                            case TableType.dbf:
+                            case TableType.Grid:
+                            case TableType.Raster:
+                            case TableType.Seamless:
                                 var tableDefinition = new TabFileTableDefinition
                                 {
                                     connectionReference = stringUtil.TrimTrailingSlash(tableDataInfo.ServerTableFolder),
@@ -346,26 +346,26 @@ namespace ObdaLor.UI.Definitions
         }
 
         /// <summary>
-        /// PostGIS and OracleSpatial both map to JDBCPostGIS, so both are published as JDBC tables
+        /// Linked and live ODBC tables both map to JDBCPostGIS, so both are published as JDBC tables
         /// with schema and table names. Any type not listed is treated as Tab.
         /// </summary>
         private static SpatialTableType GetSpatialTableType(TableType tableType)
         {
             switch (tableType)
             {
-                case TableType.User:
-                case TableType.URBlob:
-                case TableType.WorkspaceFolder:
-                case TableType.WorkspaceSystem:
-                case TableType.WorkspaceBlob:
-                case TableType.Workspace:
+                case TableType.dbf:
+                case TableType.Native:
+                case TableType.Grid:
+                case TableType.Raster:
+                case TableType.NativeX:
+                case TableType.Seamless:
                     return SpatialTableType.Tab;
-               case TableType.ShapeFile:
+               case TableType.Shape:
                     return SpatialTableType.Shapefile;
-                case TableType.Geopackage:
+                case TableType.GeoPackage:
                     return SpatialTableType.Geopackage;
-                case TableType.PostGIS:
-                case TableType.OracleSpatial:
+                case TableType.ODBC_Linked:
+                case TableType.ODBC_Live:
                     return SpatialTableType.JDBCPostGIS;
                 default:
                     return SpatialTableType.Tab;

@@ -125,7 +125,7 @@ namespace ObdaLor.UI.Definitions
             //based on the type of symbol
             switch (symbol.Type)
             {
-                case MapBasicSymbolType.Mapbasic30Symbol:
+                case MapBasicSymbolType.MapBasic:
                     // The cast must agree with symbol.Type. A symbol whose Type does not match its
                     // runtime class throws InvalidCastException here.
                     mapBasicSymbol = _mapper.Map<MapBasic30Symbol, SSMapBasic30Symbol>((MapBasic30Symbol)symbol);

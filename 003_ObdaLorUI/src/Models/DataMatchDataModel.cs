@@ -494,9 +494,9 @@ namespace ObdaLor.UI.Models
 
         private bool IsTabOrShape(TableType tableType)
         {
-            if (tableType == TableType.TabularTable || 
-                tableType == TableType.SingleBandGrid ||
-                tableType == TableType.ShapeTable)
+            if (tableType == TableType.Native || 
+                tableType == TableType.Grid ||
+                tableType == TableType.Shape)
             {
                 return true;
             }
@@ -519,9 +519,9 @@ namespace ObdaLor.UI.Models
             {
                 if (!tableInfo.NamedTableExistsOnServer)
                 {
-                    // File tables are matched by tab name against non-jdbc definitions; join and
-                    // view tables are matched by database table name against jdbc ones.
-                    if (tableInfo.LocalTableType != TableType.JoinTable && tableInfo.LocalTableType != TableType.ViewTable)
+                    // File tables are matched by tab name against non-jdbc definitions; database
+                    // (ODBC) tables are matched by database table name against jdbc ones.
+                    if (tableInfo.LocalTableType != TableType.ODBC_Linked && tableInfo.LocalTableType != TableType.ODBC_Live)
                     {
                         TableResponse tableResponse;
                         if (namedTablesDictionary.TryGetValue(tableInfo.LocalTableTabName.ToLowerInvariant(), out tableResponse))
@@ -530,7 +530,7 @@ namespace ObdaLor.UI.Models
 
                             if (definition != null && !definition.dataSourceType.Equals("jdbc"))
                             {
-                                if (tableInfo.LocalTableType == TableType.RasterTable)
+                                if (tableInfo.LocalTableType == TableType.Raster)
                                 {
                                     tableInfo.ServerTablePath = ViewHelper.BracketizeGeopackageMatch(definition.connectionReference, definition.fileName, definition.dataSourceName);
                                     tableInfo.ServerConnection = definition.connectionReference;

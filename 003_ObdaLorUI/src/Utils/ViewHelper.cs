@@ -105,12 +105,12 @@ namespace ObdaLor.UI.Utils
             string message;
             // MS Access and DBMS tables are named by their database table name and use the
             // DB-specific message.
-            if (tableInfo.LocalTableType == MiProInterOp.TableType.TABLE_MS_ACCESS || tableInfo.LocalTableType == MiProInterOp.TableType.TABLE_DBMS)
+            if (tableInfo.LocalTableType == MiProInterOp.TableType.Access || tableInfo.LocalTableType == MiProInterOp.TableType.ODBC_Linked || tableInfo.LocalTableType == MiProInterOp.TableType.ODBC_Live)
             {
                 tablename = tableInfo.TableDatabaseTableName;
                 message = TableNotFoundMessageDB;
             }
-            else if (tableInfo.LocalTableType == MiProInterOp.TableType.TABLE_GPKG)
+            else if (tableInfo.LocalTableType == MiProInterOp.TableType.GeoPackage)
             {
                 tablename = tableInfo.TableGeopackageTableName;
                 message = TableNotFoundMessage;

@@ -173,13 +173,13 @@ namespace ObdaLor.UI.ViewModels
         }
 
         /// <summary>
-        /// SQL and GeoPackage tables only match SQL-type connections; every other local table type
+        /// Database (ODBC) and GeoPackage tables only match SQL-type connections; every other local table type
         /// maps to DATABASE.
         /// </summary>
         private BrowseConnectionType InferConnectionType()
         {
-            if (_tableToBeRematched.LocalTableType == MiProInterOp.TableType.SQL ||
-                _tableToBeRematched.LocalTableType == MiProInterOp.TableType.GeoPackageTable)
+            if (_tableToBeRematched.LocalTableType == MiProInterOp.TableType.ODBC_Linked || _tableToBeRematched.LocalTableType == MiProInterOp.TableType.ODBC_Live ||
+                _tableToBeRematched.LocalTableType == MiProInterOp.TableType.GeoPackage)
                 return BrowseConnectionType.SQL;
             else
                 return BrowseConnectionType.DATABASE;

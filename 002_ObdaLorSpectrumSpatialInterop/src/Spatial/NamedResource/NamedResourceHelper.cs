@@ -241,15 +241,15 @@ namespace ObdaLor.SpectrumSpatialInterop.Spatial.NamedResource
         public async Task<List<SearchResponse>> FindNamedTablesThatUseDataSource(string path, string dataSource, TableType tableType)
         {
             string fileType;
-            // Both database table types search "tab" resources. Any other TableType throws
+            // Native and grid tables search "tab" resources. Any other TableType throws
             // ArgumentException.
             switch (tableType)
             {
-                case TableType.PostgisTable:
-                case TableType.OracleTable:
+                case TableType.Native:
+                case TableType.Grid:
                     fileType = "tab";
                     break;
-                case TableType.ShapeFile:
+                case TableType.Shape:
                     fileType = "shp";
                     break;
                 default:

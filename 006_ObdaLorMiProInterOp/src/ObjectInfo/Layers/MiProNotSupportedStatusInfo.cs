@@ -14,7 +14,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
             Construct(title, error, null, null, null, suggestion, nextStep, severity);
         }
 
-        public MiProNotSupportedStatusInfo(string title, string error, string firstErrorParameter, string suggestion, string nextStep, ErrorSeverity severity)
+        public MiProNotSupportedStatusInfo(string title, string error, string firstErrorParameter, string suggestion, string nextStep, ErrorSeverity severity = ErrorSeverity.Warning)
         {
             Construct(title, error, firstErrorParameter, null, null, suggestion, nextStep, severity);
         }

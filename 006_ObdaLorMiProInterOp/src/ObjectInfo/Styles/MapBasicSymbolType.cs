@@ -5,6 +5,6 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Styles
 	/// </summary>
 	public enum MapBasicSymbolType
 	{
-		MapBasic30Symbol, MapBasicBitmapSymbol, MapBasicFontSymbol
+		MapBasic, BitmapSymbol, FontSymbol
 	}
 }
