@@ -65,7 +65,7 @@ namespace ObdaLor.ResourceViewer.Converters
 
         private bool IsFolderOrMap(RepoItem repoItem)
         {
-            return repoItem.Type == ResourceType.Folder || repoItem.Type == ResourceType.Map;
+            return repoItem.Type == ResourceType.Folder || repoItem.Type == ResourceType.NamedMapAndView;
         }
 
         private bool IsSameRepoType(RepoItem repoItem, List<ResourceType> resourceTypes)

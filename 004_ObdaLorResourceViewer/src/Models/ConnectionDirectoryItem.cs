@@ -125,12 +125,12 @@ namespace ObdaLor.ResourceViewer.Models
             
             var children = await _addinService.BrowseNamedConnectionServerPath(_connectionItem.Path, path);
 
-            if (children.Type == BrowseConnectionType.Server)
+            if (children.Type == BrowseConnectionType.folder)
             {
                 foreach (BrowseConnection child in children.Children)
                 {
                     // Only want to display folders
-                    if (child.Type ==  BrowseConnectionType.Server)
+                    if (child.Type ==  BrowseConnectionType.folder)
                     {
                         var item = new ConnectionDirectoryItem(_addinService, _connectionItem) { Parent = this };
                         string name = RepositoryUtilities.GetResourceName(child.Path);

@@ -216,13 +216,13 @@ namespace ObdaLor.ResourceViewer.Models
                             case ResourceType.Folder:
                                 item = new DirectoryItem(_addinService) {Parent = this, IsSubAdmin = true};
                                 break;
-                            case ResourceType.Map:
+                            case ResourceType.NamedMapAndView:
                                 item = new MapItem() {Parent = this, IsSubAdmin = true};
                                 break;
-                            case ResourceType.Table:
+                            case ResourceType.NamedTable:
                                 item = new TableItem() {Parent = this, IsSubAdmin = true};
                                 break;
-                            case ResourceType.Connection:
+                            case ResourceType.NamedConnection:
                                 item = new ConnectionItem() {Parent = this, IsSubAdmin = true};
                                 break;
                             // Unrecognised types keep the server's type so the display converter

@@ -7,6 +7,6 @@ namespace ObdaLor.ResourceViewer.Models
     /// </summary>
     public class MapItem : RepoItem
     {
-        public override ResourceType Type => ResourceType.Map;
+        public override ResourceType Type => ResourceType.NamedMapAndView;
     }
 }

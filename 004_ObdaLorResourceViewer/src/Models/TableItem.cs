@@ -7,6 +7,6 @@ namespace ObdaLor.ResourceViewer.Models
     /// </summary>
     public class TableItem : RepoItem
     {
-        public override ResourceType Type => ResourceType.Table;
+        public override ResourceType Type => ResourceType.NamedTable;
     }
 }
