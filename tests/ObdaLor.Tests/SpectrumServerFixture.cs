@@ -33,6 +33,7 @@ namespace ObdaLor.Tests
 
         public SpectrumServerFixture(bool licensed = true)
         {
+            WpfOnMono.Register();
             DataFolder = Path.Combine(_folder, "data");
             foreach (var file in new[] { "world/roads.tab", "world/rivers.tab", "world/old/towns.tab", "shapes/parcels.shp" })
             {

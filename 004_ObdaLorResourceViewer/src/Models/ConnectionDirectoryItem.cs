@@ -116,7 +116,7 @@ namespace ObdaLor.ResourceViewer.Models
         }
 
         /// <summary>
-        /// Only results whose own type is Server are read, and only entries of type Server become
+        /// Only results whose own type is folder are read, and only entries of type folder become
         /// child nodes; anything else gives an empty list.
         /// </summary>
         private async Task<List<ConnectionBrowseItem>> GetDirectoryChildItems(string path)
