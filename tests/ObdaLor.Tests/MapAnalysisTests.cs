@@ -24,7 +24,7 @@ namespace ObdaLor.Tests
         /// Fills the host's answers from "expression = answer" lines and hands it to the interop
         /// classes as ObdaLorAddInController.Initialize does. Expressions not given answer "".
         /// </summary>
-        private static InMemoryMapInfoPro Host(IEnumerable<string> answers)
+        internal static InMemoryMapInfoPro Host(IEnumerable<string> answers)
         {
             var host = new InMemoryMapInfoPro();
             foreach (var answer in answers)

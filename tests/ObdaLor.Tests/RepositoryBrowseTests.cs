@@ -21,30 +21,10 @@ namespace ObdaLor.Tests
     /// </summary>
     public class RepositoryBrowseTests
     {
-        /// <summary>
-        /// The add-in controller as far as the browsers use it: its add-in service.
-        /// </summary>
-        private sealed class Controller : IAddInController
-        {
-            public Controller(IMiProAddinService service) { MiProAddinService = service; }
-            public IMiProAddinService MiProAddinService { get; set; }
-            public ISpectrumService SpectrumService { get; set; }
-            public INamedResourceHelper NamedResourceHelper => null;
-            public ConnectionConfig ActiveConnection => null;
-            public IApplicationConfig ApplicationConfig => null;
-            public IntPtr MainUiContainerHandle { get; set; }
-            public void ShowWorkAroundView() { }
-            public void ShowHomePage() { }
-            public void ShowDataMatchView() { }
-            public void ShowMapUploaderWizard(MiProMapperInfo miProMapperInfo) { }
-            public void ShowServersDialog(bool showInCenter = false) { }
-            public Task<bool> Disconnect() => Task.FromResult(false);
-        }
-
         private static ResourceRepoViewModel ViewModel(SpectrumServerFixture server)
         {
             var viewModel = new ResourceRepoViewModel();
-            viewModel.Initialize(new Controller(server.MiProAddinService), true);
+            viewModel.Initialize(new TestController { MiProAddinService = server.MiProAddinService }, true);
             viewModel.UpdateRoot();
             return viewModel;
         }
@@ -170,7 +150,7 @@ namespace ObdaLor.Tests
             {
                 await server.SignIn("admin");
                 var viewModel = new ConnectionFolderBrowserViewModel();
-                viewModel.Initialize(new Controller(server.MiProAddinService), new ConnectionItem { Path = SpectrumServerFixture.FileConnection });
+                viewModel.Initialize(new TestController { MiProAddinService = server.MiProAddinService }, new ConnectionItem { Path = SpectrumServerFixture.FileConnection });
                 viewModel.UpdateRoot();
                 var root = (ConnectionDirectoryItem)viewModel.RepoItems.Single();
                 Assert.Equal("files", root.Name);

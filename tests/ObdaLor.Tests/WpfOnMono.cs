@@ -5,9 +5,10 @@ using System.Reflection.Emit;
 namespace ObdaLor.Tests
 {
     /// <summary>
-    /// The code below the views shows a wait cursor through WPF's PresentationCore, which mono
-    /// does not have. When the real assembly does not load, a test double of it is given whose
-    /// Mouse.OverrideCursor does nothing; on Windows the real one loads and this is never used.
+    /// The code below the views shows a wait cursor through WPF's PresentationCore and holds
+    /// message boxes from PresentationFramework, which mono does not have. When the real
+    /// assemblies do not load, test doubles of them are given whose Mouse.OverrideCursor and
+    /// MessageBox.Show do nothing; on Windows the real ones load and these are never used.
     /// </summary>
     internal static class WpfOnMono
     {
@@ -28,7 +29,27 @@ namespace ObdaLor.Tests
                 mouse.CreateType();
                 return assembly;
             });
-            AppDomain.CurrentDomain.AssemblyResolve += (sender, args) => new AssemblyName(args.Name).Name == "PresentationCore" ? presentationCore.Value : null;
+            var presentationFramework = new Lazy<Assembly>(() =>
+            {
+                var assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("PresentationFramework"), AssemblyBuilderAccess.Run);
+                var module = assembly.DefineDynamicModule("PresentationFramework");
+                Func<string, Type> enumType = name => module.DefineEnum("System.Windows." + name, TypeAttributes.Public, typeof(int)).CreateType();
+                var button = enumType("MessageBoxButton");
+                var image = enumType("MessageBoxImage");
+                var result = enumType("MessageBoxResult");
+                var messageBox = module.DefineType("System.Windows.MessageBox", TypeAttributes.Public);
+                var show = messageBox.DefineMethod("Show", MethodAttributes.Public | MethodAttributes.Static, result,
+                    new[] { typeof(string), typeof(string), button, image }).GetILGenerator();
+                show.Emit(OpCodes.Ldc_I4_0);
+                show.Emit(OpCodes.Ret);
+                messageBox.CreateType();
+                return assembly;
+            });
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, args) =>
+            {
+                string name = new AssemblyName(args.Name).Name;
+                return name == "PresentationCore" ? presentationCore.Value : name == "PresentationFramework" ? presentationFramework.Value : null;
+            };
         }
 
         /// <summary>

@@ -291,7 +291,7 @@ namespace ObdaLor.UI.DataMatch
                     if (tableInfo.LocalTableType != TableType.ODBC_Linked && tableInfo.LocalTableType != TableType.ODBC_Live)
                     {
                         //for the non-database case, we'll compare the stemmed out table name to the list of tables on the server
-                        if (rankedConnection.NamedConnection.Definition.ConnectionType == BrowseConnectionType.File)
+                        if (rankedConnection.NamedConnection.Definition.ConnectionType == BrowseConnectionType.file)
                         {
                             string connectionName = rankedConnection.NamedConnection.Name;
                             try
@@ -373,7 +373,7 @@ namespace ObdaLor.UI.DataMatch
 
 
                     }
-                    else if (rankedConnection.NamedConnection.Definition.ConnectionType == BrowseConnectionType.JDBC)
+                    else if (rankedConnection.NamedConnection.Definition.ConnectionType == BrowseConnectionType.jdbc)
                     {
                         // verify the SchemaName, TableName
 
@@ -435,7 +435,7 @@ namespace ObdaLor.UI.DataMatch
 
         private bool IsUnsupportedForDataMatch(BrowseConnectionType connectionType)
         {
-            return connectionType == BrowseConnectionType.URL;
+            return connectionType == BrowseConnectionType.url;
         }
 
 

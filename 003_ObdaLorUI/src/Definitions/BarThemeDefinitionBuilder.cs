@@ -61,8 +61,8 @@ namespace ObdaLor.UI.Definitions
                 chartHeight = distanceHeight,
                 graduated = miProBarLayer.BARCHARTTHEME_INFO_GRAD_STACKS,
                 independentScale = miProBarLayer.BARCHARTTHEME_INFO_INDEP_SCALES,
-                chartType =  miProBarLayer.BARCHARTTHEME_INFO_CHART_TYPE == 1 ? BarChartType.SIDE_BY_SIDE : BarChartType.STACKED,
-                chartEffectType = ChartEffectType.NONE,
+                chartType =  miProBarLayer.BARCHARTTHEME_INFO_CHART_TYPE == 1 ? BarChartType.MULTIPLE : BarChartType.STACKED,
+                chartEffectType = ChartEffectType.FLAT,
                 opacity = 1.0,
                 barBaseSize = barBaseSize,
 
@@ -95,7 +95,7 @@ namespace ObdaLor.UI.Definitions
 
             LayerDefinition layerDefinition = new LayerDefinition
             {
-                namedResourceType = ResourceType.AdvancedVectorLayer,
+                namedResourceType = ResourceType.NamedBarLayer,
                 layer = barLayer
             };
 
@@ -160,13 +160,13 @@ namespace ObdaLor.UI.Definitions
             switch (miProBarLayer.BARCHARTTHEME_INFO_GRADUATION)
             {
                 case 0:
-                    graduation.graduationMethod = GraduationMethod.LOG;
+                    graduation.graduationMethod = GraduationMethod.LOGARITHM;
                     break;
                 case 1:
                     graduation.graduationMethod = GraduationMethod.SQUARE_ROOT;
                     break;
                 case 2:
-                    graduation.graduationMethod = GraduationMethod.LINEAR;
+                    graduation.graduationMethod = GraduationMethod.CONSTANT;
                     break;
             }
             return graduation;
@@ -191,15 +191,15 @@ namespace ObdaLor.UI.Definitions
                     barLayer.horizontalAlignment = HorizontalAlignment.RIGHT;
                     break;
                 case 5:
-                    barLayer.verticalAlignment = VerticalAlignment.CENTER;
+                    barLayer.verticalAlignment = VerticalAlignment.MIDDLE;
                     barLayer.horizontalAlignment = HorizontalAlignment.LEFT;
                     break;
                 case 0:
-                    barLayer.verticalAlignment = VerticalAlignment.CENTER;
+                    barLayer.verticalAlignment = VerticalAlignment.MIDDLE;
                     barLayer.horizontalAlignment = HorizontalAlignment.CENTER;
                     break;
                 case 4:
-                    barLayer.verticalAlignment = VerticalAlignment.CENTER;
+                    barLayer.verticalAlignment = VerticalAlignment.MIDDLE;
                     barLayer.horizontalAlignment = HorizontalAlignment.RIGHT;
                     break;
                 case 3:

@@ -322,9 +322,9 @@ namespace ObdaLor.UI.Definitions
             var createTableResponse = new CreateTableResponse();
             try
             {
-                // The cast assumes the service returns a TableResponse for DATA_TABLE requests.
+                // The cast assumes the service returns a TableResponse for NamedTable requests.
                 createTableResponse.Response = (TableResponse) await AddResourceOnServer(tableResourceName,
-                    ResourceType.DATA_TABLE, tableDefinition);
+                    ResourceType.NamedTable, tableDefinition);
                 createTableResponse.Success = true;
             }
             catch (Exception ex)
@@ -342,7 +342,7 @@ namespace ObdaLor.UI.Definitions
             try
             {
                 createLayerResponse.Response =
-                    (LayerResponse) await AddResourceOnServer(layerResourceName, ResourceType.LAYER,
+                    (LayerResponse) await AddResourceOnServer(layerResourceName, ResourceType.NamedFeatureLayer,
                         resourceDefinition, isUpdate);
                 createLayerResponse.Success = true;
             }
@@ -361,7 +361,7 @@ namespace ObdaLor.UI.Definitions
             try
             {
                 createLabelSourceResponse.Response =
-                    (LabelSourceResponse) await AddResourceOnServer(labelSourceResourceName, ResourceType.LABELSOURCE,
+                    (LabelSourceResponse) await AddResourceOnServer(labelSourceResourceName, ResourceType.NamedFeatureLabelSource,
                         resourceDefinition, isUpdate);
                 createLabelSourceResponse.Success = true;
             }
@@ -380,7 +380,7 @@ namespace ObdaLor.UI.Definitions
             try
             {
                 createMapResponse.Response =
-                    (MapResponse) await AddResourceOnServer(mapResourceName, ResourceType.MAP, resourceDefinition, isUpdate);
+                    (MapResponse) await AddResourceOnServer(mapResourceName, ResourceType.NamedMapAndView, resourceDefinition, isUpdate);
                 createMapResponse.Success = true;
             }
             catch (Exception ex)

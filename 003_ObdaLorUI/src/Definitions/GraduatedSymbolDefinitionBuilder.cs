@@ -48,15 +48,15 @@ namespace ObdaLor.UI.Definitions
             // graduationMethod at its default.
             if (graduatedLayer.GRADUATEDTHEME_INFO_GRADUATION == 1)
             {
-                graduatedSymbolLayerRepresentation.graduationMethod = GraduationMethod.FIXED_SIZE;
+                graduatedSymbolLayerRepresentation.graduationMethod = GraduationMethod.CONSTANT;
             }
             else if (graduatedLayer.GRADUATEDTHEME_INFO_GRADUATION == 2)
             {
-                graduatedSymbolLayerRepresentation.graduationMethod = GraduationMethod.SIZE;
+                graduatedSymbolLayerRepresentation.graduationMethod = GraduationMethod.CONSTANT;
             }
             else if (graduatedLayer.GRADUATEDTHEME_INFO_GRADUATION == 3)
             {
-                graduatedSymbolLayerRepresentation.graduationMethod = GraduationMethod.AREA;
+                graduatedSymbolLayerRepresentation.graduationMethod = GraduationMethod.SQUARE_ROOT;
             }
             // Only the first expression is read, because a graduated theme is driven by a single
             // field.
@@ -82,7 +82,7 @@ namespace ObdaLor.UI.Definitions
             }
             var layerDefinition = new LayerDefinition
             {
-                namedResourceType = ResourceType.LayerDefinition,
+                namedResourceType = ResourceType.NamedGraduatedSymbolLayer,
                 layer = graduatedSymbolLayerRepresentation
             };
             return layerDefinition;

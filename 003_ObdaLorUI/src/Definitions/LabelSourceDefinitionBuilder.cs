@@ -35,7 +35,7 @@ namespace ObdaLor.UI.Definitions
                                                 renderable = labelSource.VISIBLE,
                                                 table = tableRepresentation,
                                                 labelProperties = labelProperties,
-                                                namedResourceType = ResourceType.LabelLayerSource
+                                                namedResourceType = ResourceType.NamedFeatureLabelSource
                                             };
             if (labelSource.VISIBLE_LABEL_RANGE_ENABLED)
             {
@@ -130,7 +130,7 @@ namespace ObdaLor.UI.Definitions
                 if (labelOverrideInfo.HAS_ALLOW_DUPLICATES_BEEN_EDITED)
                 {
                     overrideText.allowDuplicate = labelOverrideInfo.ALLOW_DUPLICATES
-                                                      ? AllowDuplicate.BOTH
+                                                      ? AllowDuplicate.ALL
                                                       : AllowDuplicate.NEITHER;
                 }
                 else
@@ -200,7 +200,7 @@ namespace ObdaLor.UI.Definitions
                                      allowOverlap = labelProperties.ALLOW_OVERLAP,
                                      allowOutOfView = labelProperties.ALLOW_OUTOFVIEW
                                  };
-            properties.allowDuplicate = labelProperties.ALLOW_DUPLICATES ? AllowDuplicate.BOTH : AllowDuplicate.NEITHER;
+            properties.allowDuplicate = labelProperties.ALLOW_DUPLICATES ? AllowDuplicate.ALL : AllowDuplicate.NEITHER;
             properties.xOffset = labelProperties.OFFSET;
             properties.yOffset = labelProperties.OFFSET;
             properties.style = styleDefinitionHelper.BuildTextStyle(labelProperties.FONT);
@@ -223,19 +223,19 @@ namespace ObdaLor.UI.Definitions
                 orientations.Angle = new Angle
                                          {
                                              value = 0,
-                                             uom = AngularUnit.Radians
+                                             uom = AngularUnit.RADIAN
                                          };
                 orientations.OrientationType = null;
             }
             else if (labelPropertiesRelativeOrientation == (int)MiLabelRelativeOrientationType.Line)
             {
                     orientations.Angle = null;
-                    orientations.OrientationType = LabelRelativeOrientationType.Line; 
+                    orientations.OrientationType = LabelRelativeOrientationType.PARALLEL; 
             }
             else if (labelPropertiesRelativeOrientation == (int)MiLabelRelativeOrientationType.Perpendicular)
             {
                 orientations.Angle = null;
-                    orientations.OrientationType = LabelRelativeOrientationType.Perpendicular; 
+                    orientations.OrientationType = LabelRelativeOrientationType.FOLLOW_PATH; 
                 }
             return orientations;
         }

@@ -9,7 +9,7 @@ namespace ObdaLor.UI.Definitions
 {
     /// <summary>
     /// Builds a pie chart layer definition from the desktop pie chart theme held in the layer info
-    /// container; the result is published as a layerset resource.
+    /// container; the result is published as a NamedPieLayer resource.
     /// </summary>
     public class PieThemeDefinitionBuilder : IObjectThemeDefinitionBuilder
     {
@@ -47,10 +47,10 @@ namespace ObdaLor.UI.Definitions
                 description = _userLayerDataInfo.MiProLayerInfoObject.LAYER_INFO_ALIAS,
                 renderable = miProPiechartLayer.THEME_INFO_DISPLAY != MapInfoDisplay.Off,
                 table = pieBaseSize,
-                wedgeRenderDirection = miProPiechartLayer.PIECHARTTHEME_CLOCKWISE ? WedgeRenderDirection.Clockwise : WedgeRenderDirection.CounterClockwise,
+                wedgeRenderDirection = miProPiechartLayer.PIECHARTTHEME_CLOCKWISE ? WedgeRenderDirection.CLOCKWISE : WedgeRenderDirection.COUNTER_CLOCKWISE,
                 startAngle = miProPiechartLayer.PIECHARTTHEME_START_ANGLE,
-                chartType = miProPiechartLayer.PIECHARTTHEME_HALF_PIE ? PieChartType.semicircle : PieChartType.circle,
-                chartEffectType = ChartEffectType.none,
+                chartType = miProPiechartLayer.PIECHARTTHEME_HALF_PIE ? PieChartType.HALF : PieChartType.FULL,
+                chartEffectType = ChartEffectType.FLAT,
                 diameter = diameter,
                 pieBaseSize = pieBaseDef,
                 opacity = 1,
@@ -90,7 +90,7 @@ namespace ObdaLor.UI.Definitions
 
             var layer = new LayerDefinition
             {
-                namedResourceType = ObdaLor.SpectrumSpatialInterop.Spatial.Common.ResourceType.layerset,
+                namedResourceType = ObdaLor.SpectrumSpatialInterop.Spatial.Common.ResourceType.NamedPieLayer,
                 layer = pieLayer
             };
 
@@ -170,11 +170,11 @@ namespace ObdaLor.UI.Definitions
             var graduation = new Graduation { valueAtSize = miProPiechartLayer.PIECHARTTHEME_DIAMETER_VALUE };
 
             if (miProPiechartLayer.PIECHARTTHEME_INFO_GRADUATION == 0)
-                graduation.graduationMethod = GraduationMethod.totalValue;
+                graduation.graduationMethod = GraduationMethod.CONSTANT;
             else if (miProPiechartLayer.PIECHARTTHEME_INFO_GRADUATION == 1)
-                graduation.graduationMethod = GraduationMethod.squareRootOfTotalValue;
+                graduation.graduationMethod = GraduationMethod.SQUARE_ROOT;
             else if (miProPiechartLayer.PIECHARTTHEME_INFO_GRADUATION == 2)
-                graduation.graduationMethod = GraduationMethod.npRootOfTotalValue;
+                graduation.graduationMethod = GraduationMethod.LOGARITHM;
 
             return graduation;
         }
@@ -188,49 +188,49 @@ namespace ObdaLor.UI.Definitions
             switch (position)
             {
                 case 8://left, top
-                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.top;
-                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.left;
+                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.TOP;
+                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.LEFT;
                     break;
 
                 case 7://center, top
-                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.top;
-                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.center;
+                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.TOP;
+                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.CENTER;
                     break;
 
                 case 6://right, top
-                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.top;
-                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.right;
+                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.TOP;
+                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.RIGHT;
                     break;
 
                 case 5://left, center
-                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.center;
-                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.left;
+                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.MIDDLE;
+                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.LEFT;
                     break;
 
                 case 0://AUTOMATIC, center
-                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.center;
-                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.center;
+                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.MIDDLE;
+                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.CENTER;
                     break;
 
                 case 4://right, center
-                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.center;
-                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.right;
+                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.MIDDLE;
+                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.RIGHT;
                     break;
 
                 case 3://left, bottom
-                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.bottom;
-                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.left;
+                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.BOTTOM;
+                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.LEFT;
                     break;
 
                 case 2://center, bottom
-                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.bottom;
-                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.center;
+                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.BOTTOM;
+                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.CENTER;
                     break;
 
                 // Code 1 and any unknown code fall through to right, bottom.
                 default://right, bottom
-                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.bottom;
-                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.right;
+                    pieLayer.verticalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.VerticalAlignment.BOTTOM;
+                    pieLayer.horizontalAlignment = ObdaLor.SpectrumSpatialInterop.Spatial.Common.HorizontalAlignment.RIGHT;
                     break;
             }
         }

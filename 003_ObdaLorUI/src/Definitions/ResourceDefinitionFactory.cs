@@ -27,7 +27,7 @@ namespace ObdaLor.UI.Definitions
             SpatialTableType spatialTableType = GetSpatialTableType(tableType);
             switch (spatialTableType)
             {
-                case SpatialTableType.Tab:
+                case SpatialTableType.tab:
                         switch (tableType)
                         {
                             case TableType.Native:
@@ -59,7 +59,7 @@ namespace ObdaLor.UI.Definitions
                                 return tableDefinition;
                         }
                     break;
-                case SpatialTableType.JDBCPostGIS:
+                case SpatialTableType.jdbc:
                     // ServerTableName must have the form "schema/table". If there is no '/', index
                     // 1 throws IndexOutOfRangeException. Extra segments are ignored, so
                     // "public/roads/x" gives schema "public" and table "roads".
@@ -75,7 +75,7 @@ namespace ObdaLor.UI.Definitions
                     };
 
                     return tableDefinitionJDBC;
-                case SpatialTableType.Shapefile:
+                case SpatialTableType.shape:
                     var tableDefinitionShapefile = new ShapeFileTableDefinition
                     {
                         connectionReference = stringUtil.TrimTrailingSlash(tableDataInfo.ServerTableFolder),
@@ -88,7 +88,7 @@ namespace ObdaLor.UI.Definitions
                     };
 
                     return tableDefinitionShapefile;
-                case SpatialTableType.Geopackage:
+                case SpatialTableType.geopackage:
                     // The parsed path must have at least two parts: the GeoPackage file name, then
                     // the table inside it.
                     var splittedServerTableNamePathGeopackage = TablesHelper.ParseSelectedGeoPackagePath(tableDataInfo.ServerTableName);
@@ -214,7 +214,7 @@ namespace ObdaLor.UI.Definitions
 
             var layerDefinition = new LayerDefinition
             {
-                namedResourceType = ResourceType.Layer,
+                namedResourceType = ResourceType.NamedFeatureLayer,
                 layer = layerRepresentation
             };
 
@@ -232,7 +232,7 @@ namespace ObdaLor.UI.Definitions
             var builder = new LabelLayerDefinitionBuilder();
             var layerDefinition = new LayerDefinition
             {
-                namedResourceType = ResourceType.LabelLayer,
+                namedResourceType = ResourceType.NamedLabelLayer,
                 layer = builder.GetLabelLayer(container)
             };
             return layerDefinition;
@@ -250,7 +250,7 @@ namespace ObdaLor.UI.Definitions
 
             var layerDefinition = new LayerDefinition
             {
-                namedResourceType = ResourceType.GroupLayer,
+                namedResourceType = ResourceType.NamedGroupLayer,
                 layer = groupLayer
             };
             return layerDefinition;
@@ -335,7 +335,7 @@ namespace ObdaLor.UI.Definitions
             var mapDefinition = new MapDefinition
             {
                 map = mapRepresentation,
-                namedResourceType = SpectrumSpatialInterop.Spatial.Common.ResourceType.Map
+                namedResourceType = SpectrumSpatialInterop.Spatial.Common.ResourceType.NamedMapAndView
             };
             return mapDefinition;
         }
@@ -346,7 +346,7 @@ namespace ObdaLor.UI.Definitions
         }
 
         /// <summary>
-        /// Linked and live ODBC tables both map to JDBCPostGIS, so both are published as JDBC tables
+        /// Linked and live ODBC tables both map to jdbc, so both are published as JDBC tables
         /// with schema and table names. Any type not listed is treated as Tab.
         /// </summary>
         private static SpatialTableType GetSpatialTableType(TableType tableType)
@@ -359,16 +359,16 @@ namespace ObdaLor.UI.Definitions
                 case TableType.Raster:
                 case TableType.NativeX:
                 case TableType.Seamless:
-                    return SpatialTableType.Tab;
+                    return SpatialTableType.tab;
                case TableType.Shape:
-                    return SpatialTableType.Shapefile;
+                    return SpatialTableType.shape;
                 case TableType.GeoPackage:
-                    return SpatialTableType.Geopackage;
+                    return SpatialTableType.geopackage;
                 case TableType.ODBC_Linked:
                 case TableType.ODBC_Live:
-                    return SpatialTableType.JDBCPostGIS;
+                    return SpatialTableType.jdbc;
                 default:
-                    return SpatialTableType.Tab;
+                    return SpatialTableType.tab;
             }
         }
     }

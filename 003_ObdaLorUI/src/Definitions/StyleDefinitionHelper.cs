@@ -59,7 +59,7 @@ namespace ObdaLor.UI.Definitions
         /// <param name="font"></param>
         /// <returns></returns>
         public Style BuildCompositeStyle(MapBasicBrush brush, MapBasicPen pen, MapBasicSymbol symbol,
-            MapBasicPen line, MapBasicFont font)
+            MapBasicPen line, MapBasicFont font = null)
         {
             // Each sub-style is set only when its input is non-null. If all five inputs are null,
             // the result is an empty composite style, not null.
@@ -215,7 +215,7 @@ namespace ObdaLor.UI.Definitions
         /// <param name="brush"></param>
         /// <param name="pen"></param>
         /// <returns></returns>
-        public Style BuildAreaStyle(MapBasicBrush brush, MapBasicPen pen)
+        public Style BuildAreaStyle(MapBasicBrush brush, MapBasicPen pen = null)
         {
             var modelStyle = new AreaStyle();
 

@@ -34,7 +34,7 @@ namespace ObdaLor.UI.Models
             _connectionConfig = connectConfig;
             _miProAddinService = miProAddinService;
             // Without an application config the timeout falls back to the default setting.
-            _requestsService.HttpClientTimeout = appConfig != null ? _appConfig.GetHttpClientTimeout() : Settings.Default.requestTimeout;
+            _requestsService.HttpClientTimeout = appConfig != null ? _appConfig.GetHttpClientTimeout() : ObdaLor.Common.Properties.Settings.Default.requestTimeout;
         }
 
         public AlertDetails AlertDetails { get; set; }
@@ -69,29 +69,29 @@ namespace ObdaLor.UI.Models
                 // Starts as Enabled; only a supported latest version moves it to Admin or
                 // Disabled, so a version value without a case falls through to the
                 // account-disabled message.
-                var accountStatus = AccountStatus.Enabled;
+                var accountStatus = AccountStatus.AccountEnabled;
                 var miProSupportedVersion = await CheckVersionCompatibility();
 
                 switch (miProSupportedVersion)
                 {
-                    case VersionSupportType.MiProLatest:
+                    case VersionSupportType.Supported:
                         // Admin rights on the root path "/" are required to publish.
                         if (await _miProAddinService.IsSubAdmin("/"))
                         {
-                            accountStatus = AccountStatus.Admin;
+                            accountStatus = AccountStatus.AccountIsSpatialAdmin;
                         } 
                         else
                         {
-                            accountStatus = AccountStatus.Disabled;
+                            accountStatus = AccountStatus.AccountIsNotSpatialAdmin;
                         }
                         break;
-                    case VersionSupportType.MiProLegacy:
+                    case VersionSupportType.Unsupported:
                         AlertDetails = ViewHelper.CreateErrorDetails(Resources.VersionMismatch,
                             new[] {
                                 string.Format(Resources.VersionMismatchMessage, _connectionConfig.Server),
                                 Resources.DownloadCompatibleVersion });
                         return false;
-                    case VersionSupportType.NotSupported:
+                    case VersionSupportType.Unknown:
                         AlertDetails = ViewHelper.CreateErrorDetails(Resources.LimNotLicensed,
                              new[] {
                                 string.Format(Resources.LimNotLicensedMessage, _connectionConfig.Server),
@@ -100,19 +100,19 @@ namespace ObdaLor.UI.Models
                 }
 
                 // Check our user was an admin
-                if (accountStatus == AccountStatus.Admin)
+                if (accountStatus == AccountStatus.AccountIsSpatialAdmin)
                 {
                     // The version is checked a second time after the admin check; only a
                     // latest-version result lets the connection be saved and the sign-in succeed.
                     miProSupportedVersion = await CheckVersionCompatibility();
 
-                    if (miProSupportedVersion == VersionSupportType.MiProLegacy)
+                    if (miProSupportedVersion == VersionSupportType.Unsupported)
                     {
                         AlertDetails = ViewHelper.CreateErrorDetails(Resources.VersionMismatch,
                             new[] {string.Format(Resources.VersionMismatchMessage, _connectionConfig.Server), Resources.DownloadCompatibleVersion});
                         return false;
                     }
-                    else if (miProSupportedVersion == VersionSupportType.NotSupported)
+                    else if (miProSupportedVersion == VersionSupportType.Unknown)
                     {
                         AlertDetails = ViewHelper.CreateErrorDetails(Resources.LimNotLicensed,
                             new[]
@@ -124,7 +124,7 @@ namespace ObdaLor.UI.Models
                     return true;
                 }
                 
-                if (accountStatus == AccountStatus.Disabled)
+                if (accountStatus == AccountStatus.AccountIsNotSpatialAdmin)
                 {
                     // A user with the subAdmin role who lacks rights on "/" gets a more specific
                     // message than other users do.
@@ -203,9 +203,9 @@ namespace ObdaLor.UI.Models
             _miProAddinService.RequestsService = _requestsService;
 
             var miproVersion = await _miProAddinService.IsVersionSupported(
-                MiProAddinService.MIProAddinServiceVersion.Service20151001);
+                MiProAddinService.MIProAddinServiceVersion.six);
 
-            if (miproVersion == VersionSupportType.MiProLatest)
+            if (miproVersion == VersionSupportType.Supported)
             {
                 VersionsManager.Instance.IsMiProAddinV6Supported = true;
             }

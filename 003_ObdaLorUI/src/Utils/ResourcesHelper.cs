@@ -32,7 +32,7 @@ namespace ObdaLor.UI.Utils
             // Null entries are skipped, and only items of type Map count, so a table or layer at
             // the same path returns false.
             return folderContents.Any(content =>
-                content != null && content.Type == ResourceType.Map && content.Path == path);
+                content != null && content.Type == ResourceType.NamedMapAndView && content.Path == path);
         }
 
         //Check if a given resource (table reference or layer) exists in a given folder
@@ -55,7 +55,7 @@ namespace ObdaLor.UI.Utils
             }
             else
             {
-                return folderContents.Any(nr => nr.Type == ResourceType.Table);
+                return folderContents.Any(nr => nr.Type == ResourceType.NamedTable);
             }
         }
 

@@ -15,6 +15,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using System;
 using ObdaLor.SpectrumSpatialInterop.Spatial;
+using ObdaLor.SpectrumSpatialInterop;
 using ObdaLor.UI.Commands;
 using ObdaLor.UI.Utils;
 

@@ -14,7 +14,7 @@ namespace ObdaLor.UI.ViewModels
         private DataMatch.TableConnectionDisplayModel _table;
         private NamedConnection _namedConnection;
 
-        public ConnectionDisplayItem(NamedConnection connection, bool? found, DataMatch.TableConnectionDisplayModel tableInfo)
+        public ConnectionDisplayItem(NamedConnection connection, bool? found, DataMatch.TableConnectionDisplayModel tableInfo = null)
         {
             // Each assignment here raises its own change notification, even during construction.
             Connection = connection;

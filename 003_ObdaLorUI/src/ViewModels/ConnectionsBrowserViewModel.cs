@@ -165,7 +165,7 @@ namespace ObdaLor.UI.ViewModels
                 // The current connection is skipped because rematching to it would change nothing.
                 if (returnedConnection.NamedConnection.Name == _tableToBeRematched.ServerConnection ||
                     returnedConnection.NamedConnection.Definition.ConnectionType != expectedConnectionType ||
-                    returnedConnection.NamedConnection.Name.IsConnectionFromSamples()) continue;
+                    ViewHelper.IsConnectionFromSamples(returnedConnection.NamedConnection.Name)) continue;
                 filteredDisplayItems.Add(new ConnectionDisplayItem(returnedConnection.NamedConnection, null));
             }
 
@@ -173,16 +173,16 @@ namespace ObdaLor.UI.ViewModels
         }
 
         /// <summary>
-        /// Database (ODBC) and GeoPackage tables only match SQL-type connections; every other local table type
-        /// maps to DATABASE.
+        /// Database (ODBC) and GeoPackage tables only match jdbc connections; every other local table type
+        /// maps to file connections.
         /// </summary>
         private BrowseConnectionType InferConnectionType()
         {
             if (_tableToBeRematched.LocalTableType == MiProInterOp.TableType.ODBC_Linked || _tableToBeRematched.LocalTableType == MiProInterOp.TableType.ODBC_Live ||
                 _tableToBeRematched.LocalTableType == MiProInterOp.TableType.GeoPackage)
-                return BrowseConnectionType.SQL;
+                return BrowseConnectionType.jdbc;
             else
-                return BrowseConnectionType.DATABASE;
+                return BrowseConnectionType.file;
         }
 
         /// <summary>

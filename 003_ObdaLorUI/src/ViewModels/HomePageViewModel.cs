@@ -104,7 +104,7 @@ namespace ObdaLor.UI.ViewModels
         /// setFrontMapSelected is true, the window reported as selected by the host replaces the
         /// current choice.
         /// </summary>
-        public void UpdateMapList(bool setFrontMapSelected)
+        public void UpdateMapList(bool setFrontMapSelected = false)
         {
             MapDictionary = MiProMapInterop.GetMapCollection();
             // A selection whose window has since closed is reset to the default pair, and commands

@@ -7,6 +7,7 @@ namespace ObdaLor.SpectrumSpatialInterop.Spatial.Common
     {
         INTERLAYER,
         INTRALAYER,
-        ALL
+        ALL,
+        NEITHER
     }
 }

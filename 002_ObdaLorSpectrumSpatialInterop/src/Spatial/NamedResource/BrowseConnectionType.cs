@@ -4,6 +4,6 @@ namespace ObdaLor.SpectrumSpatialInterop.Spatial.NamedResource {
     /// so renaming a member changes what is parsed.
     /// </summary>
     public enum BrowseConnectionType {
-        folder, file, fdo, jdbc, shape, geopackage, geopackage_file, database, schema, table, geodatabase_folder, geodatabase
+        folder, file, fdo, jdbc, shape, geopackage, geopackage_file, database, schema, table, geodatabase_folder, geodatabase, url
     }
 }

@@ -122,12 +122,12 @@ namespace ObdaLor.UI.Models.Data
         /// </summary>
         private bool CannotBeOverwritten(ResourceType type)
         {
-            return type != ResourceType.LayerDefinition_VectorLayer
-                    && type != ResourceType.LayerDefinition_RenditionLayer
-                    && type != ResourceType.LayerDefinition_TileLayer
-                    && type != ResourceType.TileSetStyle
-                    && type != ResourceType.LayerDefinition_GroupLayer
-                    && type != ResourceType.LabelSource;
+            return type != ResourceType.NamedFeatureLayer
+                    && type != ResourceType.NamedBarLayer
+                    && type != ResourceType.NamedPieLayer
+                    && type != ResourceType.NamedGraduatedSymbolLayer
+                    && type != ResourceType.NamedGroupLayer
+                    && type != ResourceType.NamedFeatureLabelSource;
         }
         /// <summary>
         /// Overwrite mode. Only the names of existing layers-folder items that cannot be
@@ -157,15 +157,15 @@ namespace ObdaLor.UI.Models.Data
                     // Receives the full content list rather than just names, so the type of a
                     // same-named existing item can be compared.
                     ValidateNameAndResourceTypeForOverride(resourcesThatWillExist, contentNamesInLayersFolder,
-                        userLayerInfo.NamedLayer, new List<ResourceType>() { ResourceType.LayerDefinition_VectorLayer });
+                        userLayerInfo.NamedLayer, new List<ResourceType>() { ResourceType.NamedFeatureLayer });
                 }
 
                 foreach (var userLayerInfo in GetThematicObjectLayers(userTableInfo))
                 {
                     var acceptableTypesAtPath = new List<ResourceType>()
-                        { ResourceType.LayerDefinition_RenditionLayer
-                        , ResourceType.LayerDefinition_TileLayer
-                        , ResourceType.TileSetStyle};
+                        { ResourceType.NamedBarLayer
+                        , ResourceType.NamedPieLayer
+                        , ResourceType.NamedGraduatedSymbolLayer};
 
                     NormalizeAndRename(userLayerInfo.NamedLayer, resourcesThatWillExist);
                     ValidateNameAndResourceTypeForOverride(resourcesThatWillExist, contentNamesInLayersFolder,
@@ -179,7 +179,7 @@ namespace ObdaLor.UI.Models.Data
                 {
                     NormalizeAndRename(userGroup.NamedGroupLayer, resourcesThatWillExist);
                     ValidateNameAndResourceTypeForOverride(resourcesThatWillExist, contentNamesInLayersFolder,
-                         userGroup.NamedGroupLayer, new List<ResourceType>() { ResourceType.LayerDefinition_GroupLayer });
+                         userGroup.NamedGroupLayer, new List<ResourceType>() { ResourceType.NamedGroupLayer });
                 }
             }
             if (uiDataInfoContainer.HasLabelLayer)
@@ -192,13 +192,13 @@ namespace ObdaLor.UI.Models.Data
                 // item of another type holds it.
                 NormalizeAndRename(labelLayer.NamedLabelLayer, resourcesThatWillExist, !uiDataInfoContainer.NamedMap.Overwrite);
                 ValidateNameAndResourceTypeForOverride(resourcesThatWillExist, contentNamesInLayersFolder,
-                   labelLayer.NamedLabelLayer, new List<ResourceType>() { ResourceType.LayerDefinition_LabelLayer });
+                   labelLayer.NamedLabelLayer, new List<ResourceType>() { ResourceType.NamedLabelLayer });
 
                 foreach (var labelSource in labelLayer.UiLabelSourceInfoCollection)
                 {
                     NormalizeAndRename(labelSource.NamedLabelSource, resourcesThatWillExist);
                     ValidateNameAndResourceTypeForOverride(resourcesThatWillExist, contentNamesInLayersFolder,
-                        labelSource.NamedLabelSource, new List<ResourceType>() { ResourceType.LabelSource });
+                        labelSource.NamedLabelSource, new List<ResourceType>() { ResourceType.NamedFeatureLabelSource });
                 }
             }
         }

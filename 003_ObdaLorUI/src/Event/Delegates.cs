@@ -1,0 +1,5 @@
+namespace ObdaLor.UI.Event
+{
+    public delegate void ObdaLorHasFocusEventHandler();
+    public delegate void AddinWindowCloseEventHandler();
+}
