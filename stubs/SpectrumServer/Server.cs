@@ -232,6 +232,8 @@ namespace SpectrumServer
             Node old;
             if (_repo.TryGetValue(path, out old) && (!update || old.Type == Folder))
                 throw new HttpError(409, "Resource " + path + " already exists", "ResourceAlreadyExists");
+            // Missing folders on the way are created, as for the layers folder beside a new map.
+            EnsureFolder(Parent(path));
             if (Get(Parent(path)).Type != Folder)
                 throw new HttpError(404, "Folder " + Parent(path) + " not found", "NotFound");
             var node = Add(path, type, def);

@@ -114,6 +114,7 @@ namespace ObdaLor.UI.ViewModels
             _tableToBeRematched.ServerConnection = currentSelection.AssociatedTable.ServerConnection;
             _tableToBeRematched.ServerTable = currentSelection.AssociatedTable.ServerTable;
             _tableToBeRematched.ServerTablePath = currentSelection.AssociatedTable.ServerTablePath;
+            _tableToBeRematched.TableExistsOnServer = currentSelection.AssociatedTable.TableExistsOnServer;
         }
 
         /// <summary>

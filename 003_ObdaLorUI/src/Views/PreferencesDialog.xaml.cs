@@ -14,6 +14,15 @@ namespace ObdaLor.UI.Views
         public const int ServersTabIndex = 0;
         public const int MapTabIndex = 1;
 
+        /// <summary>
+        /// The tab to open on; each value is that tab's index.
+        /// </summary>
+        public enum PreferenceActiveView
+        {
+            ServersView = ServersTabIndex,
+            MapView = MapTabIndex
+        }
+
         readonly PreferencesDialogViewModel _preferencesDialogViewModel;
         
         public PreferencesDialog(ApplicationConfig appConfig, int tabIndex = 0)
@@ -30,6 +39,10 @@ namespace ObdaLor.UI.Views
             {
                 TabControl.SelectedIndex = tabIndex;
             }
+        }
+
+        public PreferencesDialog(ApplicationConfig appConfig, PreferenceActiveView activeView) : this(appConfig, (int)activeView)
+        {
         }
 
 
