@@ -37,6 +37,7 @@ namespace ObdaLor
         /// </summary>
         public void Initialize(IMapInfoPro mapInfoApplication, string mbxName)
         {
+            LoggingUtilities.ConfigureLog();
             _mapInfoApplication = mapInfoApplication;
             _appConfig = new ApplicationConfig(PluginUtilities.GetAppDataFolder());
 

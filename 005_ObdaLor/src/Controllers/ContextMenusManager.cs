@@ -305,7 +305,7 @@ namespace ObdaLor.Controllers
         /// </summary>
         public bool CanExecute() => MiProInterOp.MiProLayerInterop.GetNumSelectedItemsOnLayerControl() == 1;
 
-        public bool MapContextCanExecute() => _miPro.DockingManager?.FrontDocumentWindow?.WindowType == WindowType.Map;
+        public bool MapContextCanExecute() => _miPro.DockingManager?.FrontDocumentWindow?.WindowType == WindowType.MapWindow;
         #endregion
 
         #region IDisposable Support

@@ -1,6 +1,7 @@
 using ObdaLor.Common.Config;
 using ObdaLor.Core.Interfaces;
 using ObdaLor.Common.Utils;
+using ObdaLor.Common.Utils.Extensions;
 using ObdaLor.Common.Utils.ThirdParty;
 using ObdaLor.Common;
 using ObdaLor.SpectrumSpatialInterop;
