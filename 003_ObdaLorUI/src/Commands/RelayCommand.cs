@@ -1,44 +1,19 @@
 using System;
-using System.Windows.Input;
 
 namespace ObdaLor.UI.Commands
 {
     /// <summary>
-    /// A command that runs an action without a parameter. Whether it can run is asked again each
-    /// time WPF requeries its commands.
+    /// A command that runs an action without a parameter; the command parameter is ignored.
     /// </summary>
-    public class RelayCommand : ICommand
+    public class RelayCommand : DelegateCommand
     {
-        private readonly Action _execute;
-        private readonly Func<bool> _canExecute;
-
         public RelayCommand(Action execute) : this(execute, null)
         {
         }
 
         public RelayCommand(Action execute, Func<bool> canExecute)
+            : base(parameter => execute(), canExecute == null ? (Predicate<object>)null : parameter => canExecute())
         {
-            _execute = execute;
-            _canExecute = canExecute;
-        }
-
-        public event EventHandler CanExecuteChanged
-        {
-            add { CommandManager.RequerySuggested += value; }
-            remove { CommandManager.RequerySuggested -= value; }
-        }
-
-        public bool CanExecute(object parameter)
-        {
-            return _canExecute == null || _canExecute();
-        }
-
-        /// <summary>
-        /// The parameter is ignored.
-        /// </summary>
-        public void Execute(object parameter)
-        {
-            _execute();
         }
     }
 }

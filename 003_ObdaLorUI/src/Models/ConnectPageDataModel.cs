@@ -66,9 +66,9 @@ namespace ObdaLor.UI.Models
 
                 _spectrumService.RequestsService = _requestsService;
                 await _spectrumService.LogIn();
-                // Starts as Enabled; only a supported latest version moves it to Admin or
-                // Disabled, so a version value without a case falls through to the
-                // account-disabled message.
+                // Starts as AccountEnabled; only a supported version moves it to
+                // AccountIsSpatialAdmin or AccountIsNotSpatialAdmin, so a version value without a
+                // case falls through to the account-disabled message.
                 var accountStatus = AccountStatus.AccountEnabled;
                 var miProSupportedVersion = await CheckVersionCompatibility();
 
