@@ -59,8 +59,8 @@ namespace ObdaLor.MiProInterOp
             var frontWindowId = TypesUtils.GetInt(MapBasicHelper.EvalMapBasicCommand("FrontWindow()"));
             var frontwindowType = InteropHelper.GetWindowType(frontWindowId);
             // When the front window is not a map, a single map entry selected in Layer Control
-            // still counts, and its id is taken from the front window. In every other case 0 means
-            // no map.
+            // still counts, and its id is taken from the Layer Control selection. In every other
+            // case 0 means no map.
             if (frontwindowType != 1)
             {
                 // previously FrontWindow was MapLayerControl and one layer has been selected then that particular map id is returned!
@@ -71,7 +71,7 @@ namespace ObdaLor.MiProInterOp
                     var selectedInfoType = TypesUtils.GetInt(MiProLayerInterop.LayerControlSelectionInfo(1, (int)LayerAttributes.SelectionInfoAttributes.InfoType));
                     if (selectedInfoType == 0) // map
                     {
-                        return frontWindowId;
+                        return TypesUtils.GetInt(MiProLayerInterop.LayerControlSelectionInfo(1, (int)LayerAttributes.SelectionInfoAttributes.MapWindowId));
                     }
                 }
                 return 0;

@@ -127,6 +127,16 @@ namespace ObdaLor.Tests
             Assert.Empty(map.ErrorsInMap.MapLevelErrors);
         }
 
+        [Fact]
+        public void MapSelectedInLayerControlBehindABrowserGivesTheMapsId()
+        {
+            // A browser (13) in front; the one item selected in Layer Control is map 12.
+            Host(new[] { "FrontWindow() = 13", "WindowInfo(13, 3) = 2", "LayerControlInfo(1) = 1",
+                "LayerControlSelectionInfo(1, 2) = 0", "LayerControlSelectionInfo(1, 3) = 12" });
+
+            Assert.Equal(12, MiProMapInterop.GetSelectedMapWindowId());
+        }
+
         /// <summary>
         /// Table kind from TAB_INFO_TYPE (3) and, for base tables, the data format (47).
         /// </summary>

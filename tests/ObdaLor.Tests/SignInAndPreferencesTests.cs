@@ -147,6 +147,27 @@ namespace ObdaLor.Tests
             }
         }
 
+        /// <summary>
+        /// Jobs 12 and 2: a MapBasic caller lists the named connections before anyone has signed
+        /// in, through services created as the add-in's controller creates them.
+        /// </summary>
+        [Fact]
+        public async Task NamedConnectionsListedBeforeSignInDoNotBreakTheSignIn()
+        {
+            using (var server = new SpectrumServerFixture())
+            {
+                var controller = Controller(server);
+                controller.MiProAddinService = new MiProAddinService();
+                var helper = new NamedResourceHelper(controller.MiProAddinService, new NamedResourceService());
+                await Assert.ThrowsAnyAsync<Exception>(helper.GetNamedConnectionsFromServer);
+
+                Assert.True(await Connect(new ConnectPageViewModel(controller), server.Url, "admin", "admin"));
+
+                var connections = await helper.GetNamedConnectionsFromServer();
+                Assert.Contains(connections, connection => connection.Name == SpectrumServerFixture.FileConnection);
+            }
+        }
+
         [Fact]
         public async Task SignOutEndsTheTokenOnTheServerAndForgetsTheUser()
         {

@@ -21,6 +21,7 @@ namespace ObdaLor.About
 
             ProductNameLabel.Text = string.Format(ObdaLor.Common.Properties.Resources.ApplicationNameAndVersion, fileVersionInfo.ProductVersion);
             BuildLabel.Text = string.Format(ObdaLor.Common.Properties.Resources.BuildVersion, fileVersionInfo.FileVersion);
+            CopyrightLabel.Text = ObdaLor.Common.Properties.Resources.CopyrightStatement;
 
             var flowDoc = new FlowDocument();
             flowDoc.Blocks.Add(new Paragraph(new Run(ObdaLor.Common.Properties.Resources.ApplicationDescription)));

@@ -28,9 +28,10 @@ namespace ObdaLor.SpectrumSpatialInterop.Spatial.NamedResource
         {
             this._miProAddinService = miProAddinService;
 			this._namedResourceService = namedResourceService;
-            // Every helper overwrites the injected service's RequestsService with the shared
+            // Every helper overwrites both injected services' RequestsService with the shared
             // RequestsService.Instance, replacing whatever the caller set.
             this._namedResourceService.RequestsService = RequestsService.Instance;
+            this._miProAddinService.RequestsService = RequestsService.Instance;
         }
 
         /// <summary>
