@@ -126,20 +126,16 @@ namespace MapInfo.Types
     }
 
     /// <summary>
-    /// Holds the add-in's view contract for the host. It does not itself implement
-    /// INativeHandleContract, and keeps the contract as object, so that this type (and the docking
-    /// and backstage types that take it) loads where System.AddIn.Contract is absent, as on mono.
+    /// Wraps the add-in's view contract for the host; this stand-in shows no views, so it keeps
+    /// nothing. It does not itself implement INativeHandleContract, so that this type (and the
+    /// docking and backstage types that take it) loads where System.AddIn.Contract is absent, as on
+    /// mono.
     /// </summary>
     public class NativeHandleContractInsulator : MarshalByRefObject
     {
-        private readonly object _contract;
-
         public NativeHandleContractInsulator(INativeHandleContract contract)
         {
-            _contract = contract;
         }
-
-        public INativeHandleContract Contract => (INativeHandleContract)_contract;
     }
 
     /// <summary>

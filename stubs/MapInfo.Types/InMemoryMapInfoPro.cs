@@ -1,9 +1,9 @@
 // A plain stand-in for the host's API, not the host: an in-memory host for tests and the example.
-// It models no GIS and evaluates no MapBasic; it answers and records what the add-in asks of it.
+// It models no GIS and evaluates no MapBasic; it answers what the add-in asks of it and keeps the
+// windows, menu items and backstage entries it is given.
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;
-using MapInfo.Events;
 
 namespace MapInfo.Types
 {
@@ -19,19 +19,7 @@ namespace MapInfo.Types
         /// </summary>
         public Dictionary<string, string> EvalResults { get; } = new Dictionary<string, string>();
 
-        /// <summary>
-        /// Every command passed to RunMapBasicCommand, in order.
-        /// </summary>
-        public List<string> RunCommands { get; } = new List<string>();
-
-        public List<NotificationObject> Notifications { get; } = new List<NotificationObject>();
-
         public MapBasicApplication MapBasicApplication { get; } = new MapBasicApplication();
-
-        /// <summary>
-        /// The events object handed out by MapInfoEvents.InitializeEvents for this host.
-        /// </summary>
-        public MapInfoEventSource Events { get; } = new MapInfoEventSource();
 
         public IntPtr MainHwnd { get; set; }
         public WindowList Windows { get; } = new WindowList();
@@ -49,24 +37,17 @@ namespace MapInfo.Types
 
         public void RunMapBasicCommand(string command, bool echo)
         {
-            RunCommands.Add(command);
         }
 
         public void ShowNotification(NotificationObject notification)
         {
-            Notifications.Add(notification);
         }
 
-        public IMapBasicApplication GetMapBasicApplication(string mbxName)
-        {
-            MapBasicApplication.MbxName = mbxName;
-            return MapBasicApplication;
-        }
+        public IMapBasicApplication GetMapBasicApplication(string mbxName) => MapBasicApplication;
     }
 
     public class MapBasicApplication : IMapBasicApplication
     {
-        public string MbxName { get; set; }
         public Dictionary<string, GlobalVariable> GlobalVariables { get; } = new Dictionary<string, GlobalVariable>();
 
         public GlobalVariable GetGlobalVariable(string name)
@@ -85,8 +66,6 @@ namespace MapInfo.Types
     {
         public int WindowId { get; set; }
         public WindowType WindowType { get; set; }
-        public string Caption { get; set; }
-        public NativeHandleContractInsulator Content { get; set; }
         public List<KeyValuePair<string, string>> Properties { get; set; } = new List<KeyValuePair<string, string>>();
         public bool IsClosed { get; private set; }
 
@@ -103,9 +82,9 @@ namespace MapInfo.Types
         /// <summary>
         /// Opens a window with the next free id.
         /// </summary>
-        public WindowInfo Open(WindowType windowType, string caption)
+        public WindowInfo Open(WindowType windowType)
         {
-            var window = new WindowInfo { WindowId = Items.Count + 1, WindowType = windowType, Caption = caption };
+            var window = new WindowInfo { WindowId = Items.Count + 1, WindowType = windowType };
             Items.Add(window);
             return window;
         }
@@ -128,17 +107,11 @@ namespace MapInfo.Types
         public IWindowInfo ActiveWindow { get; set; }
         public IWindowInfo FrontDocumentWindow { get; set; }
 
-        /// <summary>
-        /// The window docked last, or null.
-        /// </summary>
-        public WindowInfo DockedWindow { get; private set; }
-
         public IWindowInfo DockUserControl(NativeHandleContractInsulator content, string caption, List<KeyValuePair<string, string>> properties)
         {
-            DockedWindow = _windows.Open(0, caption);
-            DockedWindow.Content = content;
-            DockedWindow.Properties = properties;
-            return DockedWindow;
+            var docked = _windows.Open(0);
+            docked.Properties = properties;
+            return docked;
         }
 
         public string GetDockingManagerProperty(IWindowInfo window, string propertyName)
@@ -152,22 +125,14 @@ namespace MapInfo.Types
 
     public class MapInfoControl : IMapInfoControl
     {
-        public string Name { get; set; }
-        public string Caption { get; set; }
-        public ControlType Type { get; set; }
-
         /// <summary>
         /// A separator is a bare control, a custom control takes content, anything else is a button.
         /// </summary>
         public static MapInfoControl Create(string name, string caption, ControlType type)
         {
-            var control = type == ControlType.Separator ? new MapInfoControl()
+            return type == ControlType.Separator ? new MapInfoControl()
                 : type == ControlType.RibbonCustomControl ? new MapInfoCustomControl()
                 : (MapInfoControl)new MapInfoButton();
-            control.Name = name;
-            control.Caption = caption;
-            control.Type = type;
-            return control;
         }
     }
 
@@ -181,11 +146,8 @@ namespace MapInfo.Types
 
     public class MapInfoCustomControl : MapInfoControl, IRibbonCustomControl
     {
-        public NativeHandleContractInsulator Content { get; private set; }
-
         public void SetContent(NativeHandleContractInsulator content)
         {
-            Content = content;
         }
     }
 

@@ -1,4 +1,4 @@
-// A plain stand-in for the host's events API, not the host: events here fire only when a test raises them.
+// A plain stand-in for the host's events API, not the host: no events fire here.
 using System;
 using MapInfo.Types;
 
@@ -13,12 +13,9 @@ namespace MapInfo.Events
 
     public static class MapInfoEvents
     {
-        /// <summary>
-        /// The in-memory host's own events object, so a test can raise what the add-in listens to.
-        /// </summary>
         public static IMapInfoEvents InitializeEvents(IMapInfoPro mapInfoApplication)
         {
-            return (mapInfoApplication as InMemoryMapInfoPro)?.Events ?? new MapInfoEventSource();
+            return new MapInfoEventSource();
         }
     }
 
@@ -27,9 +24,5 @@ namespace MapInfo.Events
         public event EventHandler<IWindowInfo> WindowCreated;
         public event EventHandler<IWindowInfo> WindowClosed;
         public event EventHandler<KeyBoardEventArgs> KeyPressed;
-
-        public void RaiseWindowCreated(IWindowInfo window) => WindowCreated?.Invoke(this, window);
-        public void RaiseWindowClosed(IWindowInfo window) => WindowClosed?.Invoke(this, window);
-        public void RaiseKeyPressed(KeyBoardEventArgs e) => KeyPressed?.Invoke(this, e);
     }
 }

@@ -133,8 +133,6 @@ namespace SpectrumServer
                 string role;
                 return query.TryGetValue("role", out role) ? new JObject { [role] = HasRole(user, role) } : new JObject();
             }
-            if (Take(ref path, "/managers/PlatformConfiguration/security/accounts"))
-                return Account(Unescape(path.TrimStart('/')));
             if (Take(ref path, "/rest/Spatial/NamedResourceService/internal/local/acl/resources/propagate"))
             {
                 Get(Norm(path));
@@ -185,19 +183,6 @@ namespace SpectrumServer
             var token = NewToken();
             _tokens[token] = user;
             return new JObject { ["access_token"] = token, ["session"] = NewToken(), ["username"] = user.Name };
-        }
-
-        JObject Account(string name)
-        {
-            var u = _seed.Users.FirstOrDefault(x => x.Name == name);
-            if (u == null)
-                throw new HttpError(404, "No account " + name, "NotFound");
-            return new JObject
-            {
-                ["permissions"] = new JArray(u.Permissions), ["name"] = u.Name, ["description"] = u.Description,
-                ["emailAddress"] = u.EmailAddress, ["enabled"] = u.Enabled, ["superuser"] = u.Roles.Contains("admin"),
-                ["roles"] = new JArray(u.Roles)
-            };
         }
 
         /// <summary>Paths below folder that the user administers, relative to folder: every child folder for an admin, the sub-admin's own folders otherwise.</summary>
@@ -490,9 +475,8 @@ namespace SpectrumServer
 
         sealed class User
         {
-            public string Name, Password, Description, EmailAddress;
-            public bool Enabled = true;
-            public List<string> Roles = new List<string>(), Folders = new List<string>(), Permissions = new List<string>();
+            public string Name, Password;
+            public List<string> Roles = new List<string>(), Folders = new List<string>();
         }
 
         sealed class ConnectionSeed

@@ -56,7 +56,7 @@ namespace ObdaLor.Tests
             Assert.True(item.Command.CanExecute(null));
             Assert.False(mapItem.Command.CanExecute(null));
 
-            host.DockingManager.FrontDocumentWindow = host.Windows.Open(WindowType.MapWindow, "Map1");
+            host.DockingManager.FrontDocumentWindow = host.Windows.Open(WindowType.MapWindow);
             Assert.True(mapItem.Command.CanExecute(null));
             host.EvalResults["LayerControlInfo(1)"] = "2";
             Assert.False(item.Command.CanExecute(null));

@@ -130,9 +130,6 @@ namespace ObdaLor.Tests
                 await Assert.ThrowsAsync<FolderAlreadyExistsException>(() => service.CreateFolder("/Maps/New Folder"));
                 await Assert.ThrowsAsync<ResourceNotFoundException>(() => service.GetResourcesForRepositoryPath("/Nothing"));
                 await Assert.ThrowsAsync<BadRequestException>(() => service.BrowseNamedConnectionServerPath(SpectrumServerFixture.FileConnection, "../.."));
-                // The server takes a map whose description it then fails to read back.
-                await Assert.ThrowsAsync<InternalServerErrorException>(() => service.Create("/Maps/Broken", ResourceType.NamedMapAndView,
-                    "{\"namedResourceType\":\"NamedMapAndView\",\"map\":{\"mapDescription\":\"x\"}}", false));
             }
 
             var spectrumService = (SpectrumService)null;

@@ -19,7 +19,7 @@ namespace ObdaLor.Tests
 {
     /// <summary>
     /// Starts the server replacement from stubs/ on a free loopback port, with a fresh repository:
-    /// users admin (admin), bob (a sub-admin of /Users/bob), carol (no rights) and dave (disabled);
+    /// users admin (admin), bob (a sub-admin of /Users/bob), and carol (no rights);
     /// a file connection on a real folder, a database connection, and one named table. Services
     /// are joined to the shared RequestsService as the add-in joins them.
     /// </summary>
@@ -45,8 +45,7 @@ namespace ObdaLor.Tests
   'users': [
     { 'name': 'admin', 'password': 'admin', 'roles': ['admin'] },
     { 'name': 'bob', 'password': 'bob', 'roles': ['spatial-sub-admin'], 'folders': ['/Users/bob'] },
-    { 'name': 'carol', 'password': 'carol', 'roles': [] },
-    { 'name': 'dave', 'password': 'dave', 'roles': ['admin'], 'enabled': false } ],
+    { 'name': 'carol', 'password': 'carol', 'roles': [] } ],
   'folders': ['/Maps', '/Samples/NamedTables'],
   'connections': [
     { 'path': '" + FileConnection + @"', 'type': 'file', 'folder': 'data' },

@@ -1,11 +1,9 @@
 namespace ObdaLor.MiProInterOp.DataSourceAPI
 {
     /// <summary>
-    /// Where a table's data lives: in files beside its TAB file or in a database.
+    /// INamedResourceHelper imports this namespace but uses nothing in it; it needs one type to exist.
     /// </summary>
     public enum DataSourceKind
     {
-        File,
-        Database
     }
 }
