@@ -344,8 +344,8 @@ namespace ObdaLor.SpectrumSpatialInterop
             // A second cancellation event will result in this catch being triggered.  Catches login failures.  
             catch (OperationCanceledException oe)
             {
-                // The defined exit condition is met 
-                if (oe.CancellationToken.IsCancellationRequested)
+                // The defined exit condition is met: the re-login cancelled the retry's own token
+                if (tcs.IsCancellationRequested)
                 {
                     Log.Error(HttpStatusCode.Unauthorized);
                     throw new AccessDeniedException();

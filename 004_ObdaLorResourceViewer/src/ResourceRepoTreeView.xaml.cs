@@ -63,7 +63,7 @@ namespace ObdaLor.ResourceViewer
         {
             if (e.Key == Key.Escape)
             {
-                CancelCreateFolder();
+                CancelCreateFolder(sender);
             }
         }
 
@@ -114,18 +114,19 @@ namespace ObdaLor.ResourceViewer
                 else
                 {
                     // cancel the new item creation
-                    CancelCreateFolder();
+                    CancelCreateFolder(sender);
                 }
             }
         }
 
         /// <summary>
-        /// The placeholder is removed from the selected folder, so this depends on its parent still
-        /// being the selection.
+        /// The placeholder is removed from its own parent folder, or else from the selected
+        /// folder.
         /// </summary>
-        private void CancelCreateFolder()
+        private void CancelCreateFolder(object sender)
         {
-            if (SelectedItem is DirectoryItem parentFolder)
+            var parentFolder = ((sender as FrameworkElement)?.DataContext as NewItem)?.Parent ?? SelectedItem as DirectoryItem;
+            if (parentFolder != null)
             {
                 (DataContext as ResourceRepoViewModel)?.CancelNewFolderCreation(parentFolder, OnCreateNewFolder);
             }

@@ -160,11 +160,12 @@ namespace ObdaLor
             {
                 try
                 {
-                    // The sign-in dialog is shown, but the server is queried even if the user
-                    // cancels it.
+                    // The sign-in page is shown, and the server is queried only once signed in.
                     if (!SpectrumSpatialInterop.SpectrumUser.Instance.IsAuthenticated)
                     {
                         _addinController.ShowConnectionDialog();
+                        ThisApplication.GetGlobalVariable("CommandUriResult").Value = "";
+                        return true;
                     }
 
                     var task = _addinController.NamedResourceHelper.GetNamedConnectionsFromServer();
@@ -185,11 +186,11 @@ namespace ObdaLor
                 }
                 catch (Exception ex)
                 {
-                    // On failure only the message is printed. CommandUriResult is left as it was,
-                    // and control falls through to the later prefix checks, which can end in a
-                    // return of false.
-                    Print(ex.Message);
+                    // On failure the server's message is printed and the result is empty.
+                    Print((ex.InnerException ?? ex).Message);
+                    ThisApplication.GetGlobalVariable("CommandUriResult").Value = "";
                 }
+                return true;
             }
 
             if (commandUri.StartsWith("getConnectionConfig"))
@@ -223,9 +224,8 @@ namespace ObdaLor
 
                     if (!string.IsNullOrWhiteSpace(result))
                     {
-                        // The selection is concatenated without JSON escaping, so a quote or
-                        // backslash in it produces invalid JSON.
-                        ThisApplication.GetGlobalVariable("CommandUriResult").Value = "{\"selectedValue\": \"" + result + "\"}";
+                        // The selection is written as an escaped JSON string.
+                        ThisApplication.GetGlobalVariable("CommandUriResult").Value = "{\"selectedValue\": " + JsonConvert.ToString(result) + "}";
                     }
                     else
                     {
@@ -264,7 +264,7 @@ namespace ObdaLor
 
                     if (!string.IsNullOrWhiteSpace(result))
                     {
-                        ThisApplication.GetGlobalVariable("CommandUriResult").Value = "{\"selectedValue\": \"" + result + "\"}";
+                        ThisApplication.GetGlobalVariable("CommandUriResult").Value = "{\"selectedValue\": " + JsonConvert.ToString(result) + "}";
                     }
                     else
                     {
@@ -319,9 +319,13 @@ namespace ObdaLor
                     else
                     {
                         repoPath = repoPath.Substring(0, indexOfSep);
-                        // The result of the login is not checked, so browsing is attempted even if
-                        // login failed.
                         _addinController.ShowLoginDialog(repoPath);
+                        //continue if the login was successful
+                        if (!SpectrumSpatialInterop.SpectrumUser.Instance.IsAuthenticated)
+                        {
+                            ThisApplication.GetGlobalVariable("CommandUriResult").Value = "";
+                            return true;
+                        }
                         browsePath = origRepoPath.Substring(indexOfSep + 1);
                         
                     }
@@ -337,7 +341,7 @@ namespace ObdaLor
 
                     if (!string.IsNullOrWhiteSpace(result))
                     {
-                        ThisApplication.GetGlobalVariable("CommandUriResult").Value = "{\"selectedValue\": \"" + result + "\"}";
+                        ThisApplication.GetGlobalVariable("CommandUriResult").Value = "{\"selectedValue\": " + JsonConvert.ToString(result) + "}";
                     }
                     else
                     {

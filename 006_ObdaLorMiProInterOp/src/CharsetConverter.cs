@@ -89,7 +89,7 @@ namespace ObdaLor.MiProInterOp
             string spectrumSpatialConvertedCharset;
             // The input is lower-cased so "WindowsLatin1" and "windowslatin1" both find the same
             // entry. A null charset throws NullReferenceException here, before the lookup.
-            MiProToSpectrumSpatialCharsetsMap.TryGetValue(charset.ToLower(), out spectrumSpatialConvertedCharset);
+            MiProToSpectrumSpatialCharsetsMap.TryGetValue(charset.ToLowerInvariant(), out spectrumSpatialConvertedCharset);
             // TryGetValue leaves the output null for unknown names, so unknown, empty and
             // "Invalid" mappings are all treated alike.
             if (spectrumSpatialConvertedCharset == null || spectrumSpatialConvertedCharset.Equals("") || spectrumSpatialConvertedCharset.Equals("Invalid"))

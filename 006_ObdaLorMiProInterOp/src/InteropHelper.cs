@@ -380,14 +380,12 @@ namespace ObdaLor.MiProInterOp
         {
             if (String.IsNullOrEmpty(expression))
             {
-                // The argument name passed is the expression value itself, so the exception's
-                // ParamName is null or empty.
-                throw new ArgumentNullException(expression);
+                throw new ArgumentNullException(nameof(expression));
             }
 
             if (String.IsNullOrEmpty(tableAlias))
             {
-                throw new ArgumentNullException(tableAlias);
+                throw new ArgumentNullException(nameof(tableAlias));
             }
 
             // Quotes are doubled because the expression is embedded in a double-quoted MapBasic

@@ -63,7 +63,7 @@ namespace ObdaLor.MiProInterOp
                         layerStarted = true;
                     }
                     //Layer already started                    
-                    else if (layerStarted && !t.StartsWith("  Layer "))
+                    else if (layerStarted && !t.StartsWith("  Layer ") && !t.StartsWith("Set"))
                     {
                         // Trimmed only for the keyword test; the value is still split from the
                         // untrimmed line, whose leading spaces RemoveEmptyEntries drops.

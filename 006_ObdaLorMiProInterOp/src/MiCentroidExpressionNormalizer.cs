@@ -135,9 +135,9 @@ namespace ObdaLor.MiProInterOp
         public static string MakeExpressionCoordinateSystemAware(string miSqlExpression, string coordinateSystem)
         {
             if (string.IsNullOrEmpty(miSqlExpression))
-                throw new System.ArgumentNullException(miSqlExpression);
+                throw new System.ArgumentNullException(nameof(miSqlExpression));
             if (string.IsNullOrEmpty(coordinateSystem))
-                throw new System.ArgumentNullException(coordinateSystem);
+                throw new System.ArgumentNullException(nameof(coordinateSystem));
 
             // The X and Y entries share an index, so the two arrays must stay in the same order.
             string[] centroidParts = new string[]{ "MI_CentroidX(", "MI_CentroidY("};

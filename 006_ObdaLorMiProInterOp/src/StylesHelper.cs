@@ -123,7 +123,7 @@ namespace ObdaLor.MiProInterOp
                             Color = mbSymb.Color,
                             Size = mbSymb.Size,
                             FontName = MapBasicFontFamily.MapInfoSymbols,
-                            Border = "0",
+                            Border = "none",
                             Rotation = 0,
                             Type = MapBasicSymbolType.FontSymbol  
                         };

@@ -111,5 +111,22 @@ namespace ObdaLor.Tests
             Assert.Contains(encrypted, File.ReadAllText(NewConfig().GetConfigPath()));
             Assert.True(NewConfig().ConfigExists());
         }
+
+        [Fact]
+        public void OldConfigWithNoSelectedServerIsStillCarriedOver()
+        {
+            string oldFolder = Path.Combine(_folder, Settings.Default.oldConfigPath);
+            Directory.CreateDirectory(oldFolder);
+            File.WriteAllText(Path.Combine(oldFolder, Settings.Default.oldConfigName),
+                "<userSettings><userName>bob</userName><userPassword>pw</userPassword><servers><server selected=\"False\">http://old1</server></servers></userSettings>");
+
+            ConnectionConfig oldConnection = new OldApplicationConfig(_folder).GetConnectionConfig();
+            NewConfig().SaveConnectionConfig(oldConnection, true);
+
+            ConnectionConfig read = NewConfig().GetConnectionConfig();
+            Assert.Equal("bob", read.Username);
+            Assert.Equal("http://old1", read.ServerList.Single().ServerUrl);
+            Assert.False(new ConnectionConfig(null, null, null, null).Equals(read));
+        }
     }
 }

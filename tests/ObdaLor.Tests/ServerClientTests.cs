@@ -8,6 +8,7 @@ using ObdaLor.Common.Exceptions;
 using ObdaLor.MiProInterOp;
 using ObdaLor.SpectrumSpatialInterop;
 using ObdaLor.SpectrumSpatialInterop.Spatial.Common;
+using ObdaLor.SpectrumSpatialInterop.Spatial.MIProAddin;
 using ObdaLor.SpectrumSpatialInterop.Spatial.NamedResource;
 using ObdaLor.SpectrumSpatialInterop.Spatial.NamedResource.Exceptions;
 using ObdaLor.SpectrumSpatialInterop.Spatial.NamedResource.Stubbs;
@@ -142,6 +143,22 @@ namespace ObdaLor.Tests
             // The server is stopped now, so nothing answers at its address.
             RequestsService.Instance.Init();
             await Assert.ThrowsAsync<ServerCommunicationException>(() => spectrumService.LogIn());
+
+            // A server that takes the connection and never answers runs into the client's timeout.
+            var silent = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            RequestsService.Instance.Connection.Server = "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port;
+            RequestsService.Instance.HttpClientTimeout = 1;
+            RequestsService.Instance.Init();
+            try
+            {
+                await Assert.ThrowsAnyAsync<OperationCanceledException>(() => new MiProAddinService { RequestsService = RequestsService.Instance }.GetResourcesForRepositoryPath("/"));
+            }
+            finally
+            {
+                silent.Stop();
+                RequestsService.Instance.HttpClientTimeout = ObdaLor.Common.Properties.Settings.Default.requestTimeout;
+            }
         }
     }
 }

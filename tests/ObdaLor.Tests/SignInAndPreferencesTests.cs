@@ -19,6 +19,7 @@ using ObdaLor.SpectrumSpatialInterop.Spatial.MIProAddin;
 using ObdaLor.SpectrumSpatialInterop.Spatial.NamedResource;
 using ObdaLor.SpectrumSpatialInterop.Spectrum;
 using ObdaLor.UI.Commands;
+using ObdaLor.UI.Models;
 using ObdaLor.UI.ViewModels;
 using Xunit;
 
@@ -107,6 +108,11 @@ namespace ObdaLor.Tests
                 var saved = new ApplicationConfig(_folder).GetConnectionConfig();
                 Assert.Equal(server.Url, saved.Server);
                 Assert.Equal("admin", saved.Username);
+
+                // The data model signs in without an application config too, saving nothing.
+                var withoutConfig = new ConnectPageDataModel(server.SpectrumService, server.MiProAddinService, null,
+                    new ConnectionConfig("admin", "admin", new List<Server>(), server.Url));
+                Assert.True(await withoutConfig.Login());
             }
         }
 

@@ -147,6 +147,14 @@ namespace ObdaLor.Tests
                 Assert.Null(viewModel.AlertDetails);
                 Assert.Equal(new[] { SpectrumServerFixture.FileConnection, SpectrumServerFixture.DatabaseConnection },
                     new ApplicationConfig(_folder).GetNamedConnectionsForServer(server.Url));
+
+                // Matched again after named tables for roads and towns were put in the map's folder.
+                foreach (var table in new[] { "towns", "z_roads" })
+                    await server.MiProAddinService.Create("/Maps/" + table, ResourceType.NamedTable, "{ 'namedResourceType': 'NamedTable', 'connectionReference': '" +
+                        SpectrumServerFixture.FileConnection + "', 'dataSourceType': 'tab', 'dataSourceName': '" + table.Replace("z_", "") + "', 'fileName': 'world/" + table + ".tab' }", false);
+                viewModel.MapRepositoryBrowser_OnTreeViewItemSelected(null, Folder(server));
+                Assert.True(await viewModel.StartDataMatch());
+                Assert.Equal("/Maps/towns", viewModel.Tables.Single(t => t.LocalTableName == "Towns").NamedTableRefName);
             }
         }
 
@@ -325,6 +333,35 @@ namespace ObdaLor.Tests
                 Assert.Equal(Layers + "Towns1", layers["Towns"].FullPathInRepository);
                 Assert.Equal(Layers + "rivers", layers["rivers"].FullPathInRepository);
                 model.DataInfoContainer.UiTableDataInfoCollection.ForEach(t => Assert.Equal("/Maps/" + t.OriginalServerTableAlias, t.NamedTable.FullPathInRepository));
+            }
+        }
+
+        /// <summary>
+        /// With or without overwriting, a new table is renamed around a name another new table
+        /// took, and the label layer around a new layer's name that nothing on the server holds.
+        /// </summary>
+        [Fact]
+        public async Task NamesTakenInTheSamePublishAreRenamedAround()
+        {
+            using (var server = new SpectrumServerFixture())
+            {
+                await server.SignIn("admin");
+                await server.MiProAddinService.Create("/Maps/Lakes", ResourceType.NamedTable, "{\"namedResourceType\":\"NamedTable\"}", false);
+                foreach (var overwrite in new[] { false, true })
+                {
+                    var model = new DataMatchDataModel(Map());
+                    model.DataInfoContainer.NamedMap.Overwrite = overwrite;
+                    var tables = model.DataInfoContainer.UiTableDataInfoCollection;
+                    tables.Single(t => t.NamedTable.NameInRepository == "rivers").NamedTable.NameInRepository = "Lakes1";
+                    var towns = tables.SelectMany(t => t.UiLayerDataInfoCollection).Single(l => l.MiProLayerInfoObject.LAYER_INFO_ALIAS == "Towns").NamedLayer;
+                    towns.NameInRepository = "Roads Map_LabelLayer";
+
+                    await model.SyncModelWithNamedMapLocation("/Maps/Roads Map", "/Maps/", "/Maps/", "Roads Map", new UserDataValidator(server.NamedResourceHelper));
+
+                    Assert.Equal(tables.Count, tables.Select(t => t.NamedTable.FullPathInRepository).Distinct().Count());
+                    Assert.Equal(Layers + "Roads Map_LabelLayer", towns.FullPathInRepository);
+                    Assert.Equal(Layers + "Roads Map_LabelLayer1", model.DataInfoContainer.UiLabelLayerDataInfo.NamedLabelLayer.FullPathInRepository);
+                }
             }
         }
     }

@@ -26,9 +26,8 @@ namespace ObdaLor.Common.Config
             Configuration configuration = ConfigurationManager.OpenMappedExeConfiguration(
                 fileMap, ConfigurationUserLevel.None);
 
-            // A missing key makes the indexer return null, and reading .Value then throws
-            // NullReferenceException.
-            return configuration.AppSettings.Settings[key].Value;
+            // A missing key makes the indexer return null, and so the value is null.
+            return configuration.AppSettings.Settings[key]?.Value;
         }
 
         /// <summary>

@@ -42,18 +42,16 @@ namespace ObdaLor.Common.Config
 
         public override bool Equals(object obj)
         {
-            // This throws NullReferenceException when Username, Password or Server is null on this
-            // instance.
             return (obj is ConnectionConfig connConfig) &&
-                Username.Equals(connConfig.Username) && Password.Equals(connConfig.Password)
-                && Server.Equals(connConfig.Server);
+                string.Equals(Username, connConfig.Username) && string.Equals(Password, connConfig.Password)
+                && string.Equals(Server, connConfig.Server);
         }
 
         public override int GetHashCode()
         {
             // The hash uses only Username and Password; Equals also compares Server, so equal
             // objects still hash alike.
-            return Username.GetHashCode() + Password.GetHashCode();
+            return (Username?.GetHashCode() ?? 0) + (Password?.GetHashCode() ?? 0);
         }
     }
 }

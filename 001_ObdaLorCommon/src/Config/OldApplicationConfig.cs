@@ -48,10 +48,10 @@ namespace ObdaLor.Common.Config
                     out string serverPassword);
 
             // Find returns null when no server has selected="True", including when the list is
-            // empty because no config exists. The next line then throws NullReferenceException.
+            // empty because no config exists; the config then has no server.
             Server selectedServer = servers.Find(s => s.Selected);
 
-            return new ConnectionConfig(serverUsername, serverPassword, servers, selectedServer.ServerUrl);
+            return new ConnectionConfig(serverUsername, serverPassword, servers, selectedServer?.ServerUrl);
         }
 
         /// <summary>

@@ -119,8 +119,9 @@ namespace ObdaLor.UI.Models
                                 {string.Format(Resources.LimNotLicensedMessage, _connectionConfig.Server), Resources.ContactAdmin});
                         return false;
                     }
-                    // Connection details are saved only after all checks pass.
-                    _appConfig.SaveConnectionConfig(_connectionConfig, false);
+                    // Connection details are saved only after all checks pass, and only where
+                    // there is an application config.
+                    _appConfig?.SaveConnectionConfig(_connectionConfig, false);
                     return true;
                 }
                 

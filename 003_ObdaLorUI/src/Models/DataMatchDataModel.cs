@@ -419,10 +419,11 @@ namespace ObdaLor.UI.Models
                 namedTablesForReuse = await namedResourceHelper.FillDictionaryWithTableResponses(tableList);
                 foreach (var nameTablePair in namedTablesForReuse)
                 {
-                    // Dictionary.Add throws on a key already present; the catch then returns with
-                    // the count so far.
-                    _namedTablesForReuse.Add(nameTablePair.Key, nameTablePair.Value);
-                    _namedTablesForOverride.Add(nameTablePair.Key, nameTablePair.Value);
+                    // A key already present keeps its first table, as the rows it matched do.
+                    if (!_namedTablesForReuse.ContainsKey(nameTablePair.Key))
+                        _namedTablesForReuse.Add(nameTablePair.Key, nameTablePair.Value);
+                    if (!_namedTablesForOverride.ContainsKey(nameTablePair.Key))
+                        _namedTablesForOverride.Add(nameTablePair.Key, nameTablePair.Value);
                 }
                 numTablesFound = ProcessAndCountTableTypes(namedTablesForReuse, tableDisplayCollection);
                 return new MatchedTablesInfo(numTablesFound, namedTablesForReuse);
@@ -478,10 +479,11 @@ namespace ObdaLor.UI.Models
                 namedTablesForReuse = await namedResourceHelper.FillDictionaryWithTableResponses(tableList);
                 foreach (var nameTablePair in namedTablesForReuse)
                 {
-                    // Unlike the folder version, this has no catch, so a duplicate key throws to
-                    // the caller.
-                    _namedTablesForReuse.Add(nameTablePair.Key, nameTablePair.Value);
-                    _namedTablesForOverride.Add(nameTablePair.Key, nameTablePair.Value);
+                    // A key already present keeps its first table, as in the folder version.
+                    if (!_namedTablesForReuse.ContainsKey(nameTablePair.Key))
+                        _namedTablesForReuse.Add(nameTablePair.Key, nameTablePair.Value);
+                    if (!_namedTablesForOverride.ContainsKey(nameTablePair.Key))
+                        _namedTablesForOverride.Add(nameTablePair.Key, nameTablePair.Value);
                 }
                 numTablesFound = ProcessAndCountTableTypes(namedTablesForReuse, tableDisplayCollection);
             }

@@ -56,12 +56,13 @@ namespace ObdaLor.UI.Views
             }
             if (e.Key == Key.Escape)
             {
-                // While DataMatchView is shown, Escape does not return to the main page. In either
-                // case Escape still continues into the redirection below.
+                // While DataMatchView is shown, Escape does not return to the main page and
+                // continues into the redirection below; otherwise it is handled here.
                 if (!(MainUiContainerViewModel?.CurrentControl is DataMatchView))
                 {
                     MainUiContainerViewModel?.ReturnToMainPage();
                     e.Handled = true;
+                    return;
                 }
             }
 

@@ -205,15 +205,16 @@ namespace ObdaLor.Controllers
         /// </summary>
         public void Unload()
         {
-            // Unsubscribing here mirrors InitializeUi so the view does not keep calling into a
-            // controller that is being unloaded.
+            // Unsubscribing here mirrors Initialize and InitializeUi so neither the view nor the
+            // host keeps calling into a controller that is being unloaded.
             ObdaLorMainView.ObdaLorHasFocusEvent -= ShowAddInAsActive;
 
             ObdaLorMainView.Loaded -= ObdaLorMainView_Loaded;
             ObdaLorMainView.Unloaded -= ObdaLorMainView_Unloaded;
             ObdaLorMainView.WindowCloseEvent -= ObdaLorMainViewOnWindowCloseEvent;
 
-
+            _mapInfoEvent.WindowClosed -= MapInfoEventOnWindowClosed;
+            _mapInfoEvent.WindowCreated -= MapInfoEventOnWindowCreated;
 
             _contextMenusManager.Dispose();
 

@@ -146,9 +146,8 @@ namespace ObdaLor.SpectrumSpatialInterop.Spatial.MIProAddin
 
         public Task<List<SearchResponse>> Search(string path, string datasourceName, string dataSourceType)
         {
-            // These values go into the query without encoding, so characters like & or spaces in
-            // them would alter the query.
-            var requestedFilter = $"/?dataSourceName={datasourceName}&dataSourceType={dataSourceType}";
+            // These values are escaped, so characters like & or spaces in them don't alter the query.
+            var requestedFilter = $"/?dataSourceName={Uri.EscapeDataString(datasourceName)}&dataSourceType={Uri.EscapeDataString(dataSourceType)}";
             return RestUtils.SerializeResponse<List<SearchResponse>>(RestUtils.ExecuteServerRequest(BuildMIProAddinUrl(SEARCH_RESOURCES_URL), RestUtilities.EncodePath(path) + requestedFilter));
         }
 

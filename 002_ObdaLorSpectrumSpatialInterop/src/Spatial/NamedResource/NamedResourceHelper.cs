@@ -204,7 +204,9 @@ namespace ObdaLor.SpectrumSpatialInterop.Spatial.NamedResource
         public async Task<List<NamedLayer>> GetNamedLayersForMap(string mapPath)
         {
             var map = await this._miProAddinService.Describe<MapResponse>(mapPath);
-            // This assumes details is present. Unlike LocateNamedTables, there is no null check.
+            // As in LocateNamedTables, a map without details has no layers.
+            if (map.details == null)
+                return new List<NamedLayer>();
             return map.details.describeMapResponse.MapDescription.layers;
         }
 

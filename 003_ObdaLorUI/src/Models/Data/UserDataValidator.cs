@@ -46,7 +46,8 @@ namespace ObdaLor.UI.Models.Data
         }
 
         /// <summary>
-        /// Tables are checked against the names at the parent path plus the map's own name. Layers,
+        /// Tables are checked against the names at the parent path plus the map's own name, and
+        /// each chosen table name is added to that pool. Layers,
         /// group layers, the label layer and label sources share one name pool for the layers
         /// folder, and each chosen name is added so later items cannot reuse it.
         /// </summary>
@@ -66,6 +67,7 @@ namespace ObdaLor.UI.Models.Data
                 {
                     // Tables that already exist on the server keep their names.
                     NormalizeAndRename(userTableInfo.NamedTable, contentNamesAtPathWithConstraint);
+                    contentNamesAtPathWithConstraint.Add(userTableInfo.NamedTable.NameInRepository);
                 }
 
                 // Within each table, feature layers are named before thematic layers, so feature
@@ -149,6 +151,7 @@ namespace ObdaLor.UI.Models.Data
                 if (!userTableInfo.TableExistsOnServer)
                 {
                     NormalizeAndRename(userTableInfo.NamedTable, contentNamesAtPath);
+                    contentNamesAtPath.Add(userTableInfo.NamedTable.NameInRepository);
                 }
 
                 foreach (var userLayerInfo in GetFeatureLayers(userTableInfo))
@@ -187,10 +190,11 @@ namespace ObdaLor.UI.Models.Data
                 var labelLayer = uiDataInfoContainer.UiLabelLayerDataInfo;
 
 
-                // This method runs only when NamedMap.Overwrite is true, so the constraint is
-                // false here. The label layer is only made valid, and it keeps its name unless an
-                // item of another type holds it.
-                NormalizeAndRename(labelLayer.NamedLabelLayer, resourcesThatWillExist, !uiDataInfoContainer.NamedMap.Overwrite);
+                // A name held on the server is only made valid here, and it is kept unless an
+                // item of another type holds it. A name nothing on the server holds is renamed
+                // around the names given in this publish.
+                NormalizeAndRename(labelLayer.NamedLabelLayer, resourcesThatWillExist,
+                    !contentNamesInLayersFolder.Exists(c => RepositoryUtilities.GetResourceName(c.Name).Equals(labelLayer.NamedLabelLayer.NameInRepository)));
                 ValidateNameAndResourceTypeForOverride(resourcesThatWillExist, contentNamesInLayersFolder,
                    labelLayer.NamedLabelLayer, new List<ResourceType>() { ResourceType.NamedLabelLayer });
 
