@@ -398,8 +398,8 @@ namespace ObdaLor.Common.Config
 
             if (!lastSelectedFolderRoot.Elements(LAST_SELECTED_FOLDER).Any())
             {
-                XElement useScale = new XElement(LAST_SELECTED_FOLDER, path);
-                lastSelectedFolderRoot.Add(useScale);
+                XElement lastSelectedFolder = new XElement(LAST_SELECTED_FOLDER, path);
+                lastSelectedFolderRoot.Add(lastSelectedFolder);
             }
             else
             {
@@ -910,8 +910,8 @@ namespace ObdaLor.Common.Config
                 // it appears once.
                 var xComment = new XComment("Value represents request timeout in seconds");
                 xConfigElement.Add(xComment);
-                XElement v = new XElement(HTTP_CLIENT_TIMEOUT, Convert.ToString(timeout));
-                xConfigElement.Add(v);
+                XElement timeoutElement = new XElement(HTTP_CLIENT_TIMEOUT, Convert.ToString(timeout));
+                xConfigElement.Add(timeoutElement);
             }
             else
             {
