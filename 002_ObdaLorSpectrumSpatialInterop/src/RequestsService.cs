@@ -272,7 +272,7 @@ namespace ObdaLor.SpectrumSpatialInterop
             var fullUrl = TrimLastSlash(Connection.Server) + url + repositoryPath;
 
             // Set up a cancellation token source for the Login Retry Policy.
-            CancellationTokenSource tcs = new CancellationTokenSource();
+            CancellationTokenSource cts = new CancellationTokenSource();
 
             /* Polly Doc - http://www.thepollyproject.org/
              * Re-login policy
@@ -289,7 +289,7 @@ namespace ObdaLor.SpectrumSpatialInterop
              * If a Login fails, the cancellation token source is cancelled and the
              * retry is stopped.
              */
-            var loginAndRetryPolicy = RetryLoginPolicy(tcs);
+            var loginAndRetryPolicy = RetryLoginPolicy(cts);
 
             try
             {
@@ -313,8 +313,7 @@ namespace ObdaLor.SpectrumSpatialInterop
                         }
 
                         // Get Response.  Try catch wraps the callback to see if LoginRequest fails.  
-                        var initResponse = await _client.SendAsync(request, ct).ConfigureAwait(continueOnCapturedContext: CONTINUE_ASYNC);
-                        response = initResponse;
+                        response = await _client.SendAsync(request, ct).ConfigureAwait(continueOnCapturedContext: CONTINUE_ASYNC);
 
                         // If status is successful, set token and return
                         if (!response.IsSuccessStatusCode)
@@ -339,13 +338,13 @@ namespace ObdaLor.SpectrumSpatialInterop
                         LogRequestInfo(fullUrl, body);
                         throw HandleFailedRequest(e.InnerException);
                     }
-                }, tcs.Token);
+                }, cts.Token);
             }
             // A second cancellation event will result in this catch being triggered.  Catches login failures.  
             catch (OperationCanceledException oe)
             {
                 // The defined exit condition is met: the re-login cancelled the retry's own token
-                if (tcs.IsCancellationRequested)
+                if (cts.IsCancellationRequested)
                 {
                     Log.Error(HttpStatusCode.Unauthorized);
                     throw new AccessDeniedException();
@@ -465,9 +464,9 @@ namespace ObdaLor.SpectrumSpatialInterop
         /// Defines what the login and retry policy should be, given the actions.  Uses the CacellationTokenSource
         /// to remove the retry behavior.  
         /// </summary>
-        /// <param name="tcs">CancellationTokenSource, will cancel the cancellation token after login fatal erorr.</param>
+        /// <param name="cts">CancellationTokenSource, will cancel the cancellation token after login fatal erorr.</param>
         /// <returns>Polly.Policy with maximum attemptable "retries until cancelled" for retrying on AccessDeniedException</returns>
-        private Polly.Policy RetryLoginPolicy(CancellationTokenSource tcs)
+        private Polly.Policy RetryLoginPolicy(CancellationTokenSource cts)
         {
             // Define our retry policy 
             // Requires CONTINUE_ASYNC = false Or this will cause a deadlock
@@ -488,7 +487,7 @@ namespace ObdaLor.SpectrumSpatialInterop
                             // If this fails, cancel the cancellation token
                             // Cancellation Token has to be passed to task and passed back to the Catch OperationCancelledException
                             // as a valid Task Cancelled.
-                            tcs.Cancel();
+                            cts.Cancel();
                         }
                         return;
                     }

@@ -49,16 +49,13 @@ namespace ObdaLor.SpectrumSpatialInterop.Json
                 case "DoubleValue":
                     // Numeric kinds are parsed from their stored strings so the JSON holds
                     // numbers, not quoted text.
-                    var doubleValue = TypesUtils.GetDouble((attributeValue as AttributeDoubleValue).value);
-                    writer.WriteValue(doubleValue);
+                    writer.WriteValue(TypesUtils.GetDouble((attributeValue as AttributeDoubleValue).value));
                     break;
                 case "DecimalValue":
-                    var decimalValue = TypesUtils.GetDecimal((attributeValue as AttributeDecimalValue).value);
-                    writer.WriteValue(decimalValue);
+                    writer.WriteValue(TypesUtils.GetDecimal((attributeValue as AttributeDecimalValue).value));
                     break;
                 case "IntegerValue":
-                    var integerValue = TypesUtils.GetInt((attributeValue as AttributeIntegerValue).value);
-                    writer.WriteValue(integerValue);
+                    writer.WriteValue(TypesUtils.GetInt((attributeValue as AttributeIntegerValue).value));
                     break;
                 case "BooleanValue":
                     bool booleanValue;
@@ -68,12 +65,10 @@ namespace ObdaLor.SpectrumSpatialInterop.Json
                     writer.WriteValue(booleanValue);
                     break;
                 case "ShortValue":
-                    var shortValue = TypesUtils.GetShort((attributeValue as AttributeShortValue).value);
-                    writer.WriteValue(shortValue);
+                    writer.WriteValue(TypesUtils.GetShort((attributeValue as AttributeShortValue).value));
                     break;
                 case "LongValue":
-                    var longValue = TypesUtils.GetLong((attributeValue as AttributeLongValue).value);
-                    writer.WriteValue(longValue);
+                    writer.WriteValue(TypesUtils.GetLong((attributeValue as AttributeLongValue).value));
                     break;
             }
 

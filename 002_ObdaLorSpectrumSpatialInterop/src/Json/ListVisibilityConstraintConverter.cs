@@ -24,22 +24,22 @@ namespace ObdaLor.SpectrumSpatialInterop.Json
 
             var returnedObject = new List<IVisibilityConstraint>();
 
-            foreach (var jsonString in listJsonObjects)
+            foreach (var jsonItem in listJsonObjects)
             {
 
                 // Elements with "maxZoom" become zoom constraints.
-                if (jsonString["maxZoom"] != null)
+                if (jsonItem["maxZoom"] != null)
                 {
-                    var zoomVisibilityConstraint = JsonConvert.DeserializeObject<ZoomVisibilityConstraint>(jsonString.ToString());
+                    var zoomVisibilityConstraint = JsonConvert.DeserializeObject<ZoomVisibilityConstraint>(jsonItem.ToString());
                     returnedObject.Add(zoomVisibilityConstraint);
                 }
 
                 // Checked separately, so an element with both fields adds two constraints and one
                 // with neither adds none.
-                if (jsonString["maxScale"] != null)
+                if (jsonItem["maxScale"] != null)
                 { 
-                    var zoomVisibilityConstraint = JsonConvert.DeserializeObject<ScaleVisibilityConstraint>(jsonString.ToString());
-                    returnedObject.Add(zoomVisibilityConstraint);
+                    var scaleVisibilityConstraint = JsonConvert.DeserializeObject<ScaleVisibilityConstraint>(jsonItem.ToString());
+                    returnedObject.Add(scaleVisibilityConstraint);
                 }
             }
 

@@ -18,22 +18,22 @@ namespace ObdaLor.SpectrumSpatialInterop.Json
 
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
-            var jsonString = JObject.Load(reader);
+            var jsonObject = JObject.Load(reader);
 
             var returnedObject = new ServerError();
 
             try
             {
                 // Get error message
-                var message = (string)jsonString["message"];
-                var type = (string)jsonString["type"];
+                var message = (string)jsonObject["message"];
+                var type = (string)jsonObject["type"];
                 // An empty or missing message falls back to a generic localized text.
                 returnedObject.message = string.IsNullOrEmpty(message) ? Resources.UnknownError : message;
                 returnedObject.type = type;
             }
             catch (Exception)
             {
-                returnedObject.message = jsonString.ToString();
+                returnedObject.message = jsonObject.ToString();
             }
 
             return returnedObject;

@@ -44,12 +44,12 @@ namespace ObdaLor.SpectrumSpatialInterop.Spatial.NamedResource
             List<string> namedConnections = new List<string>();
             // Only entries whose Type is NamedConnection are kept. Other resources in the folder
             // are skipped before the describe call.
-            var test = await this.GetResourcesForRepositoryPath(folder);
-            foreach (var ct in test)
+            var contents = await this.GetResourcesForRepositoryPath(folder);
+            foreach (var content in contents)
             {
-                if (ct.Type == Common.ResourceType.NamedConnection)
+                if (content.Type == Common.ResourceType.NamedConnection)
                 {
-                    namedConnections.Add(ct.Name);
+                    namedConnections.Add(content.Name);
                 }
             }
             return await this._miProAddinService.DescribeNamedConnections(namedConnections);
@@ -63,10 +63,10 @@ namespace ObdaLor.SpectrumSpatialInterop.Spatial.NamedResource
             List<string> namedConnections = new List<string>();
             var namedConnectionsResponse = await _miProAddinService.GetNamedConnections();
             // Unlike the folder variant, every entry is taken with no type filter.
-            foreach (var ct in namedConnectionsResponse.Details.Content)
+            foreach (var content in namedConnectionsResponse.Details.Content)
             {
                 {
-                    namedConnections.Add(ct.Name);
+                    namedConnections.Add(content.Name);
                 }
             }
             return await this._miProAddinService.DescribeNamedConnections(namedConnections);
