@@ -23,14 +23,14 @@ namespace ObdaLor.ResourceViewer.Converters
                 if (children != null)
                 {
                     // Without a type list only folders and maps are shown.
-                    var resourceType = values[2] as List<ResourceType>;
+                    var resourceTypes = values[2] as List<ResourceType>;
                
                     var collection = new ObservableCollection<RepoItem>();
                     foreach (var item in children)
                     {
-                        if (resourceType != null)
+                        if (resourceTypes != null)
                         {
-                            if (IsSameRepoType(item, resourceType))
+                            if (IsSameRepoType(item, resourceTypes))
                             {
                                 collection.Add(item);
                             }

@@ -123,18 +123,17 @@ namespace ObdaLor.ResourceViewer.Models
         {
             var treeNodes = new List<ConnectionBrowseItem>();
             
-            var children = await _addinService.BrowseNamedConnectionServerPath(_connectionItem.Path, path);
+            var browseResult = await _addinService.BrowseNamedConnectionServerPath(_connectionItem.Path, path);
 
-            if (children.Type == BrowseConnectionType.folder)
+            if (browseResult.Type == BrowseConnectionType.folder)
             {
-                foreach (BrowseConnection child in children.Children)
+                foreach (BrowseConnection child in browseResult.Children)
                 {
                     // Only want to display folders
                     if (child.Type ==  BrowseConnectionType.folder)
                     {
                         var item = new ConnectionDirectoryItem(_addinService, _connectionItem) { Parent = this };
-                        string name = RepositoryUtilities.GetResourceName(child.Path);
-                        item.Name = name;
+                        item.Name = RepositoryUtilities.GetResourceName(child.Path);
                         item.Path = child.Path;
                         treeNodes.Add(item);
                     }
