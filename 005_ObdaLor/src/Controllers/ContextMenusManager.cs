@@ -82,16 +82,16 @@ namespace ObdaLor.Controllers
             var mapContextMenu = _mapInfoApplication.ContextMenus.GetContextMenu(ContextMenuId.MapWindow);
             if (mapContextMenu != null)
             {
-                var mapContextMenuControll = mapContextMenu.Controls.Create(name, caption, controlType);
-                var mapContextMenuItem = mapContextMenuControll as IContextMenuMenuItem;
+                var mapContextMenuControl = mapContextMenu.Controls.Create(name, caption, controlType);
+                var mapContextMenuItem = mapContextMenuControl as IContextMenuMenuItem;
                 if (mapContextMenuItem != null)
                 {
                     mapContextMenuItem.Command = CommandAdapters.ViewToContractAdapter(contextMenuController.MapContextMenuRelayCommand);
                     mapContextMenuItem.SmallIcon = PluginUtilities.PathToUri(PluginUtilities.GetPluginIcon());
                     mapContextMenuItem.ToolTip = new MapInfoRibbonToolTip { ToolTipText = Resources.ContextMenuItem_ToolTip_Text, ShowSimpleToolTip = true };
                 }
-                mapContextMenu.Controls.Add(mapContextMenuControll);
-                StoreContextMenuInfos(contextMenuController, ContextMenuId.MapWindow,mapContextMenuControll);
+                mapContextMenu.Controls.Add(mapContextMenuControl);
+                StoreContextMenuInfos(contextMenuController, ContextMenuId.MapWindow,mapContextMenuControl);
             }
         }
 
@@ -190,9 +190,9 @@ namespace ObdaLor.Controllers
         /// <summary>
         /// Passing null opens the wizard without a prepared map.
         /// </summary>
-        private void ExecuteMapperUploaderWizard(bool flag)
+        private void ExecuteMapperUploaderWizard(bool useCapturedMap)
         {
-            AddInController.ShowMapUploaderWizard(flag ? _miProMapperInfo : null);
+            AddInController.ShowMapUploaderWizard(useCapturedMap ? _miProMapperInfo : null);
         }
 
         #endregion
@@ -210,13 +210,13 @@ namespace ObdaLor.Controllers
             var windowAlias = MiProInterOp.MiProMapInterop.GetSelectedMapWindowAlias();
             var windowId = MiProInterOp.MiProMapInterop.GetSelectedMapWindowId();
             Log.Info(Common.Utils.Logging.LoggingStrings.L1004 + windowAlias);
-            // The flag is the negation of the config value, despite its name.
-            var isUsingVisibilityConstraint = !AddInController.ApplicationConfig.IsUsingZoomVisibilityConstraint();
-            var isNotSupportedInfo = new MiProInterOp.ObjectInfo.Maps.MiProMapperNotSupportedInfos(Log);
+            // The flag is the negation of the config value.
+            var useScale = !AddInController.ApplicationConfig.IsUsingZoomVisibilityConstraint();
+            var notSupportedInfos = new MiProInterOp.ObjectInfo.Maps.MiProMapperNotSupportedInfos(Log);
             // The map info is captured at click time, so the wizard later uses the window that was
             // selected then, even if it opens after login.
             _miProMapperInfo = new MiProInterOp.ObjectInfo.Maps.MiProMapperInfo(
-                windowId, isNotSupportedInfo, isUsingVisibilityConstraint,false);
+                windowId, notSupportedInfos, useScale,false);
 
             if (SpectrumSpatialInterop.SpectrumUser.Instance.IsAuthenticated)
             {
@@ -244,10 +244,10 @@ namespace ObdaLor.Controllers
             var isLabelLayer = false;
             var isNestedLayerGroup = false;
             var labelMode = "";
-            MiProInterOp.ObjectInfo.Layers.MiProLayerInfo mapperLayerInfos = null;
+            MiProInterOp.ObjectInfo.Layers.MiProLayerInfo mapperLayerInfo = null;
             if (miProMapperInfo.LayerInfos.Count == 1)
             {
-                mapperLayerInfos = miProMapperInfo.LayerInfos[0];
+                mapperLayerInfo = miProMapperInfo.LayerInfos[0];
             }
 
             // Find The Directory where AddIn is located and store the Serialized item under Tests Directory
@@ -283,19 +283,19 @@ namespace ObdaLor.Controllers
                     else
                     {
                         new XSerializer.XmlSerializer<MiProInterOp.ObjectInfo.Layers.MiProLayerInfo>()
-                            .Serialize(fileStream, mapperLayerInfos);
+                            .Serialize(fileStream, mapperLayerInfo);
                     }
                 }
             }
         }
 
         /// <summary>
-        /// This is a one-shot handler. It unsubscribes after the first event. When e is false, the
+        /// This is a one-shot handler. It unsubscribes after the first event. When connected is false, the
         /// wizard opens without the captured map.
         /// </summary>
-        private void ConnectPageViewModel_OnConnectedEvent(object source, bool e)
+        private void ConnectPageViewModel_OnConnectedEvent(object source, bool connected)
         {
-            ExecuteMapperUploaderWizard(e);
+            ExecuteMapperUploaderWizard(connected);
             AddInController.ConnectPageView.ConnectPageViewModel.OnConnectedEvent -= ConnectPageViewModel_OnConnectedEvent;
             _isSubscribedToConnect = false;
         }
@@ -352,7 +352,7 @@ namespace ObdaLor.Controllers
         /// <summary>
         /// The same key is passed as both the option id and the name.
         /// </summary>
-        private const string BACKSTATE_OPTIONS_KEY = "MapUploaderPreferences";
+        private const string BACKSTAGE_OPTIONS_KEY = "MapUploaderPreferences";
         private ObdaLorAddIn _addin;
 
 
@@ -384,7 +384,7 @@ namespace ObdaLor.Controllers
                 // Add MapperUploader Preferences
                 _addInOptionPreferences =
                     addInOptionPreferences.AddOption
-                        (BACKSTATE_OPTIONS_KEY, BACKSTATE_OPTIONS_KEY,
+                        (BACKSTAGE_OPTIONS_KEY, BACKSTAGE_OPTIONS_KEY,
                             Resources.PreferencesLabel, Resources.ApplicationName,
                             ControlType.RibbonButton) as IRibbonButtonControl;
 
@@ -412,7 +412,7 @@ namespace ObdaLor.Controllers
             addInBackstageTab?.Controls.Remove(_addInTabEntry);
 
             var addInOptionPreferences = _backStage.GetBackStageOptionTab();
-            addInOptionPreferences?.RemoveOption(_addInOptionPreferences, BACKSTATE_OPTIONS_KEY);
+            addInOptionPreferences?.RemoveOption(_addInOptionPreferences, BACKSTAGE_OPTIONS_KEY);
         }
     }
 }

@@ -135,7 +135,7 @@ namespace ObdaLor.Controllers
             if (ObdaLorMainView.MainUiContainerViewModel.HomePage != null &&
                 windowInfo.WindowType == WindowType.MapWindow)
             {
-                var homePageViewModel = ((FrameworkElement) ObdaLorMainView.MainUiContainerViewModel.HomePage).DataContext as HomePageViewModel;
+                var homePageViewModel = ObdaLorMainView.MainUiContainerViewModel.HomePage.DataContext as HomePageViewModel;
                 if (homePageViewModel != null)
                 {
                     //This just retriggers the display visible sheet to update the map list, which we need to do since the maps visible will have changed.
@@ -150,7 +150,7 @@ namespace ObdaLor.Controllers
             // than deferred.
             if (ObdaLorMainView.MainUiContainerViewModel.HomePage != null)
             {
-                var homePageViewModel = ((FrameworkElement)ObdaLorMainView.MainUiContainerViewModel.HomePage).DataContext as HomePageViewModel;
+                var homePageViewModel = ObdaLorMainView.MainUiContainerViewModel.HomePage.DataContext as HomePageViewModel;
                 homePageViewModel?.UpdateMapList();
             }
         }
@@ -177,8 +177,7 @@ namespace ObdaLor.Controllers
                     // one-item list stored under that server.
                     if (!string.IsNullOrEmpty(lastNamedConnection))
                     {
-                        var nameConnections = new List<string>() { lastNamedConnection };
-                        _appConfig.SaveNamedConnectionsForServer(nameConnections, oldConnectionConfig.Server);
+                        _appConfig.SaveNamedConnectionsForServer(new List<string>() { lastNamedConnection }, oldConnectionConfig.Server);
                     }
                 }
             }
@@ -338,7 +337,7 @@ namespace ObdaLor.Controllers
 
             if (ObdaLorMainView.MainUiContainerViewModel.HomePage != null)
             {
-                var homePageViewModel = ((FrameworkElement)ObdaLorMainView.MainUiContainerViewModel.HomePage).DataContext as HomePageViewModel;
+                var homePageViewModel = ObdaLorMainView.MainUiContainerViewModel.HomePage.DataContext as HomePageViewModel;
                 // Consumes the flag set when a map window was created, so the list is rebuilt once
                 // per batch of new maps.
                 if (homePageViewModel != null && homePageViewModel.MapWasAdded)
@@ -454,12 +453,11 @@ namespace ObdaLor.Controllers
                 "MyMapSeparator",
                 ControlType.Separator);
 
-            var menuItemName = Resources.UploadMapMenuItem;
             _contextMenusManager.AddContextMenu(
                 menuController,
                 ContextMenuId.MIDockingWindowIdMapsListDockWindowMapNode_Name,
                 "CreateNamedMap",
-                menuItemName,
+                Resources.UploadMapMenuItem,
                 ControlType.MenuItem);
 
 
@@ -580,8 +578,7 @@ namespace ObdaLor.Controllers
             // cancel, they return null.
             if (SpectrumUser.Instance.IsAuthenticated)
             {
-                var connectionViewModel = new ConnectionItem() {Path = connection, Name = connection};
-                var dialog = new ConnectionsFolderBrowserDialog(this, connectionViewModel);
+                var dialog = new ConnectionsFolderBrowserDialog(this, new ConnectionItem() {Path = connection, Name = connection});
                 var helper = new System.Windows.Interop.WindowInteropHelper(dialog);
                 helper.Owner = MiProHwnd;
                 if (dialog.ShowDialog().GetValueOrDefault())
