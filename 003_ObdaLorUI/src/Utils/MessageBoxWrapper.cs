@@ -14,8 +14,7 @@ namespace ObdaLor.UI.Utils
         public MessageBoxResult DisplayOverWritePrompt(string message, System.IntPtr handle)
         {
             MessageBoxHelper.PrepToCenterMessageBoxOnHandle(handle);
-            var result = MessageBox.Show(message, Resources.ApplicationName, MessageBoxButton.YesNo, MessageBoxImage.Question);
-            return result;
+            return MessageBox.Show(message, Resources.ApplicationName, MessageBoxButton.YesNo, MessageBoxImage.Question);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace ObdaLor.UI.Utils
 
         public static MapperConfiguration MapBasicStylesConfigMapper()
         {
-            var config = new MapperConfiguration(cfg =>
+            return new MapperConfiguration(cfg =>
             {
                 cfg.CreateMap<MapBasicBrush, SSMapBasicBrush>();
                 cfg.CreateMap<MapBasicPen, SSMapBasicPen>();
@@ -29,7 +29,6 @@ namespace ObdaLor.UI.Utils
                 cfg.CreateMap<MapBasicFont, MapBasicFontStyle>();
 
             });
-            return config;
         }
     }
 }

@@ -24,8 +24,8 @@ namespace ObdaLor.UI.Utils
         /// Set while user input is copied into Password, so the change callback does not write the
         /// same value back into the box.
         /// </summary>
-        private static readonly DependencyProperty _isUpdatingProperty =
-           DependencyProperty.RegisterAttached("_isUpdating", typeof(bool),
+        private static readonly DependencyProperty IsUpdatingProperty =
+           DependencyProperty.RegisterAttached("IsUpdating", typeof(bool),
            typeof(PasswordHelper));
 
 
@@ -48,14 +48,14 @@ namespace ObdaLor.UI.Utils
             dp.SetValue(PasswordProperty, value);
         }
 
-        private static bool Get_isUpdating(DependencyObject dp)
+        private static bool GetIsUpdating(DependencyObject dp)
         {
-            return (bool)dp.GetValue(_isUpdatingProperty);
+            return (bool)dp.GetValue(IsUpdatingProperty);
         }
 
-        private static void Set_isUpdating(DependencyObject dp, bool value)
+        private static void SetIsUpdating(DependencyObject dp, bool value)
         {
-            dp.SetValue(_isUpdatingProperty, value);
+            dp.SetValue(IsUpdatingProperty, value);
         }
 
         private static void OnPasswordPropertyChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
@@ -66,7 +66,7 @@ namespace ObdaLor.UI.Utils
                 // The handler is removed while the box's text is set, so that assignment does not
                 // raise PasswordChanged and feed back into the property.
                 passwordBox.PasswordChanged -= PasswordChanged;
-                if (!Get_isUpdating(passwordBox))
+                if (!GetIsUpdating(passwordBox))
                 {
                     passwordBox.Password = (string)e.NewValue;
                 }
@@ -96,13 +96,13 @@ namespace ObdaLor.UI.Utils
         private static void PasswordChanged(object sender, RoutedEventArgs e)
         {
             PasswordBox passwordBox = sender as PasswordBox;
-            Set_isUpdating(passwordBox, true);
+            SetIsUpdating(passwordBox, true);
             if (passwordBox != null)
             {
                 // With the flag set, the resulting property callback skips writing the text back
                 // into the box.
                 SetPassword(passwordBox, passwordBox.Password);
-                Set_isUpdating(passwordBox, false);
+                SetIsUpdating(passwordBox, false);
             }
         }
     }

@@ -264,8 +264,7 @@ namespace ObdaLor.UI.ViewModels
         public ConnectionConfig GetLatestConfig()
         {
             var connectionConfig = _appConfig.GetConnectionConfig();
-            var servers = connectionConfig.ServerList.Select(srv => srv.ServerUrl).ToList();
-            ServerUrlsCollection = new ObservableCollection<string>(servers);
+            ServerUrlsCollection = new ObservableCollection<string>(connectionConfig.ServerList.Select(srv => srv.ServerUrl).ToList());
             return connectionConfig;
         }
     }

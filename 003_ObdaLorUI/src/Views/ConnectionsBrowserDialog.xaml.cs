@@ -19,8 +19,7 @@ namespace ObdaLor.UI.Views
         {
             // The DataContext is set before InitializeComponent, so bindings in the XAML resolve
             // against this view model as soon as they are created.
-            var vm = new ConnectionsBrowserViewModel(matcher, tableToBeRematched);
-            DataContext = vm;
+            DataContext = new ConnectionsBrowserViewModel(matcher, tableToBeRematched);
 
             InitializeComponent();
         }
@@ -60,8 +59,7 @@ namespace ObdaLor.UI.Views
 
             if (viewModel != null) {
                 // SelectedItem is null when nothing is selected; the null is passed on as it is.
-                var displayItem = ConnectionsList.SelectedItem as ConnectionDisplayItem;
-                viewModel.ExecuteOkCommand(displayItem);
+                viewModel.ExecuteOkCommand(ConnectionsList.SelectedItem as ConnectionDisplayItem);
                 // DialogResult is set only when the view model is present. Setting it requires the
                 // window to have been opened with ShowDialog; otherwise WPF throws
                 // InvalidOperationException.

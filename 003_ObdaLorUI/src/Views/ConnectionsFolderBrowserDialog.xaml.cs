@@ -57,7 +57,7 @@ namespace ObdaLor.UI.Views
         }
         
         //Allows the dialog to be closed with the ESC key
-        private void RepoBrowserDialog_KeyDown(object sender, KeyEventArgs e)
+        private void ConnectionsFolderBrowserDialog_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Escape)
             {

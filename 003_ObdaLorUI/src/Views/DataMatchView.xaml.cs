@@ -191,7 +191,7 @@ namespace ObdaLor.UI.Views
             {
                 if (selectedItem is DirectoryItem selectedFolder)
                 {
-                    _dataMatchViewModel?.MapRepositoryBrowser_OnTreeViewItemSelected(sender, selectedFolder as DirectoryItem);
+                    _dataMatchViewModel?.MapRepositoryBrowser_OnTreeViewItemSelected(sender, selectedFolder);
                 }
                 if (selectedItem is MapItem mapItem)
                 {
@@ -230,7 +230,7 @@ namespace ObdaLor.UI.Views
         {
             var dataContext = RepoTreeView.DataContext as ResourceRepoViewModel;
             // ReSharper disable once PossibleNullReferenceException
-            ((RepoItem) dataContext.RepoItems[0] as DirectoryItem).IsExpanded = true;
+            (dataContext.RepoItems[0] as DirectoryItem).IsExpanded = true;
             var lastFolder = _config.GetLastSelectedFolder();
             if (lastFolder.Length > 0)
             {
@@ -246,8 +246,7 @@ namespace ObdaLor.UI.Views
             var data = changeButton.DataContext as TableConnectionDisplayModel;
             if (data != null)
             {
-                var index = DataMatchResults.Items.IndexOf(data);
-                DataMatchResults.SelectedIndex = index;
+                DataMatchResults.SelectedIndex = DataMatchResults.Items.IndexOf(data);
             }
 
             changeButton.Command.Execute(changeButton.CommandParameter);
@@ -260,8 +259,7 @@ namespace ObdaLor.UI.Views
             var clickedControl = sender as CheckBox;
             if (clickedControl?.DataContext is TableConnectionDisplayModel data)
             {
-                var index = DataMatchResults.Items.IndexOf(data);
-                DataMatchResults.SelectedIndex = index;
+                DataMatchResults.SelectedIndex = DataMatchResults.Items.IndexOf(data);
             }
         }
     }

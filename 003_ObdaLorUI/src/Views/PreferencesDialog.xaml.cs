@@ -25,7 +25,7 @@ namespace ObdaLor.UI.Views
 
         readonly PreferencesDialogViewModel _preferencesDialogViewModel;
         
-        public PreferencesDialog(ApplicationConfig appConfig, int tabIndex = 0)
+        public PreferencesDialog(ApplicationConfig appConfig, int tabIndex = ServersTabIndex)
         {
             // DataContext is set before InitializeComponent so bindings resolve against the view
             // model on first load.

@@ -331,8 +331,7 @@ namespace ObdaLor.UI.Models.Data
             // never forces a rename by itself.
             if (contentsInLayersFolder.Count > 0)
             {
-                var tempLayer = StringUtilities.RenameUntilUnique(namedResourceContainer.TempLayerFolder, UserSettings.RenameDigit, contentsInLayersFolder);
-                namedResourceContainer.TempLayerFolder = tempLayer;
+                namedResourceContainer.TempLayerFolder = StringUtilities.RenameUntilUnique(namedResourceContainer.TempLayerFolder, UserSettings.RenameDigit, contentsInLayersFolder);
             }
             foreach (var content in contents)
             {

@@ -41,7 +41,7 @@ namespace ObdaLor.UI.ErrorReporting {
         /// BackgroundColor is a plain field, not a dependency property, so the XAML only sees
         /// changes through PropertyChanged.
         /// </summary>
-        private SolidColorBrush _backgroundColorProperty;
+        private SolidColorBrush _backgroundColor;
 
         public Alert() {
             InitializeComponent();
@@ -108,37 +108,37 @@ namespace ObdaLor.UI.ErrorReporting {
                 SetValue(SeverityProperty, value);
                 // Called directly as well as from the callback, since the callback does not fire
                 // when the value is unchanged.
-                UpdateColorandIcon(this, value);
+                UpdateColorAndIcon(this, value);
                 OnPropertyChanged();
             }
         }
 
         private static void SeverityChangedCallback(DependencyObject depObject, DependencyPropertyChangedEventArgs ea) {
-            UpdateColorandIcon(depObject as Alert, (ErrorSeverity) ea.NewValue);
+            UpdateColorAndIcon(depObject as Alert, (ErrorSeverity) ea.NewValue);
         }
 
         /// <summary>
         /// A null Alert is ignored; any severity other than Warning or Error gets the Info look.
         /// </summary>
-        private static void UpdateColorandIcon(Alert errorBlock, ErrorSeverity ea) {
-            if (errorBlock != null) {
-                switch (ea) {
+        private static void UpdateColorAndIcon(Alert alert, ErrorSeverity severity) {
+            if (alert != null) {
+                switch (severity) {
                     case ErrorSeverity.Warning:
-                        errorBlock.IconColor = new SolidColorBrush(Colors.Orange);
-                        errorBlock.IconGlyph = "InfoCircle";
-                        errorBlock.BackgroundColor =
+                        alert.IconColor = new SolidColorBrush(Colors.Orange);
+                        alert.IconGlyph = "InfoCircle";
+                        alert.BackgroundColor =
                             new SolidColorBrush(Color.FromArgb(255, 252, 246, 242));
                         break;
                     case ErrorSeverity.Error:
-                        errorBlock.IconColor = new SolidColorBrush(Colors.Red);
-                        errorBlock.IconGlyph = "ExclamationCircle";
-                        errorBlock.BackgroundColor =
+                        alert.IconColor = new SolidColorBrush(Colors.Red);
+                        alert.IconGlyph = "ExclamationCircle";
+                        alert.BackgroundColor =
                             new SolidColorBrush(Color.FromArgb(255, 253, 242, 242));
                         break;
                     default:
-                        errorBlock.IconColor = _pbBlue500;
-                        errorBlock.IconGlyph = "InfoCircle";
-                        errorBlock.BackgroundColor =
+                        alert.IconColor = _pbBlue500;
+                        alert.IconGlyph = "InfoCircle";
+                        alert.BackgroundColor =
                             new SolidColorBrush(Color.FromArgb(255, 244, 249, 253));
                         break;
                 }
@@ -154,9 +154,9 @@ namespace ObdaLor.UI.ErrorReporting {
         }
 
         public SolidColorBrush BackgroundColor {
-            get => _backgroundColorProperty;
+            get => _backgroundColor;
             set {
-                _backgroundColorProperty = value;
+                _backgroundColor = value;
                 OnPropertyChanged();
             }
         }
