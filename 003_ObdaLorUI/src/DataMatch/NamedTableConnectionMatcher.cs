@@ -82,9 +82,9 @@ namespace ObdaLor.UI.DataMatch
                 listOfNamedConnections = await _resourceHelper.GetNamedConnectionsFromServer();
             }
 
-            // Despite its name, this flag is true when preferences are non-empty. Only then are
-            // preferred names checked.
-            bool emptyPrefs = preferedNamedConnections != null && preferedNamedConnections.Count > 0;
+            // This flag is true when preferences are non-empty. Only then are preferred names
+            // checked.
+            bool hasPrefs = preferedNamedConnections != null && preferedNamedConnections.Count > 0;
 
             OrderedNamedConnections = new List<OrderedNamedConnection>(listOfNamedConnections.Count);
             foreach (NamedConnection connection in listOfNamedConnections)
@@ -95,7 +95,7 @@ namespace ObdaLor.UI.DataMatch
                 {
                     // A name found in the preferences outranks the sample check. A preferred
                     // sample connection is ranked PREFERRED, not LOW.
-                    if (emptyPrefs && preferedNamedConnections.Contains(connection.Name))
+                    if (hasPrefs && preferedNamedConnections.Contains(connection.Name))
                     {
                         OrderedNamedConnections.Add(new OrderedNamedConnection(NamedConnectionRank.PREFERRED, connection));
                     }
@@ -215,7 +215,7 @@ namespace ObdaLor.UI.DataMatch
                 case TableType.Shape:
                     extension = MiProFileUtilities.ShpFileExtension;
                     break;
-                    //gpkg is tab on client so make it gkpg on the server
+                    //gpkg is tab on client so make it gpkg on the server
                 case TableType.GeoPackage:
                     extension = MiProFileUtilities.GpkgFileExtension;
                     break;

@@ -55,13 +55,13 @@ namespace ObdaLor.UI.Definitions
             BarLayerDefinition barLayer = new BarLayerDefinition
             {
                 description = _userLayerDataInfo.MiProLayerInfoObject.LAYER_INFO_ALIAS,
-                renderable = miProBarLayer.THEME_INFO_DISPLAY != 0,
+                renderable = miProBarLayer.THEME_INFO_DISPLAY != MapInfoDisplay.Off,
                 table = table,
                 chartWidth = distanceWidth,
                 chartHeight = distanceHeight,
                 graduated = miProBarLayer.BARCHARTTHEME_INFO_GRAD_STACKS,
                 independentScale = miProBarLayer.BARCHARTTHEME_INFO_INDEP_SCALES,
-                chartType =  miProBarLayer.BARCHARTTHEME_INFO_CHART_TYPE == 1 ? BarChartType.MULTIPLE : BarChartType.STACKED,
+                chartType =  miProBarLayer.BARCHARTTHEME_INFO_CHART_TYPE == MapBasicConstants.BARCHARTTHEME_INFO_CHART_MUL ? BarChartType.MULTIPLE : BarChartType.STACKED,
                 chartEffectType = ChartEffectType.FLAT,
                 opacity = 1.0,
                 barBaseSize = barBaseSize,

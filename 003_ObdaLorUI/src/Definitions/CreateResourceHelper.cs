@@ -236,7 +236,7 @@ namespace ObdaLor.UI.Definitions
         /// </summary>
         public async Task<CreateLayerResponse> CreateLayerResource(UiLayerDataInfoContainer layerDataInfo)
         {
-            var layerDefinition = _resourceDefinitionFactory.CreateLayerDefinitionFactory(layerDataInfo);
+            var layerDefinition = _resourceDefinitionFactory.CreateLayerDefinition(layerDataInfo);
             var layerResourceName = layerDataInfo.NamedLayer.FullPathInRepository;
             return await CreateLayerResource(layerResourceName, layerDefinition, layerDataInfo.NamedLayer.Overwrite);
         }

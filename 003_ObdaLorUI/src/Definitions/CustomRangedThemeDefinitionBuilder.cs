@@ -24,7 +24,7 @@ namespace ObdaLor.UI.Definitions
             // Only the first expression and its type are used. An empty expression list throws.
             CustomRangeTheme customRangedTheme = new CustomRangeTheme
             {
-                renderable = _themeInfo.THEME_INFO_DISPLAY != 0,
+                renderable = _themeInfo.THEME_INFO_DISPLAY != MapInfoDisplay.Off,
                 expression = _themeInfo.THEME_INFO_EXPRESSION_LIST[0],
                 applyStylePart = _themeInfo.RANGETHEME_INFO_VARY_STYLE,
                 allOthers =

@@ -38,7 +38,7 @@ namespace ObdaLor.UI.Definitions
             var graduatedSymbolLayerRepresentation = new GraduatedSymbolLayerRepresentation
                                                           {
                                                               description = _userLayerDataInfo.MiProLayerInfoObject.LAYER_INFO_ALIAS,
-                                                              renderable = graduatedLayer.THEME_INFO_DISPLAY != 0,
+                                                              renderable = graduatedLayer.THEME_INFO_DISPLAY != MapInfoDisplay.Off,
                                                               table = tableRepresentation
                                                           };
             var styleDefinitionHelper = new StyleDefinitionHelper();

@@ -43,7 +43,7 @@ namespace ObdaLor.UI.Definitions
                         // Marks the layer as owned by this group.
                         matchingLayerDataInfo.BelongsToGroupLayer = true;
                         var namedLayer = StubbUtils.CreateNamedLayer(matchingLayerDataInfo.MiProLayerInfoObject.LAYER_INFO_TABLE_NAME,
-                                                                     matchingLayerDataInfo.MiProLayerInfoObject.LAYER_INFO_DISPLAY > 0,
+                                                                     matchingLayerDataInfo.MiProLayerInfoObject.LAYER_INFO_DISPLAY > MapInfoDisplay.Off,
                                                                      matchingLayerDataInfo.NamedLayer.FullPathInRepository);
                         unsortedLayers.Add(new OrderedNamedLayer(childLayer.LAYER_INFO_LAYERLIST_ID, namedLayer));
                     }
@@ -61,8 +61,8 @@ namespace ObdaLor.UI.Definitions
                     var visibleChildLayerCount = 0;
                     foreach (MiProLayerInfo miLayer in matchingLayerDataInfo.MiProGroupLayerInfoObject.LAYERS)
                     {
-                        var children = FindLayerDataInfo(container, miLayer);
-                          if ((children != null) && (children.NamedLayer.Created))
+                        var childLayerDataInfo = FindLayerDataInfo(container, miLayer);
+                          if ((childLayerDataInfo != null) && (childLayerDataInfo.NamedLayer.Created))
                           {
                               ++visibleChildLayerCount;                          
                           }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ObdaLor.MiProInterOp;
 using ObdaLor.MiProInterOp.ObjectInfo.Layers;
 using ObdaLor.MiProInterOp.ObjectInfo.Styles;
 using ObdaLor.SpectrumSpatialInterop.Spatial.NamedResource.Stubbs;
@@ -144,7 +145,7 @@ namespace ObdaLor.UI.Definitions
                     StubbUtils.AddVisibilityConstraintList(styleOverrideInfo.STYLE_OVERRIDE_ZOOM_MAX,
                         styleOverrideInfo.STYLE_OVERRIDE_ZOOM_MIN, styleOverrideInfo.ZOOM_UNIT,
                         styleOverrideInfo.USE_SCALE),
-                renderable = styleOverrideInfo.STYLE_OVERRIDE_VISIBILITY != 0};
+                renderable = styleOverrideInfo.STYLE_OVERRIDE_VISIBILITY != InteropConstants.STYLE_OVERRIDE_VISIBILITY_HIDDEN};
             return returnValue;
         }
     }

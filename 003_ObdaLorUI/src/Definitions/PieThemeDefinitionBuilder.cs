@@ -26,7 +26,7 @@ namespace ObdaLor.UI.Definitions
             // first member access below would then throw NullReferenceException.
             var miProPiechartLayer = _userLayerDataInfo.MiProLayerInfoObject.OBJECT_THEME_LAYER as MiProPieChartThemeInfo;
 
-            var pieBaseSize = new Table { name = _userLayerDataInfo.NamedTableReference.FullPathInRepository };
+            var table = new Table { name = _userLayerDataInfo.NamedTableReference.FullPathInRepository };
 
             // The diameter unit is mapped to a paper unit name; an empty or unrecognised unit
             // falls back to INCH.
@@ -46,7 +46,7 @@ namespace ObdaLor.UI.Definitions
             {
                 description = _userLayerDataInfo.MiProLayerInfoObject.LAYER_INFO_ALIAS,
                 renderable = miProPiechartLayer.THEME_INFO_DISPLAY != MapInfoDisplay.Off,
-                table = pieBaseSize,
+                table = table,
                 wedgeRenderDirection = miProPiechartLayer.PIECHARTTHEME_CLOCKWISE ? WedgeRenderDirection.CLOCKWISE : WedgeRenderDirection.COUNTER_CLOCKWISE,
                 startAngle = miProPiechartLayer.PIECHARTTHEME_START_ANGLE,
                 chartType = miProPiechartLayer.PIECHARTTHEME_HALF_PIE ? PieChartType.HALF : PieChartType.FULL,
@@ -156,9 +156,9 @@ namespace ObdaLor.UI.Definitions
                 overridenLegendRows.Add(legendRowOverride);
             }
 
-            var legendRowOverride2 = new LegendRowOverrideList { legendRowOverride = overridenLegendRows };
+            var legendRowOverrideList = new LegendRowOverrideList { legendRowOverride = overridenLegendRows };
 
-            return legendRowOverride2;
+            return legendRowOverrideList;
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace ObdaLor.UI.Definitions
                             // Native tables keep the user's ReadOnly setting, while every other TAB
                             // source below is always published read-only.
                             case TableType.NativeX:
-                                var blobTableDefinition = new TabFileTableDefinition
+                                var nativeTableDefinition = new TabFileTableDefinition
                                 {
                                     connectionReference = stringUtil.TrimTrailingSlash(tableDataInfo.ServerTableFolder),
                                     dataSourceType = Enum.GetName(typeof(SpatialTableType), spatialTableType),
@@ -42,7 +42,7 @@ namespace ObdaLor.UI.Definitions
                                     Volatile = tableDataInfo.Volatile,
                                     readOnly = tableDataInfo.ReadOnly
                                 };
-                                return blobTableDefinition;
+                                return nativeTableDefinition;
                             case TableType.dbf:
                             case TableType.Grid:
                             case TableType.Raster:
@@ -112,7 +112,7 @@ namespace ObdaLor.UI.Definitions
         /// built by the object-theme builder, and all others are built as a table layer with
         /// themes.
         /// </summary>
-        public IResourceDefinition CreateLayerDefinitionFactory(UiLayerDataInfoContainer userLayerDataInfo)
+        public IResourceDefinition CreateLayerDefinition(UiLayerDataInfoContainer userLayerDataInfo)
         {
             if (userLayerDataInfo.MiProLayerInfoObject != null)
             {
@@ -167,11 +167,11 @@ namespace ObdaLor.UI.Definitions
                 IThemeDefinitionBuilder builder;
                 // Layer type 4 is built as a grid override and type 2 as a raster override; any
                 // other type uses the vector override styles.
-                if (layer.LAYER_INFO_TYPE == 4)
+                if (layer.LAYER_INFO_TYPE == InteropConstants.GRID_LAYER)
                 {
                     builder = themeBuilderFactory.GetBuilder(layer.LAYER_INFO_RASTER_CONTRAST, layer.LAYER_INFO_RASTER_BRIGHTNESS, layer.LAYER_INFO_RASTER_OPACITY, layer.LAYER_INFO_RASTER_GREYSCALE, OverrideLayerType.Grid);
 
-                } else if (layer.LAYER_INFO_TYPE == 2)
+                } else if (layer.LAYER_INFO_TYPE == InteropConstants.RASTER_TAB_LAYER)
                 {
                     builder = themeBuilderFactory.GetBuilder(layer.LAYER_INFO_RASTER_CONTRAST, layer.LAYER_INFO_RASTER_BRIGHTNESS, layer.LAYER_INFO_RASTER_OPACITY, layer.LAYER_INFO_RASTER_GREYSCALE, OverrideLayerType.Raster, layer.LAYER_INFO_RASTER_COLOR, layer.LAYER_INFO_RASTER_TRANSPARENCY);
                 } else
@@ -189,7 +189,7 @@ namespace ObdaLor.UI.Definitions
             var layerRepresentation = new LayerRepresentation
             {
                 description = layer.LAYER_INFO_ALIAS,
-                renderable = (layer.LAYER_INFO_DISPLAY != 0 || layer.IsAnyAssociatedThemeVisible()),
+                renderable = (layer.LAYER_INFO_DISPLAY != InteropConstants.LAYER_INFO_DISPLAY_HIDDEN || layer.IsAnyAssociatedThemeVisible()),
                 table = table,
                 themeList = themeList,
             };
@@ -282,7 +282,7 @@ namespace ObdaLor.UI.Definitions
                     if (!userLayer.BelongsToGroupLayer && userLayer.NamedLayer.Created)
                     {
                         // Visible only when LAYER_INFO_DISPLAY is above zero.
-                        var namedLayer = StubbUtils.CreateNamedLayer(userLayer.MiProLayerInfoObject.LAYER_INFO_TABLE_NAME, (userLayer.MiProLayerInfoObject.LAYER_INFO_DISPLAY > 0), userLayer.NamedLayer.FullPathInRepository);
+                        var namedLayer = StubbUtils.CreateNamedLayer(userLayer.MiProLayerInfoObject.LAYER_INFO_TABLE_NAME, (userLayer.MiProLayerInfoObject.LAYER_INFO_DISPLAY > MapInfoDisplay.Off), userLayer.NamedLayer.FullPathInRepository);
                         orderedLayers.Add(new OrderedNamedLayer(userLayer.MiProLayerInfoObject.LAYER_INFO_LAYERLIST_ID, namedLayer));
                     }
                 }
@@ -314,7 +314,7 @@ namespace ObdaLor.UI.Definitions
 
             // Zoom is converted to double and paired with the mapper's distance units mapped to
             // the server's unit names.
-            var mapZoom = StubbUtils.CreateZoom(Convert.ToDouble(userDataContainer.MiProMapperInfoObject.MapZoom), userDataContainer.MiProMapperInfoObject.GetSpatialServerDistanceUnits());
+            var mapZoom = StubbUtils.CreateZoom(userDataContainer.MiProMapperInfoObject.MapZoom, userDataContainer.MiProMapperInfoObject.GetSpatialServerDistanceUnits());
 
             Point mapCenter = StubbUtils.CreatePoint(userDataContainer.MiProMapperInfoObject.MapCoordSys, userDataContainer.MiProMapperInfoObject.MapCenterX, userDataContainer.MiProMapperInfoObject.MapCenterY);
             

@@ -10,18 +10,18 @@ namespace ObdaLor.UI.Definitions
     public class TablesHelper
     {
         /// <summary>
-        /// Splits out a GeoPackage path that comes in form gkpg:\\\\relative\\path\\to\\geopackage.gkpg/tableName
+        /// Splits out a GeoPackage path that comes in form gpkg:\\\\relative\\path\\to\\geopackage.gpkg/tableName
         /// </summary>
-        /// <param name="geoPackagePath">Path in gkpg:\\\\relative\\path\\to\\geopackage.gkpg/tableName form</param>
-        /// <returns>String array of [0]=gkpg:\\\\relative\\path\\to\\geopackage.gkpg and [1]=tableName </returns>
+        /// <param name="geoPackagePath">Path in gpkg:\\\\relative\\path\\to\\geopackage.gpkg/tableName form</param>
+        /// <returns>String array of [0]=gpkg:\\\\relative\\path\\to\\geopackage.gpkg and [1]=tableName </returns>
         public static string[] ParseSelectedGeoPackagePath(string geoPackagePath)
         {
             if (!string.IsNullOrEmpty(geoPackagePath))
             {
                 string[] path = new string[2];
                 // The split happens at the last "/" so that a "/" inside the package path part
-                // stays with the path. For example, "gkpg:\\\\dir\\a.gkpg/roads" gives
-                // ["gkpg:\\\\dir\\a.gkpg", "roads"].
+                // stays with the path. For example, "gpkg:\\\\dir\\a.gpkg/roads" gives
+                // ["gpkg:\\\\dir\\a.gpkg", "roads"].
                 int lastIndex = geoPackagePath.LastIndexOf("/", StringComparison.Ordinal);
                 if (lastIndex == -1)
                 {
