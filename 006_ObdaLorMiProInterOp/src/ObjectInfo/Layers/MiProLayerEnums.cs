@@ -53,7 +53,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
         BottomRight = MapBasicConstants.LAYER_INFO_LBL_POS_BR
     }
 
-    public enum MiProProLabelOrientation
+    public enum MiProLabelOrientation
     {
         Curved = MapBasicConstants.LAYER_INFO_LABEL_ORIENT_CURVED
     }
@@ -80,7 +80,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
         Expression = MapBasicConstants.LBL_OVR_INFO_EXPR
     }
 
-    public enum MiProPoVisibility
+    public enum MiProLabelOverrideVisibility
     {
         Off = MapBasicConstants.LBL_OVR_INFO_VIS_OFF
     }

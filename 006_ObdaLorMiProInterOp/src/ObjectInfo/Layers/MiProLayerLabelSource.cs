@@ -97,7 +97,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
 
                 // Curved labels warn only if one of their extra options is set; the overhang
                 // counts only on MapInfo Pro 16.0.1 or later.
-                bool isLabelCurvedOptionSet = layerInfo.LAYER_INFO_LBL_ORIENTATION == (int)MiProProLabelOrientation.Curved &&
+                bool isLabelCurvedOptionSet = layerInfo.LAYER_INFO_LBL_ORIENTATION == (int)MiProLabelOrientation.Curved &&
                                     (_layerInfo.LAYER_INFO_LBL_CURVED_BEST_POSITION || _layerInfo.LAYER_INFO_LBL_CURVED_FALLBACK ||
                                     (isMipro1601OrGreater && _layerInfo.LAYER_INFO_LBL_CURVED_OVERHANG != CURVED_LABELS_OVERHANG_DEFAULT_VALUE));
 
@@ -108,7 +108,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
                     notSupportedInfo.AddLayerUnsupportedInfo(layerInfo, status, false);
                 }
 
-                bool isLabelOverrideCurvedOptionSet = labelOverrideInfo != null && labelOverrideInfo.ORIENTATION == (int)MiProProLabelOrientation.Curved &&
+                bool isLabelOverrideCurvedOptionSet = labelOverrideInfo != null && labelOverrideInfo.ORIENTATION == (int)MiProLabelOrientation.Curved &&
                                     (labelOverrideInfo.BEST_POSITION || labelOverrideInfo.CURVED_FALLBACK ||
                                     (isMipro1601OrGreater && labelOverrideInfo.PERCENT_OVER != CURVED_LABELS_OVERHANG_DEFAULT_VALUE));
 
@@ -182,7 +182,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
             {
                 // Overrides always apply their zoom range, and an override can hide labels but
                 // never show them when the layer hides them.
-                if (VISIBLE) VISIBLE = LABEL_PROPERTIES.GetLabelOverrideInfo().VISIBILITY != (int)MiProPoVisibility.Off;
+                if (VISIBLE) VISIBLE = LABEL_PROPERTIES.GetLabelOverrideInfo().VISIBILITY != (int)MiProLabelOverrideVisibility.Off;
                 VISIBLE_LABEL_RANGE_ENABLED = true;
             }
 
