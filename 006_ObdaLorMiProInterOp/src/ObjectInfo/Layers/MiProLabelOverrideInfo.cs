@@ -73,8 +73,8 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
             {
                 // The font comes back as a string and is parsed into a style object; only edited
                 // fonts reach the parser.
-                var tmpInfo = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 7);
-                FONT = StylesHelper.GetFontFromString(tmpInfo);
+                var fontString = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 7);
+                FONT = StylesHelper.GetFontFromString(fontString);
             }
 
             HAS_PARALLEL_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 33));
@@ -148,8 +148,8 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
             {
                 // Same pattern as the font: the pen string is parsed only when the user edited it,
                 // otherwise LINE_PEN stays null.
-                var tmpInfo = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 19);
-                LINE_PEN = StylesHelper.GetPenFromString(tmpInfo);
+                var linePenString = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 19);
+                LINE_PEN = StylesHelper.GetPenFromString(linePenString);
             }
 
             HAS_PERCENT_OVER_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 45));

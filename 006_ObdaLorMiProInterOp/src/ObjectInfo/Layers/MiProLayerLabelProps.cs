@@ -46,15 +46,13 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
             ALLOW_OVERLAP = _layerInfo.LAYER_INFO_LBL_OVERLAP;
             ALLOW_OUTOFVIEW = _layerInfo.LAYER_INFO_LBL_PARTIALSEGS;
             ALLOW_DUPLICATES = _layerInfo.LAYER_INFO_LBL_DUPLICATES;
-            int position = _layerInfo.LAYER_INFO_LBL_POS;
-            var alignment = GetAlignment(position);
-            SetAlignment(alignment);
+            SetAlignment(GetAlignment(_layerInfo.LAYER_INFO_LBL_POS));
             OFFSET = _layerInfo.LAYER_INFO_LBL_OFFSET;
             RELATIVE_ORIENTATION = _layerInfo.LAYER_INFO_LBL_ORIENTATION;
             FONT = _layerInfo.LAYER_INFO_LBL_FONT;
             TEXT_JUSTIFICATION = HORIZONTAL_ALIGNMENT;
             LINE_PEN = _layerInfo.LAYER_INFO_LBL_LINE;
-            CALLOUT_VISIBLE = _layerInfo.LAYER_INFO_LBL_LT != 0;
+            CALLOUT_VISIBLE = _layerInfo.LAYER_INFO_LBL_LT != MapBasicConstants.LAYER_INFO_LBL_LT_NONE;
             MAXIMUM_LABELS = _layerInfo.LAYER_INFO_LBL_MAX;
             // Only the layer path sets translucency; an override leaves it at zero.
             TRANSLUCENCY = _layerInfo.LAYER_INFO_LBL_ALPHA;
@@ -75,9 +73,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
             ALLOW_OVERLAP = LABEL_OVERRIDE_INFO.ALLOW_OVERLAP;
             ALLOW_OUTOFVIEW = LABEL_OVERRIDE_INFO.LABEL_PARTIAL_OBJECTS;
             ALLOW_DUPLICATES = LABEL_OVERRIDE_INFO.ALLOW_DUPLICATES;
-            int position = LABEL_OVERRIDE_INFO.POSITION;
-            var alignment = GetAlignment(position);
-            SetAlignment(alignment);
+            SetAlignment(GetAlignment(LABEL_OVERRIDE_INFO.POSITION));
             OFFSET = LABEL_OVERRIDE_INFO.OFFSET;
             RELATIVE_ORIENTATION = LABEL_OVERRIDE_INFO.ORIENTATION;
             FONT = LABEL_OVERRIDE_INFO.FONT;
@@ -85,7 +81,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
             // SetAlignment.
             TEXT_JUSTIFICATION = HORIZONTAL_ALIGNMENT;
             LINE_PEN = LABEL_OVERRIDE_INFO.LINE_PEN;
-            CALLOUT_VISIBLE = LABEL_OVERRIDE_INFO.LINE_TYPE != 0;
+            CALLOUT_VISIBLE = LABEL_OVERRIDE_INFO.LINE_TYPE != MapBasicConstants.LAYER_INFO_LBL_LT_NONE;
             MAXIMUM_LABELS = LABEL_OVERRIDE_INFO.MAXIMUM_LABELS;
         }
 

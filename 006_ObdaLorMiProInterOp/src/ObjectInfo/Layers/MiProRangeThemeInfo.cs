@@ -55,24 +55,24 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
 			
 			RANGETHEME_INFO_REPLACE_STYLE = TypesUtils.GetBoolean(MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 3));
 			
-			string lineStr = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 5);
-			RANGETHEME_INFO_OTHERS_PEN = StylesHelper.GetPenFromString(lineStr);
+			string penStr = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 5);
+			RANGETHEME_INFO_OTHERS_PEN = StylesHelper.GetPenFromString(penStr);
 			
 			string brushStr = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 6);
 			RANGETHEME_INFO_OTHERS_BRUSH = StylesHelper.GetBrushFromString(brushStr);
 			
 			// Attribute 4 is read after 5 and 6; each attribute is a separate query, so the order
 			// does not change the result.
-			string penStr = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 4);
-			RANGETHEME_INFO_OTHERS_LINE = StylesHelper.GetPenFromString(penStr);
+			string lineStr = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 4);
+			RANGETHEME_INFO_OTHERS_LINE = StylesHelper.GetPenFromString(lineStr);
 			
 			string symbolStr = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 7);
 			RANGETHEME_INFO_OTHERS_SYMBOL = StylesHelper.GetSymbolFromString(symbolStr);
 
 			RANGETHEME_INFO_OTHERS_VISIBLE = InteropHelper.IsLegendFrameAllOthersItemVisible(_windowId, _layerId, 0);
 			
-			string pen = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 8);
-			RANGETHEME_INFO_BASE_LINE = StylesHelper.GetPenFromString(pen);
+			string line = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 8);
+			RANGETHEME_INFO_BASE_LINE = StylesHelper.GetPenFromString(line);
 			
 			string brush = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 9);
 			RANGETHEME_INFO_BASE_BRUSH = StylesHelper.GetBrushFromString(brush);
@@ -80,20 +80,19 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
 			string symbol = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 10);
 			RANGETHEME_INFO_BASE_SYMBOL = StylesHelper.GetSymbolFromString(symbol);
 
-			// Holds each item's upper bound even though it is named fromList; it is used to find
-			// the highest range.
-			var fromList = new List<string>();
+			// Holds each item's upper bound; it is used to find the highest range.
+			var upperBounds = new List<string>();
 			RANGETHEME_ITEM_INFO_LIST = new List<MiProRangeThemeItemInfo>();
 			// Item ids start at 1, so a count of 3 reads items 1, 2 and 3.
 			for (int j = 1; j <= RANGETHEME_INFO_ITEMS_COUNT; j++)
 			{
 				var rangeThemeItemInfo = new MiProRangeThemeItemInfo(_windowId, _layerId, j);
 				RANGETHEME_ITEM_INFO_LIST.Add(rangeThemeItemInfo);
-				fromList.Add(rangeThemeItemInfo.RANGETHEME_ITEM_INFO_TO);
+				upperBounds.Add(rangeThemeItemInfo.RANGETHEME_ITEM_INFO_TO);
 			}
 			// The first expression's type decides how the upper bounds are compared; the list has
 			// at least one entry because a zero count returned early.
-			int highestToIndex = StringsHelper.GetIndexOfRangeWithMaximumUpperValue(THEME_INFO_EXPRESSION_TYPE_LIST[0], fromList);
+			int highestToIndex = StringsHelper.GetIndexOfRangeWithMaximumUpperValue(THEME_INFO_EXPRESSION_TYPE_LIST[0], upperBounds);
 			// A negative or out-of-range index leaves every item with an exclusive upper bound.
 			if (highestToIndex >= 0 && highestToIndex < RANGETHEME_ITEM_INFO_LIST.Count)
 				RANGETHEME_ITEM_INFO_LIST[highestToIndex].RANGETHEME_ITEM_INFO_TO_INCLUSIVE = true;

@@ -42,8 +42,8 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
             BARCHARTTHEME_INFO_HEIGHT_VALUE = TypesUtils.GetDouble(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 9));
             BARCHARTTHEME_INFO_WIDTH = TypesUtils.GetDouble(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 10));
             BARCHARTTHEME_INFO_WIDTH_UNIT = MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 11);
-            var intBrush = MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 12);
-            BARCHARTTHEME_INFO_BRUSH = StylesHelper.GetBrushFromString(intBrush);
+            var brushString = MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 12);
+            BARCHARTTHEME_INFO_BRUSH = StylesHelper.GetBrushFromString(brushString);
             // Item indexes are 1-based. The two lists are filled in the same loop, so entry k of
             // each describes the same item k+1.
             BARCHARTTHEME_ITEM_INFO_LIST = new List<MiProBarChartThemeItemInfo>();
@@ -270,7 +270,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
     /// </summary>
     public class MiProGroupLayerInfo
     {
-        #region Varail
+        #region Fields
 
         private int _windowId;
         private int _layerId;
@@ -338,11 +338,11 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
 
         private void Populate(int windowId, int layerId, int itemId)
         {
-            var pen = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, 1);
-            INDIVTHEME_ITEM_INFO_LINE = StylesHelper.GetPenFromString(pen);
+            var line = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, 1);
+            INDIVTHEME_ITEM_INFO_LINE = StylesHelper.GetPenFromString(line);
 
-            var pen2 = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, 2);
-            INDIVTHEME_ITEM_INFO_PEN = StylesHelper.GetPenFromString(pen2);
+            var pen = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, 2);
+            INDIVTHEME_ITEM_INFO_PEN = StylesHelper.GetPenFromString(pen);
 
             var brush = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, 3);
             INDIVTHEME_ITEM_INFO_BRUSH = StylesHelper.GetBrushFromString(brush);
@@ -392,9 +392,9 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
             }
             // Get the individual theme information
             INDIVTHEME_INFO_ITEMS_COUNT = TypesUtils.GetInt(MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 1));
-            int index = TypesUtils.GetInt(MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 2));
-            // Any index other than 0, 1 or 2 leaves the vary style null.
-            switch (index)
+            int varyStyle = TypesUtils.GetInt(MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 2));
+            // Any code other than 0, 1 or 2 leaves the vary style null.
+            switch (varyStyle)
             {
                 case 0:
                     INDIVTHEME_INFO_VARY_STYLE = "ALL";
@@ -408,11 +408,11 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
             }
 
             INDIVTHEME_INFO_REPLACE_STYLE = TypesUtils.GetBoolean(MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 3));
-            var penString = MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 4);
-            INDIVTHEME_INFO_OTHERS_LINE = StylesHelper.GetPenFromString(penString);
+            var lineString = MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 4);
+            INDIVTHEME_INFO_OTHERS_LINE = StylesHelper.GetPenFromString(lineString);
 
-            var pen2 = MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 5);
-            INDIVTHEME_INFO_OTHERS_PEN = StylesHelper.GetPenFromString(pen2);
+            var penString = MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 5);
+            INDIVTHEME_INFO_OTHERS_PEN = StylesHelper.GetPenFromString(penString);
 
             var brushString = MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 6);
             INDIVTHEME_INFO_OTHERS_BRUSH = StylesHelper.GetBrushFromString(brushString);

@@ -119,13 +119,13 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Maps
                     double miproScale = MapScale / MapZoom;
                     string paperUnits = InteropHelper.GetSessionPaperUnit();
                     double unitFactor = InteropHelper.ConvertUnits(1, paperUnits, MapDistanceUnits);
-                    double so2zr = miproScale * unitFactor;
-                    CartographicScale = so2zr * MapZoom;
+                    double scaleToZoomRatio = miproScale * unitFactor;
+                    CartographicScale = scaleToZoomRatio * MapZoom;
                     // The ratio is replaced only when scale-based output was requested; otherwise
                     // it stays at the default of 1.0.
                     if (UseScale)
                     {
-                        ScaleToZoomRatio = so2zr;
+                        ScaleToZoomRatio = scaleToZoomRatio;
                     }
                 }
 
@@ -470,8 +470,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Maps
         /// </summary>
         public virtual string GetSpatialServerDistanceUnits()
         {
-            string mapDistanceUnits = MapDistanceUnits;
-            switch (mapDistanceUnits)
+            switch (MapDistanceUnits)
             {
                 case "ch":
                     return "CHAIN";
