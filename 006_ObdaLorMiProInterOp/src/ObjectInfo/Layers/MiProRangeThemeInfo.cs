@@ -39,45 +39,45 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
 			if (THEME_INFO_EXPRESSIONS_COUNT == 0)
 				return;
 
-			RANGETHEME_INFO_ITEMS_COUNT = TypesUtils.GetInt(MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 1));
+			RANGETHEME_INFO_ITEMS_COUNT = TypesUtils.GetInt(MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, MapBasicConstants.RANGETHEME_INFO_ITEMS_COUNT));
 
-			int vary = TypesUtils.GetInt(MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 2));
+			int vary = TypesUtils.GetInt(MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, MapBasicConstants.RANGETHEME_INFO_VARY_STYLE));
 			// Any code other than 0, 1 or 2 leaves RANGETHEME_INFO_VARY_STYLE null.
 			switch (vary)
 			{
-				case  0: RANGETHEME_INFO_VARY_STYLE = "ALL";
+				case MapBasicConstants.RANGETHEME_INFO_VARY_BY_ALL: RANGETHEME_INFO_VARY_STYLE = "ALL";
 					break;
-				case  1: RANGETHEME_INFO_VARY_STYLE = "COLOR";
+				case MapBasicConstants.RANGETHEME_INFO_VARY_BY_COLOR: RANGETHEME_INFO_VARY_STYLE = "COLOR";
 					break;
-				case  2: RANGETHEME_INFO_VARY_STYLE = "SIZE";
+				case MapBasicConstants.RANGETHEME_INFO_VARY_BY_SIZE: RANGETHEME_INFO_VARY_STYLE = "SIZE";
 					break;
 			}
 			
-			RANGETHEME_INFO_REPLACE_STYLE = TypesUtils.GetBoolean(MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 3));
+			RANGETHEME_INFO_REPLACE_STYLE = TypesUtils.GetBoolean(MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, MapBasicConstants.RANGETHEME_INFO_REPLACE_STYLE));
 			
-			string penStr = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 5);
+			string penStr = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, MapBasicConstants.RANGETHEME_INFO_OTHERS_PEN);
 			RANGETHEME_INFO_OTHERS_PEN = StylesHelper.GetPenFromString(penStr);
 			
-			string brushStr = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 6);
+			string brushStr = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, MapBasicConstants.RANGETHEME_INFO_OTHERS_BRUSH);
 			RANGETHEME_INFO_OTHERS_BRUSH = StylesHelper.GetBrushFromString(brushStr);
 			
 			// Attribute 4 is read after 5 and 6; each attribute is a separate query, so the order
 			// does not change the result.
-			string lineStr = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 4);
+			string lineStr = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, MapBasicConstants.RANGETHEME_INFO_OTHERS_LINE);
 			RANGETHEME_INFO_OTHERS_LINE = StylesHelper.GetPenFromString(lineStr);
 			
-			string symbolStr = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 7);
+			string symbolStr = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, MapBasicConstants.RANGETHEME_INFO_OTHERS_SYMBOL);
 			RANGETHEME_INFO_OTHERS_SYMBOL = StylesHelper.GetSymbolFromString(symbolStr);
 
-			RANGETHEME_INFO_OTHERS_VISIBLE = InteropHelper.IsLegendFrameAllOthersItemVisible(_windowId, _layerId, 0);
+			RANGETHEME_INFO_OTHERS_VISIBLE = InteropHelper.IsLegendFrameAllOthersItemVisible(_windowId, _layerId, MapBasicConstants.THEME_TYPE_RANGES);
 			
-			string line = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 8);
+			string line = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, MapBasicConstants.RANGETHEME_INFO_BASE_LINE);
 			RANGETHEME_INFO_BASE_LINE = StylesHelper.GetPenFromString(line);
 			
-			string brush = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 9);
+			string brush = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, MapBasicConstants.RANGETHEME_INFO_BASE_BRUSH);
 			RANGETHEME_INFO_BASE_BRUSH = StylesHelper.GetBrushFromString(brush);
 
-			string symbol = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, 10);
+			string symbol = MiProLayerInterop.RangeThemeInfo(_windowId, _layerId, MapBasicConstants.RANGETHEME_INFO_BASE_SYMBOL);
 			RANGETHEME_INFO_BASE_SYMBOL = StylesHelper.GetSymbolFromString(symbol);
 
 			// Holds each item's upper bound; it is used to find the highest range.

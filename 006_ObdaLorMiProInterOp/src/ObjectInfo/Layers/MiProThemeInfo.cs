@@ -46,19 +46,19 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
 
 		private void Populate()
 		{
-			THEME_INFO_DISPLAY = TypesUtils.GetInt(MiProLayerInterop.LayerInfo(_windowId, _layerId, 9));
+			THEME_INFO_DISPLAY = TypesUtils.GetInt(MiProLayerInterop.LayerInfo(_windowId, _layerId, InteropConstants.LINFO_DISPLAY));
 			THEME_INFO_ZOOM_UNIT = InteropHelper.GetSessionDistanceUnit();
 
-			THEME_INFO_TYPE = TypesUtils.GetInt(MiProLayerInterop.ThemeInfo(_windowId, _layerId, 1));
-			THEME_INFO_ITEM_COUNT = TypesUtils.GetInt(MiProLayerInterop.ThemeInfo(_windowId, _layerId, 2));
-			THEME_INFO_TABLE_ALIAS = MiProLayerInterop.ThemeInfo(_windowId, _layerId, 3);
-			THEME_INFO_EXPRESSIONS_COUNT = TypesUtils.GetInt(MiProLayerInterop.ThemeInfo(_windowId, _layerId, 4));
+			THEME_INFO_TYPE = TypesUtils.GetInt(MiProLayerInterop.ThemeInfo(_windowId, _layerId, MapBasicConstants.THEME_INFO_TYPE));
+			THEME_INFO_ITEM_COUNT = TypesUtils.GetInt(MiProLayerInterop.ThemeInfo(_windowId, _layerId, MapBasicConstants.THEME_INFO_ITEM_COUNT));
+			THEME_INFO_TABLE_ALIAS = MiProLayerInterop.ThemeInfo(_windowId, _layerId, MapBasicConstants.THEME_INFO_TABLE_ALIAS);
+			THEME_INFO_EXPRESSIONS_COUNT = TypesUtils.GetInt(MiProLayerInterop.ThemeInfo(_windowId, _layerId, MapBasicConstants.THEME_INFO_EXPRESSIONS_COUNT));
 
 			THEME_INFO_EXPRESSION_LIST = new List<string>();
 			THEME_INFO_EXPRESSION_TYPE_LIST = new List<int>();
 			for (int j = 1; j <= THEME_INFO_EXPRESSIONS_COUNT; j++)
 			{
-				string expression = MiProLayerInterop.ThemeExpressionInfo(_windowId, _layerId, j, 1);
+				string expression = MiProLayerInterop.ThemeExpressionInfo(_windowId, _layerId, j, MapBasicConstants.THEME_EXPRESSION_INFO_STRING);
 				string convertedExpression = string.Empty;
 				// A conversion failure is treated like an empty result, so the expression counts
 				// as unsupported.
@@ -79,7 +79,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
 					continue;
 				}
 				THEME_INFO_EXPRESSION_LIST.Add(convertedExpression);
-				int typeId = TypesUtils.GetInt(MiProLayerInterop.ThemeExpressionInfo(_windowId, _layerId, j, 2));
+				int typeId = TypesUtils.GetInt(MiProLayerInterop.ThemeExpressionInfo(_windowId, _layerId, j, MapBasicConstants.THEME_EXPRESSION_INFO_TYPE));
 				THEME_INFO_EXPRESSION_TYPE_LIST.Add(typeId);
 			}
 
@@ -92,12 +92,12 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
 				THEME_INFO_EXPRESSIONS_COUNT = 0;
 			}
 
-			THEME_INFO_HAS_ZOOM_CONSTRAINT = TypesUtils.GetBoolean(MiProLayerInterop.LayerInfo(_windowId, _layerId, 4));
+			THEME_INFO_HAS_ZOOM_CONSTRAINT = TypesUtils.GetBoolean(MiProLayerInterop.LayerInfo(_windowId, _layerId, InteropConstants.LINFO_ZOOM_LAYERED));
 			// Without a zoom constraint, THEME_INFO_ZOOM_MIN and THEME_INFO_ZOOM_MAX stay at 0.
 			if (THEME_INFO_HAS_ZOOM_CONSTRAINT)
 			{
-				THEME_INFO_ZOOM_MIN = TypesUtils.GetDouble(MiProLayerInterop.LayerInfo(_windowId, _layerId, 5));
-				THEME_INFO_ZOOM_MAX = TypesUtils.GetDouble(MiProLayerInterop.LayerInfo(_windowId, _layerId, 6));
+				THEME_INFO_ZOOM_MIN = TypesUtils.GetDouble(MiProLayerInterop.LayerInfo(_windowId, _layerId, InteropConstants.LINFO_ZOOM_MIN));
+				THEME_INFO_ZOOM_MAX = TypesUtils.GetDouble(MiProLayerInterop.LayerInfo(_windowId, _layerId, InteropConstants.LINFO_ZOOM_MAX));
 			}
 		}
 

@@ -23,8 +23,8 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
 		/// </summary>
 		public void Populate(int windowId, int layerId, int itemId)
 		{
-			THEME_ITEM_INFO_VISIBLE = TypesUtils.GetBoolean(MiProLayerInterop.ThemeItemInfo(windowId, layerId, itemId, 1));
-			THEME_ITEM_INFO_LABEL = MiProLayerInterop.ThemeItemInfo(windowId, layerId, itemId, 2);
+			THEME_ITEM_INFO_VISIBLE = TypesUtils.GetBoolean(MiProLayerInterop.ThemeItemInfo(windowId, layerId, itemId, MapBasicConstants.THEME_ITEM_INFO_VISIBLE));
+			THEME_ITEM_INFO_LABEL = MiProLayerInterop.ThemeItemInfo(windowId, layerId, itemId, MapBasicConstants.THEME_ITEM_INFO_LABEL);
 		}
 
 		#endregion
