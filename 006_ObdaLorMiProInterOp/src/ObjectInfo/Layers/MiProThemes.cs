@@ -28,21 +28,21 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
                 return;
             }
             // Get the barchart theme information
-            BARCHARTTHEME_INFO_GRADUATION = TypesUtils.GetInt(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 1));
-            BARCHARTTHEME_INFO_ORIENTATION = TypesUtils.GetInt(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 2));
+            BARCHARTTHEME_INFO_GRADUATION = TypesUtils.GetInt(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, MapBasicConstants.BARCHARTTHEME_INFO_GRADUATION));
+            BARCHARTTHEME_INFO_ORIENTATION = TypesUtils.GetInt(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, MapBasicConstants.BARCHARTTHEME_INFO_ORIENTATION));
             // Pen, brush and symbol values come back as strings and are parsed by the styles
             // helper.
-            var penString = MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 3);
+            var penString = MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, MapBasicConstants.BARCHARTTHEME_INFO_PEN);
             BARCHARTTHEME_INFO_PEN = StylesHelper.GetPenFromString(penString);
-            BARCHARTTHEME_INFO_CHART_TYPE = TypesUtils.GetInt(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 4));
-            BARCHARTTHEME_INFO_GRAD_STACKS = TypesUtils.GetBoolean(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 5));
-            BARCHARTTHEME_INFO_INDEP_SCALES = TypesUtils.GetBoolean(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 6));
-            BARCHARTTHEME_INFO_HEIGHT = TypesUtils.GetDouble(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 7));
-            BARCHARTTHEME_INFO_HEIGHT_UNIT = MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 8);
-            BARCHARTTHEME_INFO_HEIGHT_VALUE = TypesUtils.GetDouble(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 9));
-            BARCHARTTHEME_INFO_WIDTH = TypesUtils.GetDouble(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 10));
-            BARCHARTTHEME_INFO_WIDTH_UNIT = MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 11);
-            var brushString = MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, 12);
+            BARCHARTTHEME_INFO_CHART_TYPE = TypesUtils.GetInt(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, MapBasicConstants.BARCHARTTHEME_INFO_CHART_TYPE));
+            BARCHARTTHEME_INFO_GRAD_STACKS = TypesUtils.GetBoolean(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, MapBasicConstants.BARCHARTTHEME_INFO_GRAD_STACKS));
+            BARCHARTTHEME_INFO_INDEP_SCALES = TypesUtils.GetBoolean(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, MapBasicConstants.BARCHARTTHEME_INFO_INDEP_SCALES));
+            BARCHARTTHEME_INFO_HEIGHT = TypesUtils.GetDouble(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, MapBasicConstants.BARCHARTTHEME_INFO_HEIGHT));
+            BARCHARTTHEME_INFO_HEIGHT_UNIT = MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, MapBasicConstants.BARCHARTTHEME_INFO_HEIGHT_UNIT);
+            BARCHARTTHEME_INFO_HEIGHT_VALUE = TypesUtils.GetDouble(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, MapBasicConstants.BARCHARTTHEME_INFO_HEIGHT_VALUE));
+            BARCHARTTHEME_INFO_WIDTH = TypesUtils.GetDouble(MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, MapBasicConstants.BARCHARTTHEME_INFO_WIDTH));
+            BARCHARTTHEME_INFO_WIDTH_UNIT = MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, MapBasicConstants.BARCHARTTHEME_INFO_WIDTH_UNIT);
+            var brushString = MiProLayerInterop.BarChartThemeInfo(_windowId, _layerId, MapBasicConstants.BARCHARTTHEME_INFO_BRUSH);
             BARCHARTTHEME_INFO_BRUSH = StylesHelper.GetBrushFromString(brushString);
             // Item indexes are 1-based. The two lists are filled in the same loop, so entry k of
             // each describes the same item k+1.
@@ -139,7 +139,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
 
         private void Populate(int windowId, int layerId, int itemId)
         {
-            var brush = MiProLayerInterop.BarChartThemeItemInfo(windowId, layerId, itemId, 1);
+            var brush = MiProLayerInterop.BarChartThemeItemInfo(windowId, layerId, itemId, MapBasicConstants.BARCHARTTHEME_ITEM_INFO_BRUSH);
             BARCHARTTHEME_ITEM_INFO_BRUSH = StylesHelper.GetBrushFromString(brush);
         }
 
@@ -169,11 +169,11 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
                 return;
             }
             // Get the dotdensity theme information
-            DOTDENSITYTHEME_INFO_CONCENTRATION = TypesUtils.GetDouble(MiProLayerInterop.DotDensityThemeInfo(_windowId, _layerId, 1));
-            DOTDENSITYTHEME_INFO_SQUARE = TypesUtils.GetBoolean(MiProLayerInterop.DotDensityThemeInfo(_windowId, _layerId, 2));
-            DOTDENSITYTHEME_INFO_SIZE = TypesUtils.GetInt(MiProLayerInterop.DotDensityThemeInfo(_windowId, _layerId, 3));
+            DOTDENSITYTHEME_INFO_CONCENTRATION = TypesUtils.GetDouble(MiProLayerInterop.DotDensityThemeInfo(_windowId, _layerId, MapBasicConstants.DOTDENSITYTHEME_INFO_CONCE));
+            DOTDENSITYTHEME_INFO_SQUARE = TypesUtils.GetBoolean(MiProLayerInterop.DotDensityThemeInfo(_windowId, _layerId, MapBasicConstants.DOTDENSITYTHEME_INFO_SQUARE));
+            DOTDENSITYTHEME_INFO_SIZE = TypesUtils.GetInt(MiProLayerInterop.DotDensityThemeInfo(_windowId, _layerId, MapBasicConstants.DOTDENSITYTHEME_INFO_SIZE));
             // The color string is converted to RGB form here, not kept as returned.
-            DOTDENSITYTHEME_INFO_COLOR = StylesHelper.MiProColorAsRgb(MiProLayerInterop.DotDensityThemeInfo(_windowId, _layerId, 4));
+            DOTDENSITYTHEME_INFO_COLOR = StylesHelper.MiProColorAsRgb(MiProLayerInterop.DotDensityThemeInfo(_windowId, _layerId, MapBasicConstants.DOTDENSITYTHEME_INFO_COLOR));
             THEME_ITEM_INFO = new MiProThemeItemInfo();
             THEME_ITEM_INFO.Populate(_windowId, _layerId, 1);
         }
@@ -220,16 +220,16 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
                 return;
             }
             // Setup the graduated theme information
-            var symbolString = MiProLayerInterop.GraduatedThemeInfo(_windowId, _layerId, 1);
+            var symbolString = MiProLayerInterop.GraduatedThemeInfo(_windowId, _layerId, MapBasicConstants.GRADUATEDTHEME_INFO_SYMBOL);
             GRADUATEDTHEME_INFO_SYMBOL = StylesHelper.GetSymbolFromString(symbolString);
 
-            GRADUATEDTHEME_INFO_VALUE = TypesUtils.GetDouble(MiProLayerInterop.GraduatedThemeInfo(_windowId, _layerId, 2));
-            GRADUATEDTHEME_INFO_SHOW_NEGATIVE_VALUES = TypesUtils.GetBoolean(MiProLayerInterop.GraduatedThemeInfo(_windowId, _layerId, 3));
+            GRADUATEDTHEME_INFO_VALUE = TypesUtils.GetDouble(MiProLayerInterop.GraduatedThemeInfo(_windowId, _layerId, MapBasicConstants.GRADUATEDTHEME_INFO_VALUE));
+            GRADUATEDTHEME_INFO_SHOW_NEGATIVE_VALUES = TypesUtils.GetBoolean(MiProLayerInterop.GraduatedThemeInfo(_windowId, _layerId, MapBasicConstants.GRADUATEDTHEME_INFO_SHOW_NEG));
 
-            var negativeSymbolsString = MiProLayerInterop.GraduatedThemeInfo(_windowId, _layerId, 4);
+            var negativeSymbolsString = MiProLayerInterop.GraduatedThemeInfo(_windowId, _layerId, MapBasicConstants.GRADUATEDTHEME_INFO_SHOW_NEG_SY);
             GRADUATEDTHEME_INFO_NEGATIVE_SYMBOLS = StylesHelper.GetSymbolFromString(negativeSymbolsString);
 
-            GRADUATEDTHEME_INFO_GRADUATION = TypesUtils.GetInt(MiProLayerInterop.GraduatedThemeInfo(_windowId, _layerId, 5));
+            GRADUATEDTHEME_INFO_GRADUATION = TypesUtils.GetInt(MiProLayerInterop.GraduatedThemeInfo(_windowId, _layerId, MapBasicConstants.GRADUATEDTHEME_INFO_GRADUATION));
 
             #region [ Theme Item Info ]
             // Reads items 1 to 3 with the default count.
@@ -294,15 +294,15 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
         private void Populate()
         {
             GROUPLAYER_ID = _layerId;
-            GROUPLAYER_INFO_NAME = MiProLayerInterop.GroupLayerInfo(_windowId, _layerId, 1);
-            GROUPLAYER_INFO_LAYERLIST_ID = TypesUtils.GetInt(MiProLayerInterop.GroupLayerInfo(_windowId, _layerId, 2));
-            GROUPLAYER_INFO_DISPLAY = TypesUtils.GetBoolean(MiProLayerInterop.GroupLayerInfo(_windowId, _layerId, 3));
-            GROUPLAYER_INFO_LAYERS = TypesUtils.GetInt(MiProLayerInterop.GroupLayerInfo(_windowId, _layerId, 4));
-            GROUPLAYER_INFO_ALL_LAYERS = TypesUtils.GetInt(MiProLayerInterop.GroupLayerInfo(_windowId, _layerId, 5));
+            GROUPLAYER_INFO_NAME = MiProLayerInterop.GroupLayerInfo(_windowId, _layerId, MapBasicConstants.GROUPLAYER_INFO_NAME);
+            GROUPLAYER_INFO_LAYERLIST_ID = TypesUtils.GetInt(MiProLayerInterop.GroupLayerInfo(_windowId, _layerId, MapBasicConstants.GROUPLAYER_INFO_LAYERLIST_ID));
+            GROUPLAYER_INFO_DISPLAY = TypesUtils.GetBoolean(MiProLayerInterop.GroupLayerInfo(_windowId, _layerId, MapBasicConstants.GROUPLAYER_INFO_DISPLAY));
+            GROUPLAYER_INFO_LAYERS = TypesUtils.GetInt(MiProLayerInterop.GroupLayerInfo(_windowId, _layerId, MapBasicConstants.GROUPLAYER_INFO_LAYERS));
+            GROUPLAYER_INFO_ALL_LAYERS = TypesUtils.GetInt(MiProLayerInterop.GroupLayerInfo(_windowId, _layerId, MapBasicConstants.GROUPLAYER_INFO_ALL_LAYERS));
             // Property index 7 is read before 6. Each call is independent, so the order does not
             // matter.
-            GROUPLAYER_INFO_PARENT_GROUP_ID = TypesUtils.GetInt(MiProLayerInterop.GroupLayerInfo(_windowId, _layerId, 7));
-            GROUPLAYER_INFO_TOPLEVEL_LAYERS = TypesUtils.GetInt(MiProLayerInterop.GroupLayerInfo(_windowId, _layerId, 6));
+            GROUPLAYER_INFO_PARENT_GROUP_ID = TypesUtils.GetInt(MiProLayerInterop.GroupLayerInfo(_windowId, _layerId, MapBasicConstants.GROUPLAYER_INFO_PARENT_GROUP_ID));
+            GROUPLAYER_INFO_TOPLEVEL_LAYERS = TypesUtils.GetInt(MiProLayerInterop.GroupLayerInfo(_windowId, _layerId, MapBasicConstants.GROUPLAYER_INFO_TOPLEVEL_LAYERS));
         }
 
         #region Properties
@@ -338,20 +338,20 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
 
         private void Populate(int windowId, int layerId, int itemId)
         {
-            var line = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, 1);
+            var line = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, MapBasicConstants.INDIVTHEME_ITEM_INFO_LINE);
             INDIVTHEME_ITEM_INFO_LINE = StylesHelper.GetPenFromString(line);
 
-            var pen = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, 2);
+            var pen = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, MapBasicConstants.INDIVTHEME_ITEM_INFO_PEN);
             INDIVTHEME_ITEM_INFO_PEN = StylesHelper.GetPenFromString(pen);
 
-            var brush = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, 3);
+            var brush = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, MapBasicConstants.INDIVTHEME_ITEM_INFO_BRUSH);
             INDIVTHEME_ITEM_INFO_BRUSH = StylesHelper.GetBrushFromString(brush);
 
-            var symbol = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, 4);
+            var symbol = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, MapBasicConstants.INDIVTHEME_ITEM_INFO_SYMBOL);
             INDIVTHEME_ITEM_INFO_SYMBOL = StylesHelper.GetSymbolFromString(symbol);
 
             // The class value is kept as the raw string and is not parsed.
-            INDIVTHEME_ITEM_INFO_VALUE = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, 5);
+            INDIVTHEME_ITEM_INFO_VALUE = MiProLayerInterop.IndividualThemeItemInfo(windowId, layerId, itemId, MapBasicConstants.INDIVTHEME_ITEM_INFO_VALUE);
 
             THEME_ITEM_INFO = new MiProThemeItemInfo();
             THEME_ITEM_INFO.Populate(windowId, layerId, itemId);
@@ -391,37 +391,36 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
                 return;
             }
             // Get the individual theme information
-            INDIVTHEME_INFO_ITEMS_COUNT = TypesUtils.GetInt(MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 1));
-            int varyStyle = TypesUtils.GetInt(MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 2));
+            INDIVTHEME_INFO_ITEMS_COUNT = TypesUtils.GetInt(MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, MapBasicConstants.INDIVTHEME_INFO_ITEMS_COUNT));
+            int varyStyle = TypesUtils.GetInt(MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, MapBasicConstants.INDIVTHEME_INFO_VARY_STYLE));
             // Any code other than 0, 1 or 2 leaves the vary style null.
             switch (varyStyle)
             {
-                case 0:
+                case MapBasicConstants.INDIVTHEME_INFO_VARY_BY_ALL:
                     INDIVTHEME_INFO_VARY_STYLE = "ALL";
                     break;
-                case 1:
+                case MapBasicConstants.INDIVTHEME_INFO_VARY_BY_COLOR:
                     INDIVTHEME_INFO_VARY_STYLE = "COLOR";
                     break;
-                case 2:
+                case MapBasicConstants.INDIVTHEME_INFO_VARY_BY_SIZE:
                     INDIVTHEME_INFO_VARY_STYLE = "SIZE";
                     break;
             }
 
-            INDIVTHEME_INFO_REPLACE_STYLE = TypesUtils.GetBoolean(MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 3));
-            var lineString = MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 4);
+            INDIVTHEME_INFO_REPLACE_STYLE = TypesUtils.GetBoolean(MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, MapBasicConstants.INDIVTHEME_INFO_REPLACE_STYLE));
+            var lineString = MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, MapBasicConstants.INDIVTHEME_INFO_OTHERS_LINE);
             INDIVTHEME_INFO_OTHERS_LINE = StylesHelper.GetPenFromString(lineString);
 
-            var penString = MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 5);
+            var penString = MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, MapBasicConstants.INDIVTHEME_INFO_OTHERS_PEN);
             INDIVTHEME_INFO_OTHERS_PEN = StylesHelper.GetPenFromString(penString);
 
-            var brushString = MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 6);
+            var brushString = MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, MapBasicConstants.INDIVTHEME_INFO_OTHERS_BRUSH);
             INDIVTHEME_INFO_OTHERS_BRUSH = StylesHelper.GetBrushFromString(brushString);
 
-            var symbolString = MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, 7);
+            var symbolString = MiProLayerInterop.IndividualThemeInfo(_windowId, _layerId, MapBasicConstants.INDIVTHEME_INFO_OTHERS_SYMBOL);
             INDIVTHEME_INFO_OTHERS_SYMBOL = StylesHelper.GetSymbolFromString(symbolString);
 
-            // The 5 is passed unchanged to the legend frame helper. Its meaning is defined there.
-            INDIVTHEME_INFO_OTHERS_VISIBLE = InteropHelper.IsLegendFrameAllOthersItemVisible(_windowId, _layerId, 5);
+            INDIVTHEME_INFO_OTHERS_VISIBLE = InteropHelper.IsLegendFrameAllOthersItemVisible(_windowId, _layerId, MapBasicConstants.THEME_TYPE_UNIQUE);
 
             INDIVTHEME_ITEM_INFO_LIST = new List<MiProIndividualThemeItemInfo>();
 
