@@ -39,10 +39,10 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
 
         private void Populate()
         {
-            NAME = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 1);
-            VISIBILITY = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 2));
-            ZOOM_MIN = TypesUtils.GetDouble(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 3));
-            ZOOM_MAX = TypesUtils.GetDouble(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 4));
+            NAME = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_NAME);
+            VISIBILITY = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_VISIBILITY));
+            ZOOM_MIN = TypesUtils.GetDouble(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_ZOOM_MIN));
+            ZOOM_MAX = TypesUtils.GetDouble(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_ZOOM_MAX));
             // The unit comes from the session, not from the override, so ZOOM_MIN and ZOOM_MAX are
             // reported in whatever distance unit the session uses when this runs.
             ZOOM_UNIT = InteropHelper.GetSessionDistanceUnit();
@@ -51,7 +51,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
             // edited it, then its value code (5 to 29). The value code is always the flag code
             // minus 25, e.g. flag 30 pairs with value 5 and flag 54 with value 29. Keep this
             // offset when adding a setting.
-            HAS_EXPRESSION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 30));
+            HAS_EXPRESSION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_EXPR_EDITED));
 
             // When a flag is false the value is never queried, so the matching property keeps its
             // default (null for strings and styles, 0 for ints, false for bools). Consumers must
@@ -59,159 +59,159 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
             // told apart from an edited value equal to it.
             if (HAS_EXPRESSION_BEEN_EDITED)
             {
-                EXPRESSION = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 5);
+                EXPRESSION = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_EXPR);
             }
 
-            HAS_LINE_TYPE_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 31));
+            HAS_LINE_TYPE_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_LT_EDITED));
             if (HAS_LINE_TYPE_BEEN_EDITED)
             {
-                LINE_TYPE = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 6));
+                LINE_TYPE = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_LT));
             }
 
-            HAS_FONT_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 32));
+            HAS_FONT_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_FONT_EDITED));
             if (HAS_FONT_BEEN_EDITED)
             {
                 // The font comes back as a string and is parsed into a style object; only edited
                 // fonts reach the parser.
-                var fontString = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 7);
+                var fontString = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_FONT);
                 FONT = StylesHelper.GetFontFromString(fontString);
             }
 
-            HAS_PARALLEL_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 33));
+            HAS_PARALLEL_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_PARALLEL_EDITED));
             if (HAS_PARALLEL_BEEN_EDITED)
             {
-                PARALLEL = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 8));
+                PARALLEL = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_PARALLEL));
             }
 
-            HAS_POSITION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 34));
+            HAS_POSITION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_POS_EDITED));
             if (HAS_POSITION_BEEN_EDITED)
             {
-                POSITION = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 9));
+                POSITION = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_POS));
             }
 
-            HAS_ALLOW_OVERLAP_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 35));
+            HAS_ALLOW_OVERLAP_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_OVERLAP_EDITED));
             if (HAS_ALLOW_OVERLAP_BEEN_EDITED)
             {
-                ALLOW_OVERLAP = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 10));
+                ALLOW_OVERLAP = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_OVERLAP));
             }
 
-            HAS_ALLOW_DUPLICATES_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 36));
+            HAS_ALLOW_DUPLICATES_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_DUPLICATES_EDITED));
             if (HAS_ALLOW_DUPLICATES_BEEN_EDITED)
             {
-                ALLOW_DUPLICATES = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 11));
+                ALLOW_DUPLICATES = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_DUPLICATES));
             }
 
-            HAS_OFFSET_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 37));
+            HAS_OFFSET_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_OFFSET_EDITED));
             if (HAS_OFFSET_BEEN_EDITED)
             {
-                OFFSET = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 12));
+                OFFSET = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_OFFSET));
             }
 
-            HAS_MAXIMUM_LABELS_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 38));
+            HAS_MAXIMUM_LABELS_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_MAX_EDITED));
             if (HAS_MAXIMUM_LABELS_BEEN_EDITED)
             {
-                MAXIMUM_LABELS = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 13));
+                MAXIMUM_LABELS = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_MAX));
             }
 
-            HAS_LABEL_PARTIAL_OBJECTS_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 39));
+            HAS_LABEL_PARTIAL_OBJECTS_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_PARTIALSEGS_EDITED));
             if (HAS_LABEL_PARTIAL_OBJECTS_BEEN_EDITED)
             {
-                LABEL_PARTIAL_OBJECTS = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 14));
+                LABEL_PARTIAL_OBJECTS = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_PARTIALSEGS));
             }
 
-            HAS_ORIENTATION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 40));
+            HAS_ORIENTATION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_ORIENTATION_EDITED));
             if (HAS_ORIENTATION_BEEN_EDITED)
             {
-                ORIENTATION = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 15));
+                ORIENTATION = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_ORIENTATION));
             }
 
-            HAS_ALPHA_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 41));
+            HAS_ALPHA_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_ALPHA_EDITED));
             if (HAS_ALPHA_BEEN_EDITED)
             {
-                ALPHA = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 16));
+                ALPHA = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_ALPHA));
             }
 
-            HAS_AUTODISPLAY_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 42));
+            HAS_AUTODISPLAY_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_AUTODISPLAY_EDITED));
             if (HAS_AUTODISPLAY_BEEN_EDITED)
             {
-                AUTODISPLAY = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 17));
+                AUTODISPLAY = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_AUTODISPLAY));
             }
 
-            HAS_POSITION_RETRY_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 43));
+            HAS_POSITION_RETRY_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_POS_RETRY_EDITED));
             if (HAS_POSITION_RETRY_BEEN_EDITED)
             {
-                POSITION_RETRY = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 18));
+                POSITION_RETRY = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_POS_RETRY));
             }
 
-            HAS_LINE_PEN_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 44));
+            HAS_LINE_PEN_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_LINE_PEN_EDITED));
             if (HAS_LINE_PEN_BEEN_EDITED)
             {
                 // Same pattern as the font: the pen string is parsed only when the user edited it,
                 // otherwise LINE_PEN stays null.
-                var linePenString = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 19);
+                var linePenString = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_LINE_PEN);
                 LINE_PEN = StylesHelper.GetPenFromString(linePenString);
             }
 
-            HAS_PERCENT_OVER_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 45));
+            HAS_PERCENT_OVER_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_PERCENT_OVER_EDITED));
             if (HAS_PERCENT_OVER_BEEN_EDITED)
             {
-                PERCENT_OVER = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 20));
+                PERCENT_OVER = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_PERCENT_OVER));
             }
 
-            HAS_AUTO_POSITION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 46));
+            HAS_AUTO_POSITION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_AUTO_POSITION_EDITED));
             if (HAS_AUTO_POSITION_BEEN_EDITED)
             {
-                AUTO_POSITION = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 21));
+                AUTO_POSITION = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_AUTO_POSITION));
             }
 
-            HAS_AUTO_SIZES_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 47));
+            HAS_AUTO_SIZES_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_AUTO_SIZES_EDITED));
             if (HAS_AUTO_SIZES_BEEN_EDITED)
             {
-                AUTO_SIZES = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 22));
+                AUTO_SIZES = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_AUTO_SIZES));
             }
 
             // This flag has no BEEN in its name, unlike the others, but it follows the same
             // pairing (48 with 23).
-            HAS_SUPPRESS_IF_NO_FIT_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 48));
+            HAS_SUPPRESS_IF_NO_FIT_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_SUPPR_IFNOFIT_EDITED));
             if (HAS_SUPPRESS_IF_NO_FIT_EDITED)
             {
-                SUPPRESS_IF_NO_FIT = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 23));
+                SUPPRESS_IF_NO_FIT = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_SUPPRESS_IF_NO_FIT));
             }
 
-            HAS_AUTO_SIZE_STEP_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 49));
+            HAS_AUTO_SIZE_STEP_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_AUTO_SIZESTEP_EDITED));
             if (HAS_AUTO_SIZE_STEP_BEEN_EDITED)
             {
-                AUTO_SIZE_STEP = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 24));
+                AUTO_SIZE_STEP = TypesUtils.GetInt(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_AUTO_SIZE_STEP));
             }
 
-            HAS_BEST_POSITION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 50));
+            HAS_BEST_POSITION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_CURV_BEST_POS_EDITED));
             if (HAS_BEST_POSITION_BEEN_EDITED)
             {
-                BEST_POSITION = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 25));
+                BEST_POSITION = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_CURVED_BEST_POSITION));
             }
 
-            HAS_CURVED_FALLBACK_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 51));
+            HAS_CURVED_FALLBACK_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_CURV_FALLBACK_EDITED));
             if (HAS_CURVED_FALLBACK_BEEN_EDITED)
             {
-                CURVED_FALLBACK = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 26));
+                CURVED_FALLBACK = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_CURVED_FALLBACK));
             }
 
-            HAS_USE_ABBREVIATION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 52));
+            HAS_USE_ABBREVIATION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_USE_ABBREV_EDITED));
             if (HAS_USE_ABBREVIATION_BEEN_EDITED)
             {
-                USE_ABBREVIATION = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 27));
+                USE_ABBREVIATION = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_USE_ABBREVIATION));
             }
 
-            HAS_ABBREVIATION_EXPRESSION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 53));
+            HAS_ABBREVIATION_EXPRESSION_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_ABBREV_EXPR_EDITED));
             if (HAS_ABBREVIATION_EXPRESSION_BEEN_EDITED)
             {
-                ABBREVIATION_EXPRESSION = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 28);
+                ABBREVIATION_EXPRESSION = MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_ABBREVIATION_EXPR);
             }
 
-            HAS_AUTO_CALLOUT_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 54));
+            HAS_AUTO_CALLOUT_BEEN_EDITED = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_AUTO_CALLOUT_EDITED));
             if (HAS_AUTO_CALLOUT_BEEN_EDITED)
             {
-                AUTO_CALLOUT = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, 29));
+                AUTO_CALLOUT = TypesUtils.GetBoolean(MiProLayerInterop.LabelOverrideInfo(WindowId, LayerId, OverrideId, MapBasicConstants.LBL_OVR_INFO_AUTO_CALLOUT));
             }
         }
 

@@ -38,17 +38,17 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
 
 		private void Populate()
 		{
-			STYLE_OVERRIDE_NAME = MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, 1);
-			STYLE_OVERRIDE_VISIBILITY = TypesUtils.GetInt(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, 2));
-			STYLE_OVERRIDE_ZOOM_MIN = TypesUtils.GetDouble(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, 3));
-			STYLE_OVERRIDE_ZOOM_MAX = TypesUtils.GetDouble(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, 4));
+			STYLE_OVERRIDE_NAME = MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, MapBasicConstants.STYLE_OVR_INFO_NAME);
+			STYLE_OVERRIDE_VISIBILITY = TypesUtils.GetInt(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, MapBasicConstants.STYLE_OVR_INFO_VISIBILITY));
+			STYLE_OVERRIDE_ZOOM_MIN = TypesUtils.GetDouble(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, MapBasicConstants.STYLE_OVR_INFO_ZOOM_MIN));
+			STYLE_OVERRIDE_ZOOM_MAX = TypesUtils.GetDouble(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, MapBasicConstants.STYLE_OVR_INFO_ZOOM_MAX));
 			// The zoom unit is the current session distance unit, so the min and max zoom values
 			// are only meaningful together with it.
 			ZOOM_UNIT = InteropHelper.GetSessionDistanceUnit();
 
 			// Each style kind is read in two steps: the count from override attribute 15 to 19,
 			// then each style by index from style attribute 10 to 14.
-			LINE_COUNT = TypesUtils.GetInt(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, 16));
+			LINE_COUNT = TypesUtils.GetInt(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, MapBasicConstants.STYLE_OVR_INFO_LINE_COUNT));
 			// A count of zero or below leaves the list null instead of empty, so readers must
 			// check LINES and the other lists for null.
 			if(LINE_COUNT > 0)
@@ -57,50 +57,50 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Layers
 				// Style ids start at 1; a count of 2 reads ids 1 and 2.
 				for (int stid = 1; stid <= LINE_COUNT; stid++)
 				{
-					string line = MiProLayerInterop.StyleInfo(_windowId, _layerId, _overrideId, stid, 10);
+					string line = MiProLayerInterop.StyleInfo(_windowId, _layerId, _overrideId, stid, MapBasicConstants.STYLE_OVR_INFO_LINE);
 					LINES.Add(StylesHelper.GetPenFromString(line));
 				}
 			}
-			PEN_COUNT = TypesUtils.GetInt(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, 17));
+			PEN_COUNT = TypesUtils.GetInt(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, MapBasicConstants.STYLE_OVR_INFO_PEN_COUNT));
 			if (PEN_COUNT > 0)
 			{
 				PENS = new List<MapBasicPen>(PEN_COUNT);
 				for (int stid = 1; stid <= PEN_COUNT; stid++)
 				{
-					string pen = MiProLayerInterop.StyleInfo(_windowId, _layerId, _overrideId, stid, 11);
+					string pen = MiProLayerInterop.StyleInfo(_windowId, _layerId, _overrideId, stid, MapBasicConstants.STYLE_OVR_INFO_PEN);
 					PENS.Add(StylesHelper.GetPenFromString(pen));
 				}
 			}
 
-			BRUSH_COUNT = TypesUtils.GetInt(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, 18));
+			BRUSH_COUNT = TypesUtils.GetInt(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, MapBasicConstants.STYLE_OVR_INFO_BRUSH_COUNT));
 			if (BRUSH_COUNT > 0)
 			{
 				BRUSHES = new List<MapBasicBrush>(BRUSH_COUNT);
 				for (int stid = 1; stid <= BRUSH_COUNT; stid++)
 				{
-					string brush = MiProLayerInterop.StyleInfo(_windowId, _layerId, _overrideId, stid, 12);
+					string brush = MiProLayerInterop.StyleInfo(_windowId, _layerId, _overrideId, stid, MapBasicConstants.STYLE_OVR_INFO_BRUSH);
 					BRUSHES.Add(StylesHelper.GetBrushFromString(brush));
 				}
 			}
 
-			SYMBOL_COUNT = TypesUtils.GetInt(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, 15));
+			SYMBOL_COUNT = TypesUtils.GetInt(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, MapBasicConstants.STYLE_OVR_INFO_SYMBOL_COUNT));
 			if (SYMBOL_COUNT > 0)
 			{
 				SYMBOLS = new List<MapBasicSymbol>(SYMBOL_COUNT);
 				for (int stid = 1; stid <= SYMBOL_COUNT; stid++)
 				{
-					string symbol = MiProLayerInterop.StyleInfo(_windowId, _layerId, _overrideId, stid, 13);
+					string symbol = MiProLayerInterop.StyleInfo(_windowId, _layerId, _overrideId, stid, MapBasicConstants.STYLE_OVR_INFO_SYMBOL);
 					SYMBOLS.Add(StylesHelper.GetSymbolFromString(symbol));
 				}
 			}
 			
-			FONT_COUNT = TypesUtils.GetInt(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, 19));
+			FONT_COUNT = TypesUtils.GetInt(MiProLayerInterop.StyleOverrideInfo(_windowId, _layerId, _overrideId, MapBasicConstants.STYLE_OVR_INFO_FONT_COUNT));
 			if (FONT_COUNT > 0)
 			{
 				FONTS = new List<MapBasicFont>(FONT_COUNT);
 				for (int stid = 1; stid <= FONT_COUNT; stid++)
 				{
-					string font = MiProLayerInterop.StyleInfo(_windowId, _layerId, _overrideId, stid, 14);
+					string font = MiProLayerInterop.StyleInfo(_windowId, _layerId, _overrideId, stid, MapBasicConstants.STYLE_OVR_INFO_FONT);
 					FONTS.Add(StylesHelper.GetFontFromString(font));
 				}
 			}
