@@ -97,7 +97,7 @@ namespace ObdaLor.MiProInterOp
 		/// </summary>
 		public const int 	COL_TYPE_CHAR							=  1 ;
 		public const int 	COL_TYPE_DECIMAL						=  2 ;
-		public const int 	COL_TYPE_Int32							=  3 ;
+		public const int 	COL_TYPE_INTEGER						=  3 ;
 		public const int 	COL_TYPE_SMALLINT						=  4 ;
 		public const int 	COL_TYPE_DATE							=  5 ;
 		public const int 	COL_TYPE_LOGICAL						=  6 ;
@@ -161,7 +161,7 @@ namespace ObdaLor.MiProInterOp
 		public const int 	CMD_INFO_CUSTOM_OBJ						=  1 ;
 		
 
-		public const int 	CMD_INFO_TK_SWITCH						=  1 ;		
+		public const int 	CMD_INFO_TASK_SWITCH					=  1 ;		
 		
 
 		public const int 	CMD_INFO_EDIT_TABLE						=  1 ;
@@ -169,10 +169,10 @@ namespace ObdaLor.MiProInterOp
 		public const int 	CMD_INFO_EDIT_STATUS						=  2 ;
 
 		/// <summary>
-		/// EDIT_K, EDIT_SAVE and EDIT_DISCARD (1..3) overlap EDIT_TABLE and EDIT_STATUS (1..2).
+		/// EDIT_ASK, EDIT_SAVE and EDIT_DISCARD (1..3) overlap EDIT_TABLE and EDIT_STATUS (1..2).
 		/// Keep these values apart from the query codes they sit beside.
 		/// </summary>
-		public const int 	CMD_INFO_EDIT_K							=  1 ;
+		public const int 	CMD_INFO_EDIT_ASK						=  1 ;
 
 		public const int 	CMD_INFO_EDIT_SAVE						=  2 ;
 
@@ -1220,7 +1220,7 @@ namespace ObdaLor.MiProInterOp
 
 		public const int 	GEOCODE_OFFSET_END_UNITS					=  16 ;
 
-		public const int 	GEOCODE_MIXED_CE						=  17 ;
+		public const int 	GEOCODE_MIXED_CASE						=  17 ;
 
 		public const int 	GEOCODE_RESULT_MARK_MULTIPLE					=  18 ;
 
@@ -1237,7 +1237,7 @@ namespace ObdaLor.MiProInterOp
 		/// <summary>
 		/// 100 is far above the geocode query range 1-22.
 		/// </summary>
-		public const int 	GEOCODE_PSTHROUGH						=  100 ;		
+		public const int 	GEOCODE_PASSTHROUGH						=  100 ;		
 		
 
 		public const int 	DICTIONARY_ALL							=  1 ;		
@@ -1729,7 +1729,7 @@ namespace ObdaLor.MiProInterOp
 
 		public const int 	SRV_COL_INFO_STATUS						=  7 ;				
 
-		public const int 	SRV_COL_INFO_ALI						=  8 ;		
+		public const int 	SRV_COL_INFO_ALIAS						=  8 ;		
 		
 
 		/// <summary>
@@ -1743,7 +1743,7 @@ namespace ObdaLor.MiProInterOp
 
 		public const int 	SRV_COL_TYPE_DECIMAL						=  2 ;		
 
-		public const int 	SRV_COL_TYPE_Int32						=  3 ;		
+		public const int 	SRV_COL_TYPE_INTEGER					=  3 ;		
 
 		public const int 	SRV_COL_TYPE_SMALLINT						=  4 ;		
 
@@ -1777,7 +1777,7 @@ namespace ObdaLor.MiProInterOp
 		
 
 		/// <summary>
-		/// The fetch directions are all negative: NEXT -1, PREV -2, FIRST -3, LT -4.
+		/// The fetch directions are all negative: NEXT -1, PREV -2, FIRST -3, LAST -4.
 		/// </summary>
 		public const int 	SRV_FETCH_NEXT							=  -1 ;		
 
@@ -1785,7 +1785,7 @@ namespace ObdaLor.MiProInterOp
 
 		public const int 	SRV_FETCH_FIRST							=  -3 ;		
 
-		public const int 	SRV_FETCH_LT							=  -4 ;		
+		public const int 	SRV_FETCH_LAST							=  -4 ;		
 		
 
 		public const int 	SRV_WM_HIST_NONE						=  0 ;		
@@ -1977,7 +1977,7 @@ namespace ObdaLor.MiProInterOp
 
 		public const int 	TAB_INFO_EDITED							=  9 ;
 
-		public const int 	TAB_INFO_FTEDIT							=  10 ;
+		public const int 	TAB_INFO_FASTEDIT						=  10 ;
 
 		public const int 	TAB_INFO_UNDO							=  11 ;
 
@@ -2146,13 +2146,13 @@ namespace ObdaLor.MiProInterOp
 
 		public const int 	RASTER_TAB_INFO_BITS_PER_PIXEL					=  5 ;
 
-		public const int 	RASTER_TAB_INFO_IMAGE_CLS					=  6 ;
+		public const int 	RASTER_TAB_INFO_IMAGE_CLASS					=  6 ;
 
 		public const int 	RASTER_TAB_INFO_NUM_CONTROL_POINTS				=  7 ;
 
 		public const int 	RASTER_TAB_INFO_BRIGHTNESS					=  8 ;
 
-		public const int 	RASTER_TAB_INFO_CONTRT						=  9 ;
+		public const int 	RASTER_TAB_INFO_CONTRAST					=  9 ;
 
 		public const int 	RASTER_TAB_INFO_GREYSCALE					=  10 ;
 
@@ -2170,13 +2170,13 @@ namespace ObdaLor.MiProInterOp
 		public const int 	IMAGE_TYPE_WMS							=  2 ;		
 		
 
-		public const int 	IMAGE_CLS_BILEVEL						=  0 ;		
+		public const int 	IMAGE_CLASS_BILEVEL						=  0 ;		
 
-		public const int 	IMAGE_CLS_GREYSCALE						=  1 ;		
+		public const int 	IMAGE_CLASS_GREYSCALE					=  1 ;		
 
-		public const int 	IMAGE_CLS_PALETTE						=  2 ;		
+		public const int 	IMAGE_CLASS_PALETTE						=  2 ;		
 
-		public const int 	IMAGE_CLS_RGB							=  3 ;		
+		public const int 	IMAGE_CLASS_RGB							=  3 ;		
 		
 
 		public const int 	GRID_TAB_INFO_MIN_VALUE						=  1 ;
@@ -2286,7 +2286,7 @@ namespace ObdaLor.MiProInterOp
 
 		public const int 	WIN_INFO_PRINTER_SCALE_PATTERNS					=  40 ;
 
-		public const int 	WIN_INFO_EXPORT_ANTIALIING					=  41 ;
+		public const int 	WIN_INFO_EXPORT_ANTIALIASING				=  41 ;
 
 		public const int 	WIN_INFO_EXPORT_THRESHOLD					=  42 ;
 
@@ -2328,7 +2328,7 @@ namespace ObdaLor.MiProInterOp
 
 		public const int 	WIN_HELP							=  1001 ;
 
-		public const int 	WIN_MAPBIC							=  1002 ;
+		public const int 	WIN_MAPBASIC						=  1002 ;
 
 		public const int 	WIN_MESSAGE							=  1003 ;
 
@@ -2343,7 +2343,7 @@ namespace ObdaLor.MiProInterOp
 		public const int 	WIN_MAPINFO							=  1011 ;
 
 		/// <summary>
-		/// 1004-1006 come after 1011 in the list. They fill the space between WIN_MAPBIC (1002),
+		/// 1004-1006 come after 1011 in the list. They fill the space between WIN_MAPBASIC (1002),
 		/// WIN_MESSAGE (1003) and WIN_RULER (1007).
 		/// </summary>
 		public const int 	WIN_TOOLPICKER						=  1004 ;

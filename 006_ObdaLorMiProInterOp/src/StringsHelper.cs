@@ -31,7 +31,7 @@ namespace ObdaLor.MiProInterOp
             switch (expressionType)
             {
                 case MapBasicConstants.COL_TYPE_DECIMAL:
-                case MapBasicConstants.COL_TYPE_Int32:
+                case MapBasicConstants.COL_TYPE_INTEGER:
                 case MapBasicConstants.COL_TYPE_SMALLINT:
                 case MapBasicConstants.COL_TYPE_FLOAT:
                 case MapBasicConstants.COL_TYPE_LONG:

@@ -2,7 +2,7 @@ namespace ObdaLor.MiProInterOp
 {
     /// <summary>
     /// TableInfo attribute codes read for a table's settings; each is the MapBasic TAB_INFO code of
-    /// the same name (FASTEDIT is TAB_INFO_FTEDIT).
+    /// the same name.
     /// </summary>
     public enum TableInfoType
     {
@@ -11,7 +11,7 @@ namespace ObdaLor.MiProInterOp
         TAB_INFO_TEMP = MapBasicConstants.TAB_INFO_TEMP,
         TAB_INFO_NROWS = MapBasicConstants.TAB_INFO_NROWS,
         TAB_INFO_EDITED = MapBasicConstants.TAB_INFO_EDITED,
-        TAB_INFO_FASTEDIT = MapBasicConstants.TAB_INFO_FTEDIT,
+        TAB_INFO_FASTEDIT = MapBasicConstants.TAB_INFO_FASTEDIT,
         TAB_INFO_UNDO = MapBasicConstants.TAB_INFO_UNDO,
         TAB_INFO_MAPPABLE_TABLE = MapBasicConstants.TAB_INFO_MAPPABLE_TABLE,
         TAB_INFO_USERMAP = MapBasicConstants.TAB_INFO_USERMAP,
