@@ -396,8 +396,8 @@ namespace ObdaLor.MiProInterOp
             String multipartSpectrumSpatialExpression = MapBasicHelper.EvalMapBasicCommand(String.Format("MBToMISQL(\"{0}\", {1})", expression, tableAlias));
             // TableInfo attribute 29 is compared ordinally with the session coordinate system; an
             // exact match means no coordinate-system wrapping is needed.
-            string tableCoordSysCoordSysString = MiProTableInterop.TableInfo(tableAlias, 29);
-            if (string.Equals(tableCoordSysCoordSysString, CurrentSessionCoordinateSystem, StringComparison.InvariantCulture))
+            string tableCoordSysString = MiProTableInterop.TableInfo(tableAlias, 29);
+            if (string.Equals(tableCoordSysString, CurrentSessionCoordinateSystem, StringComparison.InvariantCulture))
             {
                 return multipartSpectrumSpatialExpression;
             }
@@ -419,12 +419,12 @@ namespace ObdaLor.MiProInterOp
                 // Escaping Quotes so that it is escaped later once it is passed as MB command.
                 coordSys = coordSys.Replace("\"", "\"\"");
 
-                String eqCode = InteropHelper.CoordSysStringToEpsgCode(coordSys);
+                String epsgCode = InteropHelper.CoordSysStringToEpsgCode(coordSys);
                 // "-1" is the marker CoordSysStringToEpsgCode returns when evaluation failed; it
                 // is treated like an empty code.
-                if (!String.IsNullOrEmpty(eqCode) && (!eqCode.Equals("-1")))
+                if (!String.IsNullOrEmpty(epsgCode) && (!epsgCode.Equals("-1")))
                 {
-                    return "epsg:" + eqCode;
+                    return "epsg:" + epsgCode;
                 }
 
                 // If this fallback fails too, CoordSysStringToPrj logs and throws
@@ -436,7 +436,7 @@ namespace ObdaLor.MiProInterOp
         }
 
         /// <summary>
-        /// Converts the input distance from one unit to another using QunatityTypes Library.
+        /// Converts the input distance from one unit to another using QuantityTypes Library.
         /// </summary>
         /// <param name="inputDistance">Input Distance.</param>
         /// <param name="outputUnits">Output Unit.</param>
@@ -547,11 +547,11 @@ namespace ObdaLor.MiProInterOp
             bool errorOccurred;
 
             // A MapBasic evaluation error is reported through the flag rather than an exception.
-            String eqCode = MapBasicHelper.EvalMapBasicCommand(String.Format("CoordSysStringToEPSG(\"{0}\")", coordSys), out errorOccurred);
+            String epsgCode = MapBasicHelper.EvalMapBasicCommand(String.Format("CoordSysStringToEPSG(\"{0}\")", coordSys), out errorOccurred);
 
             // "-1" is returned on error so GetCoordsysWithCodeSpaceName can tell it apart from a
             // real code.
-            return errorOccurred ? "-1" : eqCode;
+            return errorOccurred ? "-1" : epsgCode;
         }
 
         /// <summary>

@@ -74,7 +74,7 @@ namespace ObdaLor.MiProInterOp
             return fileName;
         }
 
-        public static string ExtractGkpgNameFromTab(string tableName)
+        public static string ExtractGpkgNameFromTab(string tableName)
         {
             // The key is wrapped in literal double quotes because it is passed unquoted into
             // GetMetaData$.
@@ -82,7 +82,7 @@ namespace ObdaLor.MiProInterOp
             return MiProFileUtilities.GetTabFileMetadata(tableName, gpkgNameFromTabMetadata);            
         }
 
-        public static string ExtractGkpgTableNameFromTab(string tableName)
+        public static string ExtractGpkgTableNameFromTab(string tableName)
         {
             var gpkgNameFromTabMetadata = "\"\\Geopackage\\TableName\"";
             return MiProFileUtilities.GetTabFileMetadata(tableName, gpkgNameFromTabMetadata);

@@ -326,9 +326,9 @@ namespace ObdaLor.MiProInterOp
             return(RunCommand("ThemeItemInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeItemNumber, themeInfoItemAttribute, 2));
         }
 
-        public static string ThemeExpressionInfo(int windowId, int thematicLayerNumber, int themeExpressionnNumber, int themeExpressionInfoAttribute)
+        public static string ThemeExpressionInfo(int windowId, int thematicLayerNumber, int themeExpressionNumber, int themeExpressionInfoAttribute)
         {
-            return (RunCommand("ThemeExpressionInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeExpressionnNumber, themeExpressionInfoAttribute, 2));
+            return (RunCommand("ThemeExpressionInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeExpressionNumber, themeExpressionInfoAttribute, 2));
         }
 
         public static string RangeThemeInfo(int windowId, int thematicLayerNumber, int themeInfoAttribute)
@@ -497,7 +497,7 @@ namespace ObdaLor.MiProInterOp
             /// <summary>
             /// The layer's name, which is the name of its table.
             /// </summary>
-            LAYER_INFO_INDEX = MapBasicConstants.LAYER_INFO_NAME
+            LAYER_INFO_NAME = MapBasicConstants.LAYER_INFO_NAME
         }
     }
 }

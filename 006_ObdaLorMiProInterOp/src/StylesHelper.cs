@@ -171,10 +171,10 @@ namespace ObdaLor.MiProInterOp
         /// <summary>
         /// Needs four or five items; only the fifth sets BackgroundColor.
         /// </summary>
-        public static MapBasicFont GetFontFromString(string mnFontString)
+        public static MapBasicFont GetFontFromString(string mbFontString)
         {
             //MapInfo string format: Font("Century Gothic",1016,9,268435455[,16777215]) 
-            var arr = GetMbStyleClauseValues(mnFontString);
+            var arr = GetMbStyleClauseValues(mbFontString);
             if (arr != null)
                 if (arr.Length == FONT_CLAUSE_MINSIZE ||
                     arr.Length == FONT_CLAUSE_MAXSIZE)

@@ -242,7 +242,7 @@ namespace ObdaLor.UI.DataMatch
             {
                     //for geopackages, get the name of the table inside the geopackage, not the table name of the geopackage
                 case TableType.GeoPackage:
-                    tableName = MiProFileUtilities.ExtractGkpgNameFromTab(tableInfo.LocalTableName);
+                    tableName = MiProFileUtilities.ExtractGpkgNameFromTab(tableInfo.LocalTableName);
                     break;
                     //for shape file get the name of the actual shape file
                 case TableType.Shape:
@@ -314,13 +314,13 @@ namespace ObdaLor.UI.DataMatch
                                             {
                                                 string tableInGeoPackage = tableInfo.TableGeopackageTableName;
 
-                                                var gkpgTableStub =
+                                                var gpkgTableStub =
                                                     await
                                                     _resourceHelper.FindTableInGeoPackage(
                                                         connectionName,
                                                         dsi.subPath,
                                                         tableInGeoPackage);
-                                                if (gkpgTableStub != null)
+                                                if (gpkgTableStub != null)
                                                 {
                                                     tableInfo.ServerTablePath =
                                                         ViewHelper.BracketizeGeopackageMatch(
@@ -333,7 +333,7 @@ namespace ObdaLor.UI.DataMatch
                                                     // "/" to the table name returned by the lookup
                                                     // inside the package.
                                                     tableInfo.ServerTable =
-                                                        dsi.subPath + "/" + gkpgTableStub;
+                                                        dsi.subPath + "/" + gpkgTableStub;
                                                     rankedConnection.Rank = NamedConnectionRank.PREFERRED;
                                                     rankedConnection.UsagesInCurrentDataMatch++;
 

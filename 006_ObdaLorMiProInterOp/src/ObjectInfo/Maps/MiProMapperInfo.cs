@@ -511,7 +511,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Maps
         private void PopulateLayersAndTables()
         {
             Log.Info(LoggingStrings.L1003);
-            bool baseLayerIsCosmeticLayer = TypesUtils.GetBoolean(MiProTableInterop.TableInfo(MiProLayerInterop.LayerInfo(_windowId, 0, (int)MiProLayerInterop.LayerInfoCode.LAYER_INFO_INDEX), (int)MiProTableInterop.TableInfoCode.TABLE_INFO_COSMETIC));
+            bool baseLayerIsCosmeticLayer = TypesUtils.GetBoolean(MiProTableInterop.TableInfo(MiProLayerInterop.LayerInfo(_windowId, 0, (int)MiProLayerInterop.LayerInfoCode.LAYER_INFO_NAME), (int)MiProTableInterop.TableInfoCode.TABLE_INFO_COSMETIC));
             if (baseLayerIsCosmeticLayer)
             {
                 var miProLayerInfo = new MiProLayerInfo(_windowId, 0, _miProMapperNotSupportedInfos, ScaleToZoomRatio, UseScale);

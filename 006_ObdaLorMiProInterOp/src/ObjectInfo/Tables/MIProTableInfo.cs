@@ -67,7 +67,7 @@ namespace ObdaLor.MiProInterOp.ObjectInfo.Tables
 
             if (TABLE_TYPE == TableType.GeoPackage)
             {
-                TAB_INFO_GEOPACKAGE_TABLE_NAME = MiProFileUtilities.ExtractGkpgTableNameFromTab(_alias);
+                TAB_INFO_GEOPACKAGE_TABLE_NAME = MiProFileUtilities.ExtractGpkgTableNameFromTab(_alias);
             }
         }
 
