@@ -152,8 +152,8 @@ namespace ObdaLor.MiProInterOp
             {
                 // Only theme types 0 and 5 are searched; every other type returns false without
                 // enumerating windows.
-                case 0:
-                case 5:
+                case MapBasicConstants.THEME_TYPE_RANGES:
+                case MapBasicConstants.THEME_TYPE_UNIQUE:
                     int numWindows = GetNumWindows();
 
                     // Pro window numbers are 1-based, so the loop runs from 1 to NumWindows
@@ -163,23 +163,23 @@ namespace ObdaLor.MiProInterOp
                         int windowId = GetWindowId(i);
                         // Type 35 is the legend view window. LegendInfo attribute 1 is compared
                         // with the map window id so that only legends of this map are searched.
-                        if (GetWindowType(windowId) == 35 && GetInt(LegendInfo(windowId, 1)) == mapWindowId)
+                        if (GetWindowType(windowId) == MapBasicConstants.WIN_LEGEND_DESIGNER && GetInt(LegendInfo(windowId, MapBasicConstants.LEGEND_INFO_MAP_ID)) == mapWindowId)
                         {
 
                             // LegendInfo attribute 3 is used as the frame count; frames are then
                             // walked 1-based.
-                            int numFrames = GetInt(LegendInfo(windowId, 3));
+                            int numFrames = GetInt(LegendInfo(windowId, MapBasicConstants.LEGEND_INFO_NUM_FRAMES));
 
 
                             for (int j = 1; j <= numFrames; j++)
                             {
-                                int frameType = GetInt(LegendFrameInfo(windowId, j, 1));
-                                if (frameType == 2 /*Theme Frame Type*/)
+                                int frameType = GetInt(LegendFrameInfo(windowId, j, MapBasicConstants.FRAME_INFO_TYPE));
+                                if (frameType == MapBasicConstants.FRAME_TYPE_THEME /*Theme Frame Type*/)
                                 {
                                     // LegendFrameInfo attribute 2 is compared with the layer id;
                                     // the first matching theme frame wins and later legends are
                                     // not examined.
-                                    int associatedLayerId = GetInt(LegendFrameInfo(windowId, j, 2));
+                                    int associatedLayerId = GetInt(LegendFrameInfo(windowId, j, MapBasicConstants.FRAME_INFO_MAP_LAYER_ID));
                                     if (themeLayerId == associatedLayerId)
                                     {
                                         legendWindowId = windowId;
@@ -215,12 +215,12 @@ namespace ObdaLor.MiProInterOp
 
             switch (themeType)
             {
-                case 0:
+                case MapBasicConstants.THEME_TYPE_RANGES:
                     // Attribute 13 is read as a style count and used directly as the last style
                     // index, so the style checked is the last one in the frame.
-                    int numStyle = GetInt(LegendFrameInfo(legendWindowId, themeFrameIndex, 13));
+                    int numStyle = GetInt(LegendFrameInfo(legendWindowId, themeFrameIndex, MapBasicConstants.FRAME_INFO_NUM_STYLES));
                     // Style attribute 4 of that last style is converted to a boolean and returned.
-                    return GetBoolean(LegendFrameStyleInfo(legendWindowId, themeFrameIndex, numStyle, 4));
+                    return GetBoolean(LegendFrameStyleInfo(legendWindowId, themeFrameIndex, numStyle, MapBasicConstants.LEGEND_STYLE_INFO_ROW_VISIBLE));
                 default:
                     return false;
             }
@@ -264,7 +264,7 @@ namespace ObdaLor.MiProInterOp
         public static int GetWindowType(int windowId)
         {
             // A non-positive window num indicates an invalid window.
-            return windowId > 0 ? GetInt(MapBasicHelper.EvalMapBasicCommand(String.Format("WindowInfo({0}, {1})", windowId, 3))) : -1;
+            return windowId > 0 ? GetInt(MapBasicHelper.EvalMapBasicCommand(String.Format("WindowInfo({0}, {1})", windowId, MapBasicConstants.WIN_INFO_TYPE))) : -1;
         }
         /// <summary>
         /// Returns the title of the specified open map or browser window.
@@ -275,7 +275,7 @@ namespace ObdaLor.MiProInterOp
         {
             // Non-positive ids return an empty string without calling Pro, matching GetWindowId
             // and GetWindowType, which return -1.
-            return windowId > 0 ? MapBasicHelper.EvalMapBasicCommand(String.Format("WindowInfo({0},{1})", windowId, 1)) : String.Empty;
+            return windowId > 0 ? MapBasicHelper.EvalMapBasicCommand(String.Format("WindowInfo({0},{1})", windowId, MapBasicConstants.WIN_INFO_NAME)) : String.Empty;
         }
 
 
@@ -286,7 +286,7 @@ namespace ObdaLor.MiProInterOp
         /// <returns>The name of the window.</returns>
         public static String GetWindowInfoWorkspace(int windowId)
         {
-            return windowId > 0 ? MapBasicHelper.EvalMapBasicCommand(String.Format("WindowInfo({0}, {1})", windowId, 14)) : String.Empty;
+            return windowId > 0 ? MapBasicHelper.EvalMapBasicCommand(String.Format("WindowInfo({0}, {1})", windowId, MapBasicConstants.WIN_INFO_WORKSPACE)) : String.Empty;
         }
         /// <summary>
         /// Returns the current distance units from the session info, according to the following table ("km",
@@ -396,7 +396,7 @@ namespace ObdaLor.MiProInterOp
             String multipartSpectrumSpatialExpression = MapBasicHelper.EvalMapBasicCommand(String.Format("MBToMISQL(\"{0}\", {1})", expression, tableAlias));
             // TableInfo attribute 29 is compared ordinally with the session coordinate system; an
             // exact match means no coordinate-system wrapping is needed.
-            string tableCoordSysString = MiProTableInterop.TableInfo(tableAlias, 29);
+            string tableCoordSysString = MiProTableInterop.TableInfo(tableAlias, MapBasicConstants.TAB_INFO_COORDSYS_CLAUSE);
             if (string.Equals(tableCoordSysString, CurrentSessionCoordinateSystem, StringComparison.InvariantCulture))
             {
                 return multipartSpectrumSpatialExpression;
@@ -534,7 +534,7 @@ namespace ObdaLor.MiProInterOp
         private static int GetMapInfoProVersion()
         {
             // SystemInfo(19) is read and parsed with GetInt for this comparison.
-            return GetInt(MapBasicHelper.EvalMapBasicCommand("SystemInfo(" + 19.ToString() + ")"));
+            return GetInt(MapBasicHelper.EvalMapBasicCommand("SystemInfo(" + MapBasicConstants.SYS_INFO_MIFULLVERSION.ToString() + ")"));
         }
 
         /// <summary>

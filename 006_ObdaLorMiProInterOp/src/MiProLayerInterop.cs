@@ -47,15 +47,15 @@ namespace ObdaLor.MiProInterOp
         {
             switch (layerType)
             {
-                case 0:
+                case MapBasicConstants.LC_SEL_INFO_TYPE_MAP:
                     return LayerType.Map;                    
-                case 1:
+                case MapBasicConstants.LC_SEL_INFO_TYPE_LAYER:
                     return LayerType.Layer;                    
-                case 2:
+                case MapBasicConstants.LC_SEL_INFO_TYPE_GROUPLAYER:
                     return LayerType.GroupLayer;                    
-                case 3:
+                case MapBasicConstants.LC_SEL_INFO_TYPE_STYLE_OVR:
                     return LayerType.StyleOverride;                    
-                case 4:
+                case MapBasicConstants.LC_SEL_INFO_TYPE_LABEL_OVR:
                     return LayerType.LabelOverride;                    
             }
             return LayerType.Unknown;
@@ -68,7 +68,7 @@ namespace ObdaLor.MiProInterOp
         /// <returns>System.Int32.</returns>
         public static int GetNumSelectedItemsOnLayerControl()
         {
-            var selectedItems = MapBasicHelper.EvalMapBasicCommand(string.Format("LayerControlInfo({0})", 1));
+            var selectedItems = MapBasicHelper.EvalMapBasicCommand(string.Format("LayerControlInfo({0})", MapBasicConstants.LC_INFO_SEL_COUNT));
             return TypesUtils.GetInt(selectedItems);
         }
 
@@ -82,7 +82,7 @@ namespace ObdaLor.MiProInterOp
         {
             // Selection indexes start at 1, and only attribute codes 1 to 5 are forwarded;
             // anything else returns an empty string without calling the host.
-            if (selectionIndex <= 0 || layerControlSelectionInfoAttribute <= 0 || layerControlSelectionInfoAttribute > 5)
+            if (selectionIndex <= 0 || layerControlSelectionInfoAttribute <= 0 || layerControlSelectionInfoAttribute > MapBasicConstants.LC_SEL_INFO_MAX_DEFINES)
                 return string.Empty;
 
             return
@@ -103,7 +103,7 @@ namespace ObdaLor.MiProInterOp
             // 85 is the highest LayerInfo attribute code allowed through; higher codes give an
             // empty string without calling the host.
             return (RunCommand("LayerInfo({0}, {1}, {2})", windowId,
-                layerNumber, layerInfoAttribute, 85));
+                layerNumber, layerInfoAttribute, MapBasicConstants.LAYER_INFO_MAX_DEFINES));
         }
 
         /// <summary>
@@ -318,92 +318,92 @@ namespace ObdaLor.MiProInterOp
         /// <returns></returns>
         public static string ThemeInfo(int windowId, int thematicLayerNumber, int themeInfoAttribute)
         {
-            return (RunCommand("ThemeInfo({0}, {1}, {2})", windowId, thematicLayerNumber, themeInfoAttribute, 4));
+            return (RunCommand("ThemeInfo({0}, {1}, {2})", windowId, thematicLayerNumber, themeInfoAttribute, MapBasicConstants.THEME_INFO_MAX_DEFINES));
         }
 
         public static string ThemeItemInfo(int windowId, int thematicLayerNumber, int themeItemNumber, int themeInfoItemAttribute)
         {
-            return(RunCommand("ThemeItemInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeItemNumber, themeInfoItemAttribute, 2));
+            return(RunCommand("ThemeItemInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeItemNumber, themeInfoItemAttribute, MapBasicConstants.THEME_ITEM_INFO_MAX_DEFINES));
         }
 
         public static string ThemeExpressionInfo(int windowId, int thematicLayerNumber, int themeExpressionNumber, int themeExpressionInfoAttribute)
         {
-            return (RunCommand("ThemeExpressionInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeExpressionNumber, themeExpressionInfoAttribute, 2));
+            return (RunCommand("ThemeExpressionInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeExpressionNumber, themeExpressionInfoAttribute, MapBasicConstants.THEME_EXPRESSION_INFO_MAX_DEFINES));
         }
 
         public static string RangeThemeInfo(int windowId, int thematicLayerNumber, int themeInfoAttribute)
         {
-            return (RunCommand("RangeThemeInfo({0}, {1}, {2})", windowId, thematicLayerNumber, themeInfoAttribute, 10));
+            return (RunCommand("RangeThemeInfo({0}, {1}, {2})", windowId, thematicLayerNumber, themeInfoAttribute, MapBasicConstants.RANGETHEME_INFO_MAX_DEFINES));
         }
 
         public static string RangeThemeItemInfo(int windowId, int thematicLayerNumber, int themeItemNumber, int themeInfoItemAttribute)
         {
-            return (RunCommand("RangeThemeItemInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeItemNumber, themeInfoItemAttribute, 6));
+            return (RunCommand("RangeThemeItemInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeItemNumber, themeInfoItemAttribute, MapBasicConstants.RANGETHEME_ITEM_INFO_MAX_DEFINES));
         }
 
         public static string IndividualThemeInfo(int windowId, int thematicLayerNumber, int themeInfoAttribute)
         {
-            return (RunCommand("IndividualThemeInfo({0}, {1}, {2})", windowId, thematicLayerNumber, themeInfoAttribute, 7));
+            return (RunCommand("IndividualThemeInfo({0}, {1}, {2})", windowId, thematicLayerNumber, themeInfoAttribute, MapBasicConstants.INDIVTHEME_INFO_MAX_DEFINES));
         }
 
         public static string IndividualThemeItemInfo(int windowId, int thematicLayerNumber, int themeItemNumber, int themeInfoItemAttribute)
         {
-            return (RunCommand("IndividualThemeItemInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeItemNumber, themeInfoItemAttribute, 5));
+            return (RunCommand("IndividualThemeItemInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeItemNumber, themeInfoItemAttribute, MapBasicConstants.INDIVTHEME_ITEM_INFO_MAX_DEFINES));
         }
 
         public static string DotDensityThemeInfo(int windowId, int thematicLayerNumber, int themeInfoAttribute)
         {
-            return (RunCommand("DotDensityThemeInfo({0}, {1}, {2})", windowId, thematicLayerNumber, themeInfoAttribute, 4));
+            return (RunCommand("DotDensityThemeInfo({0}, {1}, {2})", windowId, thematicLayerNumber, themeInfoAttribute, MapBasicConstants.DOTDENSITYTHEME_INFO_MAX_DEFINES));
         }
 
         public static string GraduatedThemeInfo(int windowId, int thematicLayerNumber, int themeInfoAttribute)
         {
-            return (RunCommand("GraduatedThemeInfo({0}, {1}, {2})", windowId, thematicLayerNumber, themeInfoAttribute, 5));
+            return (RunCommand("GraduatedThemeInfo({0}, {1}, {2})", windowId, thematicLayerNumber, themeInfoAttribute, MapBasicConstants.GRADUATEDTHEME_INFO_MAX_DEFINES));
         }
 
         public static string BarChartThemeInfo(int windowId, int thematicLayerNumber, int themeInfoAttribute)
         {
-            return (RunCommand("BarChartThemeInfo({0}, {1}, {2})", windowId, thematicLayerNumber, themeInfoAttribute, 12));
+            return (RunCommand("BarChartThemeInfo({0}, {1}, {2})", windowId, thematicLayerNumber, themeInfoAttribute, MapBasicConstants.BARCHARTTHEME_INFO_MAX_DEFINES));
         }
 
         public static string GroupLayerInfo(int windowId, int groupLayerId, int groupLayerAttribute)
         {
-            return (RunCommand("GroupLayerInfo({0}, {1}, {2})", windowId, groupLayerId, groupLayerAttribute, 7));
+            return (RunCommand("GroupLayerInfo({0}, {1}, {2})", windowId, groupLayerId, groupLayerAttribute, MapBasicConstants.GROUPLAYER_INFO_MAX_DEFINES));
         }
 
         public static string BarChartThemeItemInfo(int windowId, int thematicLayerNumber, int themeItemNumber, int themeInfoItemAttribute)
         {
-            return (RunCommand("BarChartThemeItemInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeItemNumber, themeInfoItemAttribute, 1));
+            return (RunCommand("BarChartThemeItemInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeItemNumber, themeInfoItemAttribute, MapBasicConstants.BARCHARTTHEME_ITEM_INFO_MAX_DEFINES));
         }
 
         public static string PieChartThemeInfo(int windowId, int thematicLayerNumber, int themeInfoAttribute)
         {
-            return (RunCommand("PieChartThemeInfo({0}, {1}, {2})", windowId, thematicLayerNumber, themeInfoAttribute, 10));
+            return (RunCommand("PieChartThemeInfo({0}, {1}, {2})", windowId, thematicLayerNumber, themeInfoAttribute, MapBasicConstants.PIECHARTTHEME_INFO_MAX_DEFINES));
         }
 
         public static string PieChartThemeItemInfo(int windowId, int thematicLayerNumber, int themeItemNumber, int themeInfoItemAttribute)
         {
-            return (RunCommand("PieChartThemeItemInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeItemNumber, themeInfoItemAttribute, 1));
+            return (RunCommand("PieChartThemeItemInfo({0}, {1}, {2}, {3})", windowId, thematicLayerNumber, themeItemNumber, themeInfoItemAttribute, MapBasicConstants.PIECHARTTHEME_ITEM_INFO_MAX_DEFINES));
         }
 
         public static string StyleOverrideInfo(int windowId, int layerNumber, int styleOverrideIndex, int styleOverrideInfoAttribute)
         {
-            return (RunCommand("StyleOverrideInfo({0}, {1}, {2}, {3})", windowId, layerNumber, styleOverrideIndex, styleOverrideInfoAttribute, 19));
+            return (RunCommand("StyleOverrideInfo({0}, {1}, {2}, {3})", windowId, layerNumber, styleOverrideIndex, styleOverrideInfoAttribute, MapBasicConstants.STYLE_OVR_INFO_MAX_DEFINES));
         }
 
         public static string StyleInfo(int windowId, int layerNumber, int styleOverrideIndex, int passIndex, int styleInfoAttribute)
         {
-            return (RunCommand("LayerStyleInfo({0}, {1}, {2}, {3}, {4})", windowId, layerNumber, styleOverrideIndex, passIndex, styleInfoAttribute, 10, 14));
+            return (RunCommand("LayerStyleInfo({0}, {1}, {2}, {3}, {4})", windowId, layerNumber, styleOverrideIndex, passIndex, styleInfoAttribute, MapBasicConstants.STYLE_OVR_INFO_LINE, MapBasicConstants.STYLE_OVR_INFO_FONT));
         }
 
         public static string LabelOverrideInfo(int windowId, int layerNumber, int labelOverrideIndex, int labelOverrideInfoAttribute)
         {
-            return (RunCommand("LabelOverrideInfo({0}, {1}, {2}, {3})", windowId, layerNumber, labelOverrideIndex, labelOverrideInfoAttribute, 54));
+            return (RunCommand("LabelOverrideInfo({0}, {1}, {2}, {3})", windowId, layerNumber, labelOverrideIndex, labelOverrideInfoAttribute, MapBasicConstants.LBL_OVR_INFO_MAX_DEFINES));
         }
 
         public static string LayerListInfo(int windowId, int listingLayerNumber, int attribute)
         {
-            return (RunCommand("LayerListInfo({0}, {1}, {2})", windowId, listingLayerNumber, attribute, 4));
+            return (RunCommand("LayerListInfo({0}, {1}, {2})", windowId, listingLayerNumber, attribute, MapBasicConstants.LAYERLIST_INFO_MAX_DEFINES));
         }
 
         /// <summary>

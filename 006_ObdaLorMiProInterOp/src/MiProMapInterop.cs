@@ -41,7 +41,7 @@ namespace ObdaLor.MiProInterOp
             {
                 var mapWindowId = InteropHelper.GetWindowId(i);
                 // Type 1 is taken to be a map window; other windows are skipped.
-                if (InteropHelper.GetWindowType(mapWindowId) == 1)
+                if (InteropHelper.GetWindowType(mapWindowId) == MapBasicConstants.WIN_MAPPER)
                 {
                     // Add throws if the same window id comes up twice.
                     maps.Add(mapWindowId, InteropHelper.GetWindowName(mapWindowId));
@@ -61,7 +61,7 @@ namespace ObdaLor.MiProInterOp
             // When the front window is not a map, a single map entry selected in Layer Control
             // still counts, and its id is taken from the Layer Control selection. In every other
             // case 0 means no map.
-            if (frontwindowType != 1)
+            if (frontwindowType != MapBasicConstants.WIN_MAPPER)
             {
                 // previously FrontWindow was MapLayerControl and one layer has been selected then that particular map id is returned!
                 var numSelectedItems = MiProLayerInterop.GetNumSelectedItemsOnLayerControl();
@@ -69,7 +69,7 @@ namespace ObdaLor.MiProInterOp
                 if (numSelectedItems == 1)
                 {
                     var selectedInfoType = TypesUtils.GetInt(MiProLayerInterop.LayerControlSelectionInfo(1, (int)LayerAttributes.SelectionInfoAttributes.InfoType));
-                    if (selectedInfoType == 0) // map
+                    if (selectedInfoType == MapBasicConstants.LC_SEL_INFO_TYPE_MAP) // map
                     {
                         return TypesUtils.GetInt(MiProLayerInterop.LayerControlSelectionInfo(1, (int)LayerAttributes.SelectionInfoAttributes.MapWindowId));
                     }
@@ -87,7 +87,7 @@ namespace ObdaLor.MiProInterOp
         {
             var windowId = GetSelectedMapWindowId();
             // Returns an empty string when no map is selected, without calling the host.
-            return windowId != 0 ? MapBasicHelper.EvalMapBasicCommand(string.Format("WindowInfo({0}, {1})", windowId, 1)) : string.Empty;
+            return windowId != 0 ? MapBasicHelper.EvalMapBasicCommand(string.Format("WindowInfo({0}, {1})", windowId, MapBasicConstants.WIN_INFO_NAME)) : string.Empty;
         }
         /// <summary>
         /// Evaluates the and returns the mapper info. Note that so far, only the Windows Transparency attribute is taken care of
