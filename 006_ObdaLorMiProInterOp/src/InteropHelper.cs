@@ -366,8 +366,7 @@ namespace ObdaLor.MiProInterOp
         public static void ShowPopUp(String title, String unformattedMessage, params object[] args)
         {
             // Braces in the message are format placeholders, so literal braces must be doubled.
-            string formattedMessage = String.Format(unformattedMessage,args);
-            InteropHelper.ShowPopUp(title, formattedMessage);
+            InteropHelper.ShowPopUp(title, String.Format(unformattedMessage,args));
         }
 
         /// <summary>
@@ -404,8 +403,7 @@ namespace ObdaLor.MiProInterOp
             
             // When they differ, the expression is rewritten so that geometry literals carry the
             // session coordinate system.
-            string userSessionCoordSystemCodeAndQualifier = GetCoordsysWithCodeSpaceName(CurrentSessionCoordinateSystem);
-            return MiCentroidExpressionNormalizer.MakeExpressionCoordinateSystemAware(multipartSpectrumSpatialExpression, userSessionCoordSystemCodeAndQualifier);
+            return MiCentroidExpressionNormalizer.MakeExpressionCoordinateSystemAware(multipartSpectrumSpatialExpression, GetCoordsysWithCodeSpaceName(CurrentSessionCoordinateSystem));
         }
 
         /// <summary>
@@ -429,8 +427,7 @@ namespace ObdaLor.MiProInterOp
 
                 // If this fallback fails too, CoordSysStringToPrj logs and throws
                 // ArgumentException.
-                String prjString = InteropHelper.CoordSysStringToPrj(coordSys);
-                return ("mapinfo:coordsys " + prjString);
+                return ("mapinfo:coordsys " + InteropHelper.CoordSysStringToPrj(coordSys));
             }
             return coordSys;
         }

@@ -74,14 +74,12 @@ namespace ObdaLor.MiProInterOp
                             // The second token is the value, so "transparency on" gives true and
                             // any other word gives false. A keyword with no value throws, and the
                             // catch turns that into false.
-                            var str = t.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[1].Trim();
-                            transparency = str.Equals("on", StringComparison.InvariantCultureIgnoreCase);
+                            transparency = t.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[1].Trim().Equals("on", StringComparison.InvariantCultureIgnoreCase);
                         }
                         //Get color
                         else if (line.StartsWith("color", StringComparison.InvariantCultureIgnoreCase))
                         {
-                            var str = t.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[1].Trim();
-                            color = StylesHelper.MiProColorAsRgb(str);
+                            color = StylesHelper.MiProColorAsRgb(t.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[1].Trim());
                         }
                     }
                     //Layer already started AND new Layer found

@@ -78,14 +78,12 @@ namespace ObdaLor.MiProInterOp
         {
             // The key is wrapped in literal double quotes because it is passed unquoted into
             // GetMetaData$.
-            var gpkgNameFromTabMetadata = "\"\\Geopackage\\DatabasePath\"";
-            return MiProFileUtilities.GetTabFileMetadata(tableName, gpkgNameFromTabMetadata);            
+            return MiProFileUtilities.GetTabFileMetadata(tableName, "\"\\Geopackage\\DatabasePath\"");            
         }
 
         public static string ExtractGpkgTableNameFromTab(string tableName)
         {
-            var gpkgNameFromTabMetadata = "\"\\Geopackage\\TableName\"";
-            return MiProFileUtilities.GetTabFileMetadata(tableName, gpkgNameFromTabMetadata);
+            return MiProFileUtilities.GetTabFileMetadata(tableName, "\"\\Geopackage\\TableName\"");
         }
     }   
 }

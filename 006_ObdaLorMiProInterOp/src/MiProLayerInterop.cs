@@ -68,8 +68,7 @@ namespace ObdaLor.MiProInterOp
         /// <returns>System.Int32.</returns>
         public static int GetNumSelectedItemsOnLayerControl()
         {
-            var selectedItems = MapBasicHelper.EvalMapBasicCommand(string.Format("LayerControlInfo({0})", MapBasicConstants.LC_INFO_SEL_COUNT));
-            return TypesUtils.GetInt(selectedItems);
+            return TypesUtils.GetInt(MapBasicHelper.EvalMapBasicCommand(string.Format("LayerControlInfo({0})", MapBasicConstants.LC_INFO_SEL_COUNT)));
         }
 
         /// <summary>
@@ -123,11 +122,9 @@ namespace ObdaLor.MiProInterOp
             // With an index below 1 all outputs keep their zero or empty values.
             if (selectionIndex <= 0) return;
 
-            var winId = LayerControlSelectionInfo(selectionIndex, (int)LayerAttributes.SelectionInfoAttributes.MapWindowId);
-            mapWindowId = TypesUtils.GetInt(winId);
+            mapWindowId = TypesUtils.GetInt(LayerControlSelectionInfo(selectionIndex, (int)LayerAttributes.SelectionInfoAttributes.MapWindowId));
 
-            var layId = LayerControlSelectionInfo(selectionIndex, (int)LayerAttributes.SelectionInfoAttributes.LayerNumber);
-            layerId = TypesUtils.GetInt(layId);
+            layerId = TypesUtils.GetInt(LayerControlSelectionInfo(selectionIndex, (int)LayerAttributes.SelectionInfoAttributes.LayerNumber));
             // Layer number 0 means the map itself rather than a layer was selected in Layer
             // Control.
             if (layerId == 0)
@@ -136,8 +133,7 @@ namespace ObdaLor.MiProInterOp
             }
             else
             {
-                var layerTypeStr = LayerInfo(mapWindowId, layerId, (int)LayerAttributes.LayerInfoAttributes.Type);
-                layerType = TypesUtils.GetInt(layerTypeStr);
+                layerType = TypesUtils.GetInt(LayerInfo(mapWindowId, layerId, (int)LayerAttributes.LayerInfoAttributes.Type));
                 if (layerType == (int)LayerAttributes.LayerInfoAttributes.ThemeOverrideType)
                 {
                     // A theme layer has no alias of its own, so the alias of its base table is
@@ -439,9 +435,8 @@ namespace ObdaLor.MiProInterOp
         /// <returns>System.Int32.</returns>
         public static int GetLayerType(int windowId, int layerNumber)
         {
-            var typeLayer = LayerInfo(windowId, layerNumber, (int)LayerAttributes.LayerInfoAttributes.Type);
             // A failed or empty lookup gives whatever GetInt returns for an empty string.
-            return TypesUtils.GetInt(typeLayer);
+            return TypesUtils.GetInt(LayerInfo(windowId, layerNumber, (int)LayerAttributes.LayerInfoAttributes.Type));
         }
 
         public enum LayerType

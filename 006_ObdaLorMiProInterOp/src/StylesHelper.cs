@@ -53,13 +53,12 @@ namespace ObdaLor.MiProInterOp
             var arr = GetMbStyleClauseValues(mbPenString); 
             if (arr != null && arr.Length == PEN_CLAUSE_SIZE)
             {
-                var mbPen = new MapBasicPen()
+                return new MapBasicPen()
                 {
                     Width = TypesUtils.GetInt(arr[0]),
                     Pattern = TypesUtils.GetInt(arr[1]),
                     Color = MiProColorAsRgb(arr[2])
                 };
-                return mbPen;
             }
             return null;
         }
@@ -74,13 +73,12 @@ namespace ObdaLor.MiProInterOp
             if (arr != null)
                 if (arr.Length == BRUSH_CLAUSE_MINSIZE || arr.Length == BRUSH_CLAUSE_MAXSIZE)
                 {
-                    var mbBrush = new MapBasicBrush()
+                    return new MapBasicBrush()
                     {
                         Pattern = TypesUtils.GetInt(arr[0]),
                         ForegroundColor = MiProColorAsRgb(arr[1]),
                         BackgroundColor = arr.Length == BRUSH_CLAUSE_MAXSIZE ? MiProColorAsRgb(arr[2]) : null,
                     };
-                    return mbBrush;
                 }
             return null;
         }
@@ -179,7 +177,7 @@ namespace ObdaLor.MiProInterOp
                 if (arr.Length == FONT_CLAUSE_MINSIZE ||
                     arr.Length == FONT_CLAUSE_MAXSIZE)
                 {
-                    var mbFont = new MapBasicFont()
+                    return new MapBasicFont()
                     {
                         FontName = arr[0].Trim(charsToTrim),
                         Style = TypesUtils.GetInt(arr[1]),
@@ -187,7 +185,6 @@ namespace ObdaLor.MiProInterOp
                         ForegroundColor = MiProColorAsRgb(arr[3]),
                         BackgroundColor = arr.Length == FONT_CLAUSE_MAXSIZE ? MiProColorAsRgb(arr[4]) : null,
                     };
-                    return mbFont;
                 }
             return null;
         }
@@ -203,8 +200,7 @@ namespace ObdaLor.MiProInterOp
             var red = (clrVal >> 16) & 0xFF;
             var green = (clrVal >> 8) & 0xFF;
             var blue = (clrVal) & 0xFF;
-            var clrInRgb = $"rgb({red},{green},{blue})";
-            return clrInRgb;
+            return $"rgb({red},{green},{blue})";
         }
 
         /// <summary>
@@ -245,9 +241,8 @@ namespace ObdaLor.MiProInterOp
                 // guessed split.
                 if (idxOpenBrk == -1 || idxCloseBrk == -1)
                     return null;
-                var arr = mbString.Substring(idxOpenBrk+1, idxCloseBrk - idxOpenBrk - 1)
+                return mbString.Substring(idxOpenBrk+1, idxCloseBrk - idxOpenBrk - 1)
                     .Split(',');
-                return arr;
             }
             return null;
         }
