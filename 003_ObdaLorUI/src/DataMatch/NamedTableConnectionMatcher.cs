@@ -314,13 +314,13 @@ namespace ObdaLor.UI.DataMatch
                                             {
                                                 string tableInGeoPackage = tableInfo.TableGeopackageTableName;
 
-                                                var gpkgTableStub =
+                                                var gpkgTableName =
                                                     await
                                                     _resourceHelper.FindTableInGeoPackage(
                                                         connectionName,
                                                         dsi.subPath,
                                                         tableInGeoPackage);
-                                                if (gpkgTableStub != null)
+                                                if (gpkgTableName != null)
                                                 {
                                                     tableInfo.ServerTablePath =
                                                         ViewHelper.BracketizeGeopackageMatch(
@@ -333,7 +333,7 @@ namespace ObdaLor.UI.DataMatch
                                                     // "/" to the table name returned by the lookup
                                                     // inside the package.
                                                     tableInfo.ServerTable =
-                                                        dsi.subPath + "/" + gpkgTableStub;
+                                                        dsi.subPath + "/" + gpkgTableName;
                                                     rankedConnection.Rank = NamedConnectionRank.PREFERRED;
                                                     rankedConnection.UsagesInCurrentDataMatch++;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ObdaLor.Common;
+using ObdaLor.MiProInterOp;
 using ObdaLor.MiProInterOp.ObjectInfo.Layers;
 using ObdaLor.SpectrumSpatialInterop.Spatial.NamedResource.Stubbs;
 
@@ -102,34 +103,34 @@ namespace ObdaLor.UI.Definitions
             AttributeValue attributeValue;
             switch (type)
             {
-                case 1:
+                case MapBasicConstants.COL_TYPE_CHAR:
                     attributeValue = new AttributeStringValue();
                     break;
-                case 5:
+                case MapBasicConstants.COL_TYPE_DATE:
                     attributeValue = new AttributeDateValue();
                     break;
-                case 38:
+                case MapBasicConstants.COL_TYPE_DATETIME:
                     attributeValue = new AttributeDateTimeValue();
                     break;
-                case 37:
+                case MapBasicConstants.COL_TYPE_TIME:
                     attributeValue = new AttributeTimeValue();
                     break;
-                case 2:
+                case MapBasicConstants.COL_TYPE_DECIMAL:
                     attributeValue = new AttributeDecimalValue();
                     break;
-                case 8:
+                case MapBasicConstants.COL_TYPE_FLOAT:
                     attributeValue = new AttributeDoubleValue();
                     break;
-                case 3:
+                case MapBasicConstants.COL_TYPE_INTEGER:
                     attributeValue = new AttributeIntegerValue();
                     break;
-                case 6:
+                case MapBasicConstants.COL_TYPE_LOGICAL:
                     attributeValue = new AttributeBooleanValue();
                     break;
-                case 4:
+                case MapBasicConstants.COL_TYPE_SMALLINT:
                     attributeValue = new AttributeShortValue();
                     break;
-                case 39:
+                case MapBasicConstants.COL_TYPE_LONG:
                     attributeValue = new AttributeLongValue();
                     break;
                 default:

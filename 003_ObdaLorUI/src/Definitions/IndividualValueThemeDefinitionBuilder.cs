@@ -1,4 +1,5 @@
 using ObdaLor.Common;
+using ObdaLor.MiProInterOp;
 using ObdaLor.MiProInterOp.ObjectInfo.Layers;
 using ObdaLor.SpectrumSpatialInterop.Spatial.NamedResource.Stubbs;
 using System;
@@ -53,34 +54,34 @@ namespace ObdaLor.UI.Definitions
                 switch (_themeInfo.THEME_INFO_EXPRESSION_TYPE_LIST[0])
                 {
                     // Type code 1 is a string column.
-                    case 1:
+                    case MapBasicConstants.COL_TYPE_CHAR:
                         value = new AttributeStringValue();
                         break;
-                    case 5:// MiInfoTypes.MITYPE_DATE:
+                    case MapBasicConstants.COL_TYPE_DATE:
                         value = new AttributeDateValue();
                         break;
-                    case 38:// MiInfoTypes.MITYPE_DATETIME:
+                    case MapBasicConstants.COL_TYPE_DATETIME:
                         value = new AttributeDateTimeValue();
                         break;
-                    case 37:// MiInfoTypes.MITYPE_TIME:
+                    case MapBasicConstants.COL_TYPE_TIME:
                         value = new AttributeTimeValue();
                         break;
-                    case 2:// MiInfoTypes.MITYPE_DECIMAL:
+                    case MapBasicConstants.COL_TYPE_DECIMAL:
                         value = new AttributeDecimalValue();
                         break;
-                    case 8:// MiInfoTypes.MITYPE_FLOAT:
+                    case MapBasicConstants.COL_TYPE_FLOAT:
                         value = new AttributeDoubleValue();
                         break;
-                    case 3:// MiInfoTypes.MITYPE_INT:
+                    case MapBasicConstants.COL_TYPE_INTEGER:
                         value = new AttributeIntegerValue();
                         break;
-                    case 6:// MiInfoTypes.MITYPE_LOGICAL:
+                    case MapBasicConstants.COL_TYPE_LOGICAL:
                         value = new AttributeBooleanValue();
                         break;
-                    case 4:// MiInfoTypes.MITYPE_SMALLINT:
+                    case MapBasicConstants.COL_TYPE_SMALLINT:
                         value = new AttributeShortValue();
                         break;
-                    case 39:// MiInfoTypes.MITYPE_LONGINT:
+                    case MapBasicConstants.COL_TYPE_LONG:
                         value = new AttributeLongValue();
                         break;
                     // Any other column type aborts the whole build with ArgumentException, so no
